@@ -1,0 +1,13 @@
+using Pathfinding.Serialization.JsonFx;
+
+namespace com.VelteRel.Duels.Web.ReadDuelLoss
+{
+	class ReadDuelLossRequestParams : DuelRequestParams
+	{
+		/// <summary>
+		/// Serialised as the JSON key "duelId".
+		/// </summary>
+		[JsonName(Name = "duelId")]
+		public string DuelId;
+	}
+}

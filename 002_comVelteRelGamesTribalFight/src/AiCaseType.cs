@@ -1,0 +1,18 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum AiCaseType
+	{
+		None,
+		IsBeginToFireball,
+		IsBeginToFient,
+		IsBeginToStrongImpact,
+		IsBeginToCombo,
+		IsFar,
+		IsOponentSpellAvailable,
+		IsFarOponentDefence,
+		IsFarOponentNotDefence,
+		IsCloseOponentDefence,
+		IsCombo,
+		IsStill,
+	}
+}

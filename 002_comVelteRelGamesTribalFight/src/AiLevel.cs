@@ -1,0 +1,10 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum AiLevel
+	{
+		Easy,
+		Medium,
+		Hard,
+		Nightmare,
+	}
+}

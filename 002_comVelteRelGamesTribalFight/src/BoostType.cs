@@ -1,0 +1,11 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum BoostType
+	{
+		Vampirism,
+		Treatment,
+		Power,
+		Defense,
+		Hypnosis,
+	}
+}

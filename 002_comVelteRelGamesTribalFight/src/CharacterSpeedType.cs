@@ -1,0 +1,8 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum CharacterSpeedType
+	{
+		Faster,
+		Slower,
+	}
+}

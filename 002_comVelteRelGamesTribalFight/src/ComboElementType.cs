@@ -1,0 +1,9 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum ComboElementType
+	{
+		Simple,
+		Reverse,
+		Question,
+	}
+}

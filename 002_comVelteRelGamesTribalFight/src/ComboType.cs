@@ -1,0 +1,10 @@
+using System;
+
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum ComboType
+	{
+		Simple,
+		Random
+	}
+}

@@ -1,0 +1,11 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum CommandSourceType
+	{
+		None,
+		Touch,
+		Defence,
+		AIDefence,
+		AIAttack,
+	}
+}

@@ -1,0 +1,8 @@
+namespace com.VelteRel.Games.TribalFight.Data.Damages
+{
+	public enum DamageType
+	{
+		Base,
+		Combo,
+	}
+}

@@ -1,0 +1,8 @@
+namespace com.VelteRel.Games.TribalFight
+{
+  public enum DirectionType
+  {
+    Left,
+    Right
+  }
+}

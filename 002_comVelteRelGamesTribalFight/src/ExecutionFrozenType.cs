@@ -1,0 +1,10 @@
+namespace com.VelteRel.Games.TribalFight
+{
+  public enum ExecutionFrozenType
+  {
+    BuildScreenplay,
+    ReadInputEvent,
+    AiCommand,
+    Command,
+  }
+}

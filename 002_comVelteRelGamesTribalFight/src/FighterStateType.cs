@@ -1,0 +1,11 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum FighterStateType
+	{
+		Idle,
+		Move,
+		Hit,
+		Kick,
+		Defence,
+	}
+}

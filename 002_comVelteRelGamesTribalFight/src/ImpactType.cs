@@ -1,0 +1,11 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum ImpactType
+	{
+		None,
+		Simple,
+		Rage,
+		Combo,
+		Bonus,
+	}
+}

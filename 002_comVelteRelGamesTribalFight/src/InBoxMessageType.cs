@@ -1,0 +1,11 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum InBoxMessageType
+	{
+		None,
+		Revenge,
+		Reward,
+		BrutalTopReward,
+		BestGearsReward,
+	}
+}

@@ -1,0 +1,10 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum ItemType
+	{
+		Hat,
+		Glass,
+		Glove,
+		Skin,
+	}
+}

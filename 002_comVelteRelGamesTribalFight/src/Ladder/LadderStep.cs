@@ -1,0 +1,26 @@
+using com.VelteRel.Games.TribalFight.AI;
+
+namespace com.VelteRel.Games.TribalFight.Ladder
+{
+	/// <summary>
+	/// One fight in a ladder; Award may be null, as BooksConfig passes none.
+	/// </summary>
+	public class LadderStep
+	{
+		public readonly int Number;
+		public readonly Opponent Opponent;
+		public readonly AwardSettings Award;
+		public readonly bool NeededVictory;
+
+		/// <summary>
+		/// Victory is required unless stated otherwise.
+		/// </summary>
+		public LadderStep(int number, Opponent opponent, AwardSettings award, bool neededVictory = true)
+		{
+			Number = number;
+			Opponent = opponent;
+			Award = award;
+			NeededVictory = neededVictory;
+		}
+	}
+}

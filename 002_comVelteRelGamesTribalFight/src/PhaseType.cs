@@ -1,0 +1,9 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum PhaseType
+	{
+		None,
+		Attack,
+		Defense,
+	}
+}

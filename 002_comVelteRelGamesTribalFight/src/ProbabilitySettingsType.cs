@@ -1,0 +1,10 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum ProbabilitySettingsType
+	{
+		Attack,
+		Blocking,
+		Shunning,
+		Hand,
+	}
+}

@@ -1,0 +1,10 @@
+namespace com.VelteRel.Games.TribalFight
+{
+  public enum RageRangeType
+  {
+    None,
+    Upper,
+    Middle,
+    Lower
+  }
+}

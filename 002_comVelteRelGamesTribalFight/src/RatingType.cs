@@ -1,0 +1,9 @@
+namespace com.VelteRel.Games.TribalFight
+{
+  public enum RatingType
+  {
+    Global,
+    BrutalTop,
+    BestGears,
+  }
+}

@@ -1,0 +1,7 @@
+namespace com.VelteRel.Games.TribalFight.Requirements
+{
+  public interface IHasRequirements
+  {
+    Requirements Requirements { get; }
+  }
+}

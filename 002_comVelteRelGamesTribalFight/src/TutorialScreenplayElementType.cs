@@ -1,0 +1,11 @@
+namespace com.VelteRel.Games.TribalFight
+{
+	public enum TutorialScreenplayElementType
+	{
+		Gui,
+		Commands,
+		Key,
+		SeqKey,
+		AiInputKey,
+	}
+}

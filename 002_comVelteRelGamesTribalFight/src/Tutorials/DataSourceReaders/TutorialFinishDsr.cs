@@ -1,0 +1,26 @@
+using JG.BonusProcessStarterNs.Web;
+using com.VelteRel.Games.TribalFight.Rankings.Web.Global;
+using com.VelteRel.Games.TribalFight.Tutorials.Web.Finish;
+
+namespace com.VelteRel.Games.TribalFight.Tutorials.DataSourceReaders
+{
+	/// <summary>
+	/// The base is given the global rating result type, while ReadCore casts the source to the
+	/// tutorial finish results type.
+	/// </summary>
+	public class TutorialFinishDsr : DataSourceReaderCore
+	{
+		public TutorialFinishDsr() : base( typeof ( GlobalRatingResults ) )
+		{
+		}
+
+		protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
+		{
+			var tutorial = data as Tutorial;
+			var response = source as TutorialFinishResults;
+			if ( tutorial != null )
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace com.VelteRel.Games.TribalFight.Tutorials.Screenplay
+{
+	public interface ITutorialStepScreenplayElement
+	{
+		TutorialScreenplayElementType Type { get; }
+	}
+}

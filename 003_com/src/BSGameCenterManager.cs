@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour with no members.
+/// </summary>
+public class BSGameCenterManager : UnityEngine.MonoBehaviour {
+}

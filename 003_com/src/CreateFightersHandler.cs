@@ -1,0 +1,104 @@
+using com.VelteRel.BattleServer.Model.Data;
+using com.VelteRel.BattleServer.Model.Events;
+using com.VelteRel.BattleServer.Model.Handlers;
+using com.VelteRel.Games.TribalFight.Courses;
+using com.VelteRel.Games.TribalFight.Data;
+using com.VelteRel.Games.TribalFight.Data.Aura;
+using com.VelteRel.Games.TribalFight.Data.Characters;
+using com.VelteRel.Games.TribalFight.Data.Fighter;
+using com.VelteRel.Games.TribalFight.Data.Fighter.BonusImpact;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Command;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Modifiers;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions;
+using com.VelteRel.Games.TribalFight.Events;
+using com.VelteRel.Games.TribalFight.Levels;
+
+/// <summary>
+/// Builds each fighter from server data by wrapping a base Fighter in layers, then adds it to
+/// Players.
+/// </summary>
+public class CreateFightersHandler : GameEventHandlerCore
+{
+		public CreateFightersHandler () : base ()
+		{
+		}
+
+		public override void Handle (IGameEvent gameEvent, IGameData gameData)
+		{
+				var e = gameEvent as CreatPlayersEvent;
+				var players = (Players)gameData.GetData<Players> ();
+				var fd = (FightingData)gameData.GetData<FightingData> ();
+
+				if (e != null && players != null) {
+						var data = e.Fighters;
+
+						// Null entries in the fighter list are skipped.
+						for (int i = 0; i < data.Length; i++) {
+								if (data [i] != null) {
+										
+										Character tmpCharacter = Team.I.GetCrewman (data [i].CharacterType);
+
+										tmpCharacter.SetAvatarIndex (data [i].Avatar);
+										tmpCharacter.SetAuraIndex (data [i].Aura);
+
+
+										// Every fighter starts at level 0 of its character's level
+										// list.
+										IFighter fighter = (IFighter)new Fighter (data [i].Id, new FighterData (data [i].Nickname, Team.I.GetCrewman (data [i].CharacterType).Clone (LevelsConfig.I.GetLevelsFor (data [i].CharacterType).GetLevelByNumber (0), data [i].Avatar, data [i].Aura)));
+
+										// Each layer wraps the fighter built so far. Later code
+										// finds layers with GetComponent/HasComponent, so a layer
+										// left out here is absent for that fighter.
+										fighter = (IFighter)new FighterPhase (fighter);
+										fighter = (IFighter)new FighterDirection (data [i].DirectionType, fighter);
+										fighter = (IFighter)new FighterModifiers (new FighterModifiersData (), fighter);
+										fighter = (IFighter)new FighterRage (GetAccumulationCondition (), fighter);
+										fighter = (IFighter)new FighterCheckPoint (fighter);
+										fighter = (IFighter)new FighterImprovement (fighter, data [i].Avatar, AuraConfig.I [data [i].CharacterType] [data [i].Aura]);
+
+										// Only the local player's fighter gets command sending,
+										// serial combos, bonus impact, spells, defence and
+										// courses. Opponents get EmptyFighterCommand instead.
+										if (fighter.ID == Game.Profile.Data.Id) {
+												fighter = (IFighter)new FighterCommand (new SendCommand (GameController.I.SendCommand), 
+											(com.VelteRel.Games.TribalFight.Commands.BufferCommandOld)new BufferCombo (fighter), fighter);			
+												
+												fighter = (IFighter)new FighterSerialComboClient (4f, fighter, CombosCollection.I.GetCombos (fighter.Data.CharacterType));
+												fighter = (IFighter)new FighterBonusImpact (fighter);
+												fighter = (IFighter)new FighterSpell (fighter);
+												fighter = (IFighter)new FighterDefence (5f, fighter);
+												fighter = (IFighter)new FighterCourse (CourseConfig.I.GetCourses (), fighter);
+
+										} else {
+												fighter = (IFighter)new EmptyFighterCommand (fighter);
+											
+										}
+									
+										// The local player's facing is also stored in
+										// FightingData.
+										if (fd != null && data [i].Id == Game.Profile.Data.Id) {
+												fd.MyDirection = data [i].DirectionType;
+										}
+										players.AddPlayer (fighter);
+								}
+						}
+				}
+		}
+
+		/// <summary>
+		/// Rage accumulation conditions are chained: core, then damage, hit and hit-to-block, each
+		/// wrapping the one before.
+		/// </summary>
+		private IRageAccumulationCondition GetAccumulationCondition ()
+		{
+				IRageAccumulationCondition rac = new RACCore ();
+				rac = new RACDamage (rac);
+				rac = new RACHit (rac);
+				rac = new RACHitToBlock (rac);
+
+				return rac;
+		}
+
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using com.VelteRel.Games.TribalFight;
+using com.VelteRel.Games.TribalFight.Data.Fighter;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
+using com.VelteRel.Games.TribalFight.Data.Animations;
+
+/// <summary>
+/// Base for actions that a single Do call triggers through the wrapped fighter.
+/// </summary>
+public abstract class FighterAction: FighterWrapper
+{
+    public abstract void Do();
+
+    // --
+    protected FighterAction(IFighter childHandler)
+        :base(childHandler) 
+    { }
+}

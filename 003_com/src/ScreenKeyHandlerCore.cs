@@ -1,0 +1,6 @@
+/// <summary>
+/// End of the handler chain; keys no wrapper claims do nothing.
+/// </summary>
+public class ScreenKeyHandlerCore : IScreenKeyHandler {
+    public void Handle( ScreenKey key ) { }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Carries no data.
+/// </summary>
+public class SocialError {
+	
+	public SocialError() {}
+	
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using com.VelteRel.Students.Facebook;
+using UnityEngine;
+using com.VelteRel.Friends.Data;
+using Friend = com.VelteRel.Students.Facebook.Friend;
+
+public class WindowPendingFriendWidget : NGUIWindowWidget
+{
+    public UILabel NicknameLabel;
+
+    #region Parameter
+
+    public new IWindowPendingFriendWidgetArg Parameter
+    {
+        get { return (IWindowPendingFriendWidgetArg)base.Parameter; }
+        set { base.Parameter = value; }
+    }
+
+    #endregion
+
+    /// <summary>
+    /// Parameter is used without a null check here, unlike Remove.
+    /// </summary>
+    protected override void ReadParameter()
+    {
+        base.ReadParameter();
+        if (this.NicknameLabel)
+        {
+            this.NicknameLabel.text = Parameter.Nickname;
+        }
+    }
+
+    public void Remove()
+    {
+        if (Parameter != null)
+        {
+            Parameter.Remove();
+        }
+    }
+
+    private void Start()
+    {
+
+    }
+
+    private void Update()
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace com.VelteRel.Games.TribalFight
+{
+    /// <summary>
+    /// Handles one on-screen key.
+    /// </summary>
+    public interface IScreenKeyHandler
+    {
+        void Handle(ScreenKey key);
+    }
+}
