@@ -1,4 +1,3 @@
-using com.VelteRel.BattleServer.Model.Utils;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Fighter;

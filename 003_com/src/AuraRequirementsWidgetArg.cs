@@ -4,7 +4,6 @@
 
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data;
-using com.VelteRel.Games.TribalFight.Data.Auraes;
 using com.VelteRel.Games.TribalFight.Data.Characters;
 
 //--------------------------------------------------------------------------------

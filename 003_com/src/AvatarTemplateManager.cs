@@ -6,7 +6,6 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Avatars;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Characters;
-using com.VelteRel.Games.TribalFight.GameLogic.System;
 
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Matching.Data;
-using com.VelteRel.Games.TribalFight.Info;
 
 /// <summary>
 /// Camera that moves between player and opponent; moves only while both are assigned.

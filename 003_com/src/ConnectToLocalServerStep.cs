@@ -1,7 +1,6 @@
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Net;
-using Game.Tools;
 using UnityEngine;
 
 /// <summary>

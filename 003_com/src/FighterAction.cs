@@ -2,7 +2,6 @@ using UnityEngine;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
-using com.VelteRel.Games.TribalFight.Data.Animations;
 
 /// <summary>
 /// Base for actions that a single Do call triggers through the wrapped fighter.

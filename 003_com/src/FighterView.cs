@@ -7,11 +7,8 @@ using System.Linq;
 using AnimationSystem;
 
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Games.TribalFight.GameFlow.States;
 using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Games.TribalFight.Avatars;
-using com.VelteRel.Games.TribalFight.Characters;
-using com.VelteRel.Games.TribalFight.Data.Tutorial;
 
 using Events = com.VelteRel.Games.TribalFight.Events;
 using Data = com.VelteRel.Games.TribalFight.Data;

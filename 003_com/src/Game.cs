@@ -6,7 +6,6 @@ using MiniJSON;
 using com.VelteRel;
 using com.VelteRel.IAP;
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Equip;
 using com.VelteRel.Matching;
 using com.VelteRel.Configuration;
 using com.VelteRel.Friends;
@@ -14,7 +13,6 @@ using com.VelteRel.Notification;
 using com.VelteRel.Games.TribalFight.Profile;
 using com.VelteRel.Games.TribalFight.WebTools;
 using com.VelteRel.Games.TribalFight.Items;
-using com.VelteRel.Games.TribalFight.Characters;
 using com.VelteRel.Games.TribalFight.Ladder;
 using com.VelteRel.Games.TribalFight.Data.Aura;
 using com.VelteRel.Games.TribalFight.AI.Probability;
@@ -26,9 +24,7 @@ using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Single;
 using com.VelteRel.Games.TribalFight.Awards;
 using com.VelteRel.Games.TribalFight.Tutorials;
-using com.VelteRel.Games.TribalFight.Social;
 using com.VelteRel.Games.TribalFight.InBox;
-using com.VelteRel.Social;
 using com.VelteRel.Error;
 using com.VelteRel.Error.Handler;
 using com.VelteRel.Dialogs;
@@ -38,7 +34,6 @@ using com.VelteRel.Games.TribalFight.GameSession;
 using com.VelteRel.Games.TribalFight.Ratings;
 using System.Collections.Generic;
 
-using com.VelteRel.Games.TribalFight.Ladder.Rewards;
 using com.VelteRel.Games.TribalFight.AsynchPvP;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.InBox;
-using com.VelteRel.Plugins;
 
 /// <summary>
 /// Inbox icon that shows an arrow and, optionally, its own sprite while there are unread coin,

@@ -1,16 +1,12 @@
 using System;
-using com.VelteRel.Data;
-using com.VelteRel.Games.TribalFight.Data.Shop;
 using com.VelteRel.Games.TribalFight.Money;
 using Privanor;
 using com.VelteRel.IAP;
 using com.VelteRel.IAP.Data;
-using welretec;
 using IFacebook.Common;
 using IFacebook.Model;
 using IFacebook.Request;
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Games.TribalFight.Saving;
 
 /// <summary>
 /// Store product entry for one product id. It drives the chain init, purchase, consume and then

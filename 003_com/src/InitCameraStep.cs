@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
-using Game.Controller.UI;
 using UnityEngine;
 
 /// <summary>

@@ -3,9 +3,6 @@ using com.VelteRel.BattleServer.Model;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Extrapolator;
-using com.VelteRel.Games.TribalFight.Data.Cutscene;
-using com.VelteRel.Games.TribalFight.Data.Tutorial;
-using com.VelteRel.Games.TribalFight.Effects;
 
 /// <summary>
 /// Does no setup and finishes at once. Its StepId matches the fighter creation step.

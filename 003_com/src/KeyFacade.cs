@@ -1,7 +1,6 @@
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
-using com.VelteRel.Games.TribalFight.Data.Gods;
 using com.VelteRel.Games.TribalFight.Data.Impacts;
 using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay;

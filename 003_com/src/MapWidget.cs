@@ -1,5 +1,4 @@
 using System;
-using DifferParameters;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Games.TribalFight.Data.GameLogic.Battle;
 
 /// <summary>
 /// Spawns floating damage numbers on the UI, placed from a world position.

@@ -3,7 +3,6 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
-using com.VelteRel.Games.TribalFight.Data.GameLogic.Battle;
 
 /// <summary>
 /// Live rage argument: reads rage and phase from the fighter and sends kicks as commands.

@@ -1,5 +1,4 @@
 using com.VelteRel.Games.TribalFight.AsynchPvP;
-using DifferParameters;
 using UnityEngine;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.InBox;

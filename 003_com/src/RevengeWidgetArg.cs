@@ -3,7 +3,6 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.AsynchPvP;
 using com.VelteRel.Games.TribalFight.InBox.Data.Message;
 using com.VelteRel.Games.TribalFight.InBox;
-using DifferParameters;
 using UnityEngine;
 using com.VelteRel.Web;
 

@@ -10,7 +10,6 @@ using com.VelteRel.Games.TribalFight.AsynchPvP.Data;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
-using com.VelteRel.Games.TribalFight.Effects.Money;
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Scroll;
 using com.VelteRel.Matching.Data;

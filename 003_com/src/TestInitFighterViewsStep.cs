@@ -4,7 +4,6 @@ using UnityEngine;
 using com.VelteRel.BattleServer.Model;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
-using com.VelteRel.Games.TribalFight.Characters;
 using
 com.VelteRel.Games.TribalFight.Data.Cutscene;
 using com.VelteRel.Games.TribalFight.Data.Fighter;

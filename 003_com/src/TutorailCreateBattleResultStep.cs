@@ -8,7 +8,6 @@ using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Matching.Data;
 using Analytics;
-using com.VelteRel.Games.TribalFight.Data.Tutorial;
 
 /// <summary>
 /// Tutorial result: plays end animations and grants a fixed amount of experience, with no currency

@@ -11,7 +11,6 @@ using com.VelteRel.Games.TribalFight.Data.Fighter.BonusImpact;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
 using com.VelteRel.Games.TribalFight.Data.Fighter.NewControl;
 using com.VelteRel.Games.TribalFight.Levels;
-using com.VelteRel.Games.TribalFight.Data.Tutorial;
 
 /// <summary>
 /// Tutorial match: the selected character, with one combo and its experience reset, against a level

@@ -1,6 +1,5 @@
 using com.VelteRel.BattleServer.Model;
 using com.VelteRel.BattleServer.Model.Data;
-using com.VelteRel.BattleServer.Model.Data.Talents;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;

@@ -2,7 +2,6 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.AsynchPvP;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Characters;
-using com.VelteRel.Games.TribalFight.LocalPvP;
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Tutorials;
 using UnityEngine;

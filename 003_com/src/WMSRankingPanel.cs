@@ -1,5 +1,4 @@
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Games.TribalFight.CountryNames;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Ratings;
 using com.VelteRel.Games.TribalFight.Ratings.Data;

@@ -6,8 +6,6 @@ using com.VelteRel.Debug;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.GameSession.Data;
-using com.VelteRel.IO;
-using com.VelteRel.Network;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,5 +1,4 @@
 using com.VelteRel.Friends.Data;
-using com.VelteRel.Students.Facebook;
 using UnityEngine;
 using Friend = com.VelteRel.Students.Facebook.Friend;
 

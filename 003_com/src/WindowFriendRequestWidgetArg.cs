@@ -1,4 +1,3 @@
-using com.VelteRel.Students.Facebook;
 using UnityEngine;
 using com.VelteRel.Friends.Data;
 using Friend = com.VelteRel.Friends.Data.Friend;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight.InBox;
 using com.VelteRel.Games.TribalFight.InBox.Data.Message;
-using DifferParameters;
 using UnityEngine;
 
 /// <summary>

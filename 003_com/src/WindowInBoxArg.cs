@@ -3,7 +3,6 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.InBox;
 using com.VelteRel.Games.TribalFight.InBox.Data;
 using com.VelteRel.Games.TribalFight.InBox.Data.Message;
-using DifferParameters;
 
 /// <summary>
 /// Snapshot of inbox messages by type, taken at construction. It forwards InBoxManager change

@@ -1,7 +1,6 @@
 using com.VelteRel.Configuration;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Profile;
-using DifferParameters;
 using UnityEngine;
 using com.VelteRel.Games.TribalFight.Profile.Data;
 using Game;

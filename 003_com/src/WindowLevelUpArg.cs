@@ -1,6 +1,5 @@
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Matching;
-using DifferParameters;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using com.VelteRel;
 using com.VelteRel.Matching;
-using DifferParameters;
 using UnityEngine;
 
 /// <summary>

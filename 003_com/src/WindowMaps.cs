@@ -1,4 +1,3 @@
-using DifferParameters;
 using UnityEngine;
 
 public class WindowMaps : NGUIWindow

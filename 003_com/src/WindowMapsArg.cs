@@ -1,7 +1,6 @@
 using com.VelteRel;
 using com.VelteRel.Configuration;
 using com.VelteRel.Games.TribalFight;
-using DifferParameters;
 using UnityEngine;
 using com.VelteRel.Matching;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.VelteRel.Matching;
-using DifferParameters;
 using Game;
 using com.VelteRel.Games.TribalFight;
 

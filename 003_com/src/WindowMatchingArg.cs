@@ -2,7 +2,6 @@ using System;
 using com.VelteRel;
 using com.VelteRel.Configuration.Data;
 using com.VelteRel.Games.TribalFight.Profile;
-using DifferParameters;
 using Game;			
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.BattleServer;

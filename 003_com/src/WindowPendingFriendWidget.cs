@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.VelteRel.Students.Facebook;
 using UnityEngine;
 using com.VelteRel.Friends.Data;
 using Friend = com.VelteRel.Students.Facebook.Friend;

@@ -10,7 +10,6 @@ using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Levels;
 using com.VelteRel.Games.TribalFight.Money;
-using com.VelteRel.Games.TribalFight.Network.AsyncPvp;
 using com.VelteRel.Games.TribalFight.Scroll;
 using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Matching.Data;

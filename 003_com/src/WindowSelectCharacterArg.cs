@@ -2,7 +2,6 @@ using UnityEngine;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Ladder;
 using com.VelteRel.Games.TribalFight.Tutorials;
-using com.VelteRel.Games.TribalFight.Communications;
 
 /// <summary>
 /// Argument for the default online flow; the constructor hides the main screen, and GotoBack or

@@ -3,7 +3,6 @@ using UnityEngine;
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Tutorials;
-using com.VelteRel.Games.TribalFight.Communications;
 
 /// <summary>
 /// Local two-player argument; unlike the others it does not preselect a fighter, so selection

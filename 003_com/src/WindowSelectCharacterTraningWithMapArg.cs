@@ -2,7 +2,6 @@ using UnityEngine;
 
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight.Tutorials;
-using com.VelteRel.Games.TribalFight.Communications;
 using com.VelteRel.Games.TribalFight;
 
 /// <summary>

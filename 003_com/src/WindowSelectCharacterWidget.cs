@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Characters;
-using com.VelteRel.Games.TribalFight.Data.Configs;
 using com.VelteRel.Games.TribalFight.Tutorials;
 
 using UnityEngine;

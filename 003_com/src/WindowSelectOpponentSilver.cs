@@ -1,23 +1,15 @@
 using UnityEngine;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
-using com.VelteRel.Games.TribalFight.Data.Characters.DressUp;
-using com.VelteRel.Games.TribalFight.DropFish;
 using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Money;
 using Privanor;
 using com.VelteRel.IAP.Data;
-using com.VelteRel.IAP.IAPStore;
-using com.VelteRel.IAP.Loader;
 using IFacebook.Model;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.BattleServer.Model.Data;
-using Utils;
-using com.VelteRel.Data;
-using welretec;
 using IFacebook.Common;
 using com.VelteRel.IAP;
 using IFacebook.Request;
-using SampleClassLibrary;
 using com.VelteRel.Games.TribalFight;
 
 public class WindowSelectOpponentSilver : UiWindow {

@@ -1,6 +1,4 @@
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Games.TribalFight.TimeAttack;
-using com.VelteRel.Games.TribalFight.RewardTheAttacker;
 using com.VelteRel.Games.TribalFight.Ladder;
 using com.VelteRel.Games.TribalFight.AsynchPvP;
 

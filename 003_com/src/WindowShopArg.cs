@@ -1,8 +1,6 @@
 using com.VelteRel.IAP;
-using welretec.IAP;
 using Privanor;
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Data;
 
 /// <summary>
 /// Shop argument. Its main screen is optional, and with null the menu is neither hidden nor

@@ -1,19 +1,13 @@
-using com.VelteRel.Data;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
-using com.VelteRel.Games.TribalFight.DropFish;
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Matching.Data;
 using Privanor;
 using UnityEngine;
-using welretec;
-using Utils;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Levels;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.IAP.Data;
 using IFacebook.Common;
-using VelteRel;
-using com.VelteRel.Games.TribalFight.Saving;
 
 using IFacebook.Model;
 using com.VelteRel.IAP;

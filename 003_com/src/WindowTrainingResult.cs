@@ -1,16 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.VelteRel.Data;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
-using com.VelteRel.Games.TribalFight.Data.Shop;
-using com.VelteRel.Games.TribalFight.DropFish;
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Matching.Data;
 using Privanor;
 using UnityEngine;
-using welretec;
-using Utils;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Levels;
@@ -18,8 +13,6 @@ using com.VelteRel.Games.TribalFight.Ladder;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.IAP.Data;
 using IFacebook.Common;
-using VelteRel;
-using com.VelteRel.Games.TribalFight.Saving;
 
 using IFacebook.Model;
 using com.VelteRel.IAP;

@@ -1,11 +1,8 @@
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Games.TribalFight.BlockData;
 using com.VelteRel.Games.TribalFight.Ladder;
 using UnityEngine;
 using com.VelteRel.Matching.Data;
-using com.VelteRel.Games.TribalFight.MissionLibrary;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
-using com.VelteRel.Games.TribalFight.Data.Character;
 using com.VelteRel.Games.TribalFight.Tutorials;
 /// <summary>
 /// Result screen after a ladder or training bout; building it also advances the ladder progress, so

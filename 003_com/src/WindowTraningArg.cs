@@ -1,10 +1,6 @@
 using com.VelteRel.Games.TribalFight;
-using com.VelteRel.Games.TribalFight.HitEffects;
 using UnityEngine;
 using com.VelteRel.BattleServer.Model.Data;
-using com.VelteRel.Games.TribalFight.User;
-using com.VelteRel.Games.TribalFight.Data.Character;
-using com.VelteRel.Games.TribalFight.Info;
 
 /// <summary>
 /// Picks training arenas named "map" plus an index within [min, max], cycling in order.

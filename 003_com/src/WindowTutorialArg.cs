@@ -1,6 +1,5 @@
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Tutorials;
-using com.VelteRel.Games.TribalFight.User;
 using System;
 using UnityEngine;
 

@@ -1,10 +1,8 @@
 using com.VelteRel.Games.TribalFight;
 using UnityEngine;
 using com.VelteRel.Matching.Data;
-using com.VelteRel.Games.TribalFight.MissionLibrary;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Tutorials;
-using com.VelteRel.Games.TribalFight.Web;
 /// <summary>
 /// Result screen after a tutorial bout; unlike the training one it never touches ladder progress.
 /// </summary>

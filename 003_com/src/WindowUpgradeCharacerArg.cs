@@ -3,7 +3,6 @@ using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Customisation;
 using com.VelteRel.Games.TribalFight.Requirements;
-using com.VelteRel.CurrentConfig;
 
 /// <summary>
 /// Upgrade parameter outside the tutorial; its actions do nothing, leaving the window to hide

@@ -1,13 +1,10 @@
 using com.VelteRel;
 using com.VelteRel.Debug;
 using com.VelteRel.Dialogs;
-using com.VelteRel.Dialogs.Messages.Arg;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.AsynchPvP;
-using com.VelteRel.Games.TribalFight.CountryNames;
 using com.VelteRel.Games.TribalFight.Countries;
 using com.VelteRel.Games.TribalFight.Data;
-using com.VelteRel.Games.TribalFight.Downlines;
 using com.VelteRel.Games.TribalFight.Ratings;
 using com.VelteRel.Games.TribalFight.Ratings.Data;
 using com.VelteRel.Games.TribalFight.Scroll;

@@ -1,7 +1,6 @@
 namespace com.VelteRel.Configuration
 {
     using System;
-    using Generic;
     using Data;
     using Net;
     using com.VelteRel.Web;

@@ -5,7 +5,6 @@ using com.VelteRel.IAP.DataSourceReaders;
 using com.VelteRel.IAP.Web;
 using com.VelteRel.IAP.Web.CancelPurchase;
 using com.VelteRel.IAP.Web.Enroll;
-using com.VelteRel.IAP.Web.ErrorType;
 using com.VelteRel.IAP.Web.GetCatalogue;
 using com.VelteRel.IAP.Web.GetOrders;
 using com.VelteRel.IAP.Web.InitPurchase;

@@ -5,7 +5,6 @@ using com.VelteRel.Debug;
 using com.VelteRel.Extrapolator;
 using com.VelteRel.IAP;
 using com.VelteRel.IAP.Data;
-using com.VelteRel.IAP.Web.ErrorType;
 using com.VelteRel.IAP.Web.GetCatalogue;
 using JetBrains.Annotations;
 using Privanor;

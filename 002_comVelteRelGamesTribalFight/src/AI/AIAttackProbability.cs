@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
-using com.VelteRel.Games.TribalFight.Logic.States.Fight.Events;
-using com.VelteRel.Games.TribalFight.Logic.Events;
 
 
 namespace com.VelteRel.Games.TribalFight.AI

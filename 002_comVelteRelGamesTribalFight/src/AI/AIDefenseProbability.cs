@@ -3,10 +3,6 @@ using com.VelteRel.Games.TribalFight.Bonuses;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
-using com.VelteRel.Games.TribalFight.Data.Spells;
-using com.VelteRel.Games.TribalFight.Logic;
-using com.VelteRel.Games.TribalFight.Ladder.Rewards;
-using com.VelteRel.Games.TribalFight.Ladder.Info;
 using com.VelteRel.Games.TribalFight.AI.Probability;
 
 

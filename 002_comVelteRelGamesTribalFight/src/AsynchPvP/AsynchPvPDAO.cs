@@ -5,12 +5,10 @@ using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Finish;
 using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Init;
 using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Reroll;
 using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Revenge;
-using com.VelteRel.Games.TribalFight.Spells;
 using com.VelteRel.Web;
 using System;
 using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Start;
 using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Challenge;
-using com.VelteRel.Games.TribalFight.Arsenal;
 
 namespace com.VelteRel.Games.TribalFight.AsynchPvP
 {

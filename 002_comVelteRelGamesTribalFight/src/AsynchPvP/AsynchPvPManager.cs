@@ -1,11 +1,7 @@
 using com.VelteRel.Games.TribalFight.AsynchPvP.Data;
 using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Finish;
 using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Init;
-using com.VelteRel.Games.TribalFight.Events.Global;
 using com.VelteRel.Games.TribalFight.Ladder;
-using com.VelteRel.Games.TribalFight.Logic;
-using com.VelteRel.Games.TribalFight.Rank;
-using com.VelteRel.Games.TribalFight.Scrolls;
 using com.VelteRel.Web;
 using System;
 using com.VelteRel.Games.TribalFight.AI;

@@ -1,7 +1,6 @@
 using System;
 using com.VelteRel.Debug;
 using System.Xml;
-using com.VelteRel.IO;
 using System.Collections.Generic;
 
 namespace com.VelteRel.Games.TribalFight.Avatars

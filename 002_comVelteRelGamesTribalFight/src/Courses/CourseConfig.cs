@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.VelteRel.Analytics;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Courses;
 

@@ -1,8 +1,6 @@
 using com.VelteRel.BattleServer.Model.Events;
-using com.VelteRel.Commands;
 using com.VelteRel.Net.Parse;
 using com.VelteRel.Games.TribalFight.Commands;
-using com.VelteRel.Serializer.Attributes;
 
 namespace com.VelteRel.Games.TribalFight.Events
 {

@@ -1,7 +1,6 @@
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.Events;
 using com.VelteRel.BattleServer.Model.Handlers;
-using com.VelteRel.Games.TribalFight.Anim.Data;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Events;

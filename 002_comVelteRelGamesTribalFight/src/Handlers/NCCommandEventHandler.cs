@@ -9,7 +9,6 @@ using com.VelteRel.Games.TribalFight.ScreenplayCore;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Data;
-using com.VelteRel.Utils.Freezer;
 
 namespace com.VelteRel.Games.TribalFight.Handlers
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using com.VelteRel.Debug;
-using com.VelteRel.Games.TribalFight.Anim.Data;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Saver;
 

@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight.Data;
-using com.VelteRel.Games.TribalFight.Effects.SpikySkinSpell.Anim;
-using com.VelteRel.Games.TribalFight.Games.MiniBet;
-using com.VelteRel.Games.TribalFight.Games.MiniBet.Competition;
-using com.VelteRel.Games.TribalFight.Games.MiniBet.Competition.Executor;
 
 namespace com.VelteRel.Games.TribalFight.Ladder
 {

@@ -1,9 +1,7 @@
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.Events;
 using com.VelteRel.BattleServer.Model.Handlers;
-using com.VelteRel.Games.TribalFight.Anim.Data;
 using com.VelteRel.Games.TribalFight.Data;
-using com.VelteRel.Games.TribalFight.Effects;
 using com.VelteRel.Games.TribalFight.Events;
 using com.VelteRel.Games.TribalFight.AI;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight.Money.Data;
-using com.VelteRel.Games.TribalFight.Web;
 using com.VelteRel.Web;
 
 namespace com.VelteRel.Games.TribalFight.Money

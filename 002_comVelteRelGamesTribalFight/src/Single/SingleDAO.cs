@@ -1,5 +1,4 @@
 using System;
-using com.VelteRel.Games.TribalFight.Battles.Data.Journal;
 using com.VelteRel.Games.TribalFight.Single.DataSourceReaders;
 using com.VelteRel.Games.TribalFight.Single.Data;
 using com.VelteRel.Games.TribalFight.Single.Web.SingleFinishBattle;

@@ -12,7 +12,6 @@ using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
 using com.VelteRel.Games.TribalFight.Data.Fighter.NewControl;
 using com.VelteRel.Games.TribalFight.Events;
-using com.VelteRel.Games.TribalFight.Logs;
 using com.VelteRel.Games.TribalFight.Referee;
 using com.VelteRel.Games.TribalFight.Courses;
 using com.VelteRel.Games.TribalFight.Tutorials;

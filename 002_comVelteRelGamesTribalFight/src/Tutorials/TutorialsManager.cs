@@ -1,10 +1,6 @@
 using com.VelteRel.Games.TribalFight.Actions;
-using com.VelteRel.Games.TribalFight.Controllers;
 using com.VelteRel.Games.TribalFight.Courses;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
-using com.VelteRel.Games.TribalFight.Games;
-using com.VelteRel.Games.TribalFight.Services;
-using com.VelteRel.Games.TribalFight.Services.Testers;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay.Key;
 using com.VelteRel.Web;

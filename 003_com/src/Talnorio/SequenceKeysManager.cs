@@ -1,4 +1,3 @@
-using com.VelteRel.Common;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,3 @@
-using com.VelteRel.BattleServer.Model.Controllers.Generators;
-using com.VelteRel.BattleServer.Model.Controllers.Maps;
-using com.VelteRel.BattleServer.Model.Entities.Map;
 using com.VelteRel.BattleServer.Model.Events;
 using com.VelteRel.Net.Parse;
 using UnityEngine;

@@ -2,7 +2,6 @@ namespace com.VelteRel.Configuration.DataSourceReaders
 {
     using Configuration.Web.GetBetConfiguration;
     using Data;
-    using Generic;
 
     /// <summary>
     /// End of the reader chain; handles the bet result only.

@@ -2,7 +2,6 @@ namespace com.VelteRel.Configuration.DataSourceReaders
 {
     using Configuration.Web.GetBetForDuelsConfiguration;
     using Data;
-    using Generic;
 
     /// <summary>
     /// Link for the duel-bet result; other result types pass on to the wrapped reader.

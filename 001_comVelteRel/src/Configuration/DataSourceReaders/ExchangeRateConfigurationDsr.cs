@@ -2,7 +2,6 @@ namespace com.VelteRel.Configuration.DataSourceReaders
 {
     using Configuration.Web.GetExchangeRate;
     using Data;
-    using Generic;
 
     /// <summary>
     /// Outermost link; turns the received rate into an ExchangeRate value.

@@ -2,7 +2,6 @@ namespace com.VelteRel.Configuration.DataSourceReaders
 {
     using Configuration.Web.GetGameList;
     using Data;
-    using Generic;
 
     /// <summary>
     /// Handles game-list results and passes other types on to the wrapped reader.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.VelteRel.Commands;
 using com.VelteRel.Games.TribalFight.Commands;
 
 namespace com.VelteRel.Games.TribalFight.AI.Settings

@@ -1,7 +1,5 @@
 using com.VelteRel.Debug;
 using com.VelteRel.Games.TribalFight.Customisation.Data;
-using com.VelteRel.Games.TribalFight.Customisation.Controller;
-using com.VelteRel.Games.TribalFight.Customisation.StateMachine;
 
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Scroll;

@@ -1,6 +1,4 @@
 using com.VelteRel.Games.TribalFight.Customisation.Data;
-using com.VelteRel.Games.TribalFight.Customisation.Controller;
-using com.VelteRel.Games.TribalFight.Customisation.StateMachine;
 
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Scroll;

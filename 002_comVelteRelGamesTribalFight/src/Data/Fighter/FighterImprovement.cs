@@ -1,5 +1,4 @@
 using com.VelteRel.Games.TribalFight.Data.Aura;
-using JsonFx.Json;
 
 namespace com.VelteRel.Games.TribalFight.Data.Fighter
 {

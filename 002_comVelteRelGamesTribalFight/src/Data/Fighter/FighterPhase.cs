@@ -1,6 +1,5 @@
 using System;
 
-using com.VelteRel.Commands;
 
 namespace com.VelteRel.Games.TribalFight.Data.Fighter
 {

@@ -6,7 +6,6 @@ using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
 using com.VelteRel.Games.TribalFight.Events;
 using com.VelteRel.Net.Parse;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
-using com.VelteRel.Assets;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.Utils;
 

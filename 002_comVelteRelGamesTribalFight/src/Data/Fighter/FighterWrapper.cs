@@ -1,6 +1,5 @@
 using System;
 using com.VelteRel.BattleServer.Model.Data;
-using com.VelteRel.Environment.Web;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
 using com.VelteRel.Net.Parse;
 

@@ -1,6 +1,5 @@
 using System;
 using com.VelteRel.Games.TribalFight.Awards.Data;
-using com.VelteRel.Games.TribalFight.Battles.Data.Journal;
 using com.VelteRel.Games.TribalFight.Single.Data;
 using com.VelteRel.Games.TribalFight.Single.Web.SingleFinishBattle;
 

@@ -1,4 +1,3 @@
-using JG.BonusProcessStarterNs.Web;
 using com.VelteRel.Games.TribalFight.Rankings.Web.Global;
 using com.VelteRel.Games.TribalFight.Tutorials.Web.Finish;
 

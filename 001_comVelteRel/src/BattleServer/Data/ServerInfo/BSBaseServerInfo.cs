@@ -1,4 +1,3 @@
-using com.VelteRel.Battle.Time;
 using com.VelteRel.BattleServer.CommandLineArguments;
 using com.VelteRel.BattleServer.LifeCircle.Steps;
 using com.VelteRel.Debug;

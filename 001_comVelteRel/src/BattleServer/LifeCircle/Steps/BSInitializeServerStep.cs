@@ -1,4 +1,3 @@
-using com.VelteRel.Battle.Time;
 using com.VelteRel.BattleServer.Data.ServerInfo;
 using com.VelteRel.Debug;
 using com.VelteRel.Net;

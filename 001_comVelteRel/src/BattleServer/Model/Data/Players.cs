@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using JsonFx.Json;
 
 namespace com.VelteRel.BattleServer.Model.Data
 {

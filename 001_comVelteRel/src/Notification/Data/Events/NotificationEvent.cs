@@ -1,4 +1,3 @@
-using EventDispatcher;
 using System;
 namespace com.VelteRel.Notification.Data.Events {
     

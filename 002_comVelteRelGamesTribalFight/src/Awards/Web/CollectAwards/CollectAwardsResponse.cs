@@ -1,4 +1,3 @@
-using com.VelteRel.Games.TribalFight.Lootboxes.Web.GetList;
 
 using com.VelteRel.Web;
 using Pathfinding.Serialization.JsonFx;

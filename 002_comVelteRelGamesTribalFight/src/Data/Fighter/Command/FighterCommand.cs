@@ -1,13 +1,9 @@
-using JsonFx.Json;
 
 using Privanor;
 
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
-using com.VelteRel.Games.TribalFight.Models;
-using com.VelteRel.Games.TribalFight.Manager;
-using com.VelteRel.Games.TribalFight.Models.Skill;
 
 namespace com.VelteRel.Games.TribalFight.Data.Fighter.Command
 {

@@ -1,9 +1,7 @@
-using com.VelteRel.Data;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Command;
 using System;
 using com.VelteRel.Debug;
-using com.VelteRel.Games.TribalFight.Commands.Old;
 using com.VelteRel.Games.TribalFight.Data.Impacts;
 
 namespace com.VelteRel.Games.TribalFight.Data.Fighter.NewControl {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using com.VelteRel.BattleServer.Model.Data;
-using com.VelteRel.BattleServer.Model.Engine.Game;
 using com.VelteRel.BattleServer.Model.Events;
 using com.VelteRel.Games.TribalFight.Actions;
 using com.VelteRel.Games.TribalFight.Commands;

@@ -1,4 +1,3 @@
-using com.VelteRel.BattleClient.Exceptions;
 using com.VelteRel.Debug;
 
 using Pathfinding.Serialization.JsonFx;

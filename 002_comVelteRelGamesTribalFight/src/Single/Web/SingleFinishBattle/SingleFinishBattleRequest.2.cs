@@ -1,4 +1,3 @@
-using com.VelteRel.BattleServer.Web;
 using com.VelteRel.Games.TribalFight.Single.Web.SingleProgress;
 using com.VelteRel.Web;
 using Pathfinding.Serialization.JsonFx;

@@ -1,4 +1,3 @@
-using com.VelteRel.BattleServer.Web;
 using com.VelteRel.Web;
 using Pathfinding.Serialization.JsonFx;
 

@@ -12,7 +12,6 @@ using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
 using com.VelteRel.Games.TribalFight.Data.Fighter.NewControl;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions;
 using com.VelteRel.Games.TribalFight.Levels;
-using com.VelteRel.Games.TribalFight.DynMemoryProfiler;
 using com.VelteRel.Games.TribalFight.Commands;
 
 namespace Assets.VelteRel.TribalFight.Scripts.Steps.Test

@@ -1,4 +1,3 @@
-using Game.Tools;
 using UnityEngine;
 
 namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps

@@ -2,7 +2,6 @@ using com.VelteRel.BattleServer.Events;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using Game;
-using Game.Tools;
 using UnityEngine;
 
 namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
