@@ -9,6 +9,7 @@ using Privanor.Targets;
 
 namespace com.VelteRel.BattleServer.LifeCircle.Steps
 {
+    using Configuration = Privanor.Config.Configuration;
     /// <summary>
     /// Sets up console and file logging from the log info; the file name gets a random GUID so
     /// several servers can share one directory.

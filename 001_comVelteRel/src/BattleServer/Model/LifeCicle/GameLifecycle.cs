@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Debug;

@@ -1,0 +1,7 @@
+namespace com.VelteRel.BattleServer
+{
+    public interface IBSReaderCommandLineArgs
+    {
+        void Read(CommandLineArguments.BSBaseArgument[] arguments);
+    }
+}

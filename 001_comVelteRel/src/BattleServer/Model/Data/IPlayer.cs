@@ -1,0 +1,7 @@
+namespace com.VelteRel.BattleServer.Model.Data
+{
+    public interface IPlayer
+    {
+        string ID { get; }
+    }
+}

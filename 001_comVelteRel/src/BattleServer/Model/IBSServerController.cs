@@ -1,0 +1,7 @@
+namespace com.VelteRel.BattleServer.Model
+{
+    public interface IBSServerController
+    {
+        void PlayerDisconnected(string playerId);
+    }
+}

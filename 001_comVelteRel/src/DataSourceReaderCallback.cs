@@ -1,0 +1,4 @@
+namespace com.VelteRel
+{
+    public delegate void DataSourceReaderCallback(IData data);
+}

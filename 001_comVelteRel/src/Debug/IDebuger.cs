@@ -1,0 +1,7 @@
+namespace com.VelteRel.Debug
+{
+    public interface IDebuger
+    {
+        void Log(string msg);
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.VelteRel.Dialogs
+{
+    public interface IUpdateRequiredDialogArg
+    {
+        void UpdateClicked();
+    }
+}

@@ -1,0 +1,8 @@
+namespace com.VelteRel.Error
+{
+    public enum ErrorType
+    {
+        None,
+        Desable
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.VelteRel
+{
+    public interface IEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.VelteRel.Net
+{
+    public interface INetworkPlayer
+    {
+    }
+}

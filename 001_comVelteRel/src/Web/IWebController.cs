@@ -1,0 +1,7 @@
+namespace com.VelteRel.Web
+{
+    public interface IWebController
+    {
+        void SendRequest(RequestBase request);
+    }
+}
