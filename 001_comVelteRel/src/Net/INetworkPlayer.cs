@@ -2,5 +2,6 @@ namespace com.VelteRel.Net
 {
     public interface INetworkPlayer
     {
+        string GUID { get; }
     }
 }

@@ -1,0 +1,7 @@
+namespace com.VelteRel.Net
+{
+    public interface ISynchronizer
+    {
+        void Sync();
+    }
+}
