@@ -20,6 +20,9 @@ namespace UnityEngine
 
         public static string PersistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "TribalFight");
 
+        /// <summary>Set by Application.Quit: the host ends its frame loop.</summary>
+        public static bool QuitRequested { get; internal set; }
+
         /// <summary>
         /// One frame: network deliveries, Start, FixedUpdate, Update, InvokeRepeating, coroutines, LateUpdate,
         /// end-of-frame coroutines, due Destroys, then a level asked for by LoadLevel.
@@ -66,6 +69,7 @@ namespace UnityEngine
                     Scene.DestroyNow(go);
             }
             Network.Shutdown();
+            QuitRequested = false;
             Scene.Objects.Clear();
             Scene.Behaviours.Clear();
             Scene.Coroutines.Clear();
@@ -481,6 +485,11 @@ namespace UnityEngine
             if (!Levels.Contains(name))
                 Levels.Add(name);
             Scene.SendToAll("OnLevelWasLoaded", Levels.IndexOf(name));
+        }
+
+        public static void Quit()
+        {
+            EngineLoop.QuitRequested = true;
         }
 
         public static void RegisterLogCallback(LogCallback handler)
