@@ -22,7 +22,7 @@ namespace com.VelteRel.Extrapolator
             remove{_onChanged -= value;}
         }
 
-        public Extrapolator(float initialValue, float finallValue)
+        public Extrapolator(float initialValue = 0, float finallValue = 0)
         {
             _initialValue = initialValue;
             _finallValue = finallValue;

@@ -101,7 +101,7 @@ namespace com.VelteRel.IAP
             ((PurchaseDAO) dao).Platform = platform;
 
             _transactionsDatabase = ((IPurchaseDAO)dao).TransactiosDatabase;
-		    _timeExtrapolator = new com.VelteRel.Extrapolator.Extrapolator (timeoutRequest: TimeoutCallValidate, cooldown:0 );
+		    _timeExtrapolator = new com.VelteRel.Extrapolator.Extrapolator (TimeoutCallValidate, 0);
         }
 
         public bool UseAutoRemoveFinishedTransaction { get; set; }

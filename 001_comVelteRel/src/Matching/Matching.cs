@@ -1,5 +1,6 @@
 using System;
 using com.VelteRel.Configuration.Data;
+using Bet = com.VelteRel.Configuration.Data.BetForDuels;
 using com.VelteRel.Debug;
 using com.VelteRel.Extrapolator;
 using com.VelteRel.Matching.Data;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Bet = com.VelteRel.Configuration.Data.BetForDuels;
 
 namespace com.VelteRel.Configuration.Data
 {

@@ -1,5 +1,6 @@
 using com.VelteRel.Notification.Data.Events;
 using com.VelteRel.Matching.Data;
+using BiddingState = com.VelteRel.Matching.Web.InviteFriendSync.BiddingData;
 
 namespace com.VelteRel.Notification.Handler
 {
@@ -11,7 +12,7 @@ namespace com.VelteRel.Notification.Handler
     {
         BiddingState _biddingState;
 
-        public NEFriendBattleBetHandler(com.VelteRel.Matching.Data.BiddingState biddingState, INotificationEventHandler childHandler)
+        public NEFriendBattleBetHandler(BiddingState biddingState, INotificationEventHandler childHandler)
             : base(childHandler)
         {
             _biddingState = biddingState;

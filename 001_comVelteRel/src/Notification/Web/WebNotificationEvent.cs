@@ -37,7 +37,7 @@ namespace com.VelteRel.Notification.Web
         [JsonName(Name="code")]
         public string CodeOfInviteToBattle;
         [JsonName (Name = "state")]
-        public InviteFriendSync.BiddingData State;
+        public Matching.Web.InviteFriendSync.BiddingData State;
         [JsonName(Name="duelId")]
         public string DuelId;
         /// <summary>

@@ -1,6 +1,6 @@
 namespace com.VelteRel.BattleServer.Model.Events
 {
-    public interface IGameEvent
+    public interface IGameEvent : Net.Parse.IParserData
     {
     }
 }

@@ -1,0 +1,9 @@
+namespace com.VelteRel.Duels.Data
+{
+    public enum DuelAvailabilityStatus
+    {
+        Online,
+        Offline,
+        InBattle
+    }
+}

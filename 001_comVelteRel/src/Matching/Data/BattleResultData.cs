@@ -1,0 +1,20 @@
+using Pathfinding.Serialization.JsonFx;
+
+namespace com.VelteRel.Matching.Data
+{
+    /// <summary>
+    /// Outcome of a battle; the web result fills WinnerName, a local fight fills all three.
+    /// </summary>
+    public class BattleResultData
+    {
+        [JsonName(Name = "winnerName")]
+        public string WinnerName;
+
+        public string LoserName;
+
+        /// <summary>
+        /// True when the local player won.
+        /// </summary>
+        public bool WinnersStatus;
+    }
+}

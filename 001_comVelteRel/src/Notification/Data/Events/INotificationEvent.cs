@@ -1,0 +1,7 @@
+namespace com.VelteRel.Notification.Data.Events
+{
+    public interface INotificationEvent
+    {
+        NotificationType Type { get; }
+    }
+}
