@@ -17,7 +17,7 @@ namespace com.VelteRel.Arena
     /// </summary>
     class ArenaInfoList : IDataSource
     {
-        [JsonName(Name = "lists")]
+        [JsonName(Name = "arenas")]
         public ArenaNode[] lists;
     }
 }

@@ -9,9 +9,9 @@ namespace com.VelteRel.Configuration.Web.GetBetConfiguration
     /// </summary>
     class GetBetConfigurationRequest: RequestBase
     {
-        public GetBetConfigurationRequest(): base("/api/v1/bets", typeof(GetBetConfigurationResponse))
+        public GetBetConfigurationRequest(): base("/api/v1/games", typeof(GetBetConfigurationResponse))
         {
-            Method = "getBets";
+            Method = "getBetConfiguration";
         }
     }
 
