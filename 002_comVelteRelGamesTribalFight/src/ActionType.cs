@@ -76,5 +76,6 @@ namespace com.VelteRel.Games.TribalFight
 		FastBlowDamage = 68,
 		Break = 69,
 		BreakDamage = 70,
+		StandUp = 71,
 	}
 }

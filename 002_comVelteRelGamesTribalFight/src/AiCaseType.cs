@@ -14,5 +14,15 @@ namespace com.VelteRel.Games.TribalFight
 		IsCloseOponentDefence,
 		IsCombo,
 		IsStill,
+		OponentAttck,
+		OponentDefenced,
+		OponentFinted,
+		OponentCasted,
+		OponentCasting,
+		OponentEmpty,
+		OponentStrongCasting,
+		OponentStrongImpact,
+		OponentStrongExit,
+		OponentImpacted,
 	}
 }

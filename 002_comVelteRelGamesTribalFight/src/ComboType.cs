@@ -5,6 +5,8 @@ namespace com.VelteRel.Games.TribalFight
 	public enum ComboType
 	{
 		Simple,
-		Random
+		Random,
+		Normal,
+		SwipeTouches
 	}
 }

@@ -39,13 +39,13 @@ namespace com.VelteRel.Games.TribalFight
 
         public readonly int Index;
 
-        public Round(int time, FighterPhase participant1, FighterPhase participant2)
+        public Round(int time, params FighterPhase[] participants)
         {
             TotalRounds++;
             // The most recently constructed round becomes the one FinishCurrentlyRound acts on.
             _currRound = this;
             Index = TotalRounds;
-            SetPhase(participant1, participant2);
+            SetPhase(participants[0], participants[1]);
             Time = time;
             _timeOut = new Extrapolator.Extrapolator(time, 0);
             // Finish runs automatically when the extrapolated timer completes.
@@ -92,7 +92,7 @@ namespace com.VelteRel.Games.TribalFight
         /// </summary>
         private void SetPhase(FighterPhase participant1, FighterPhase participant2)
         {
-            if (participant1.PhaseType == PhaseType.Default)
+            if (participant1.PhaseType == PhaseType.None)
             {
                 participant1.PhaseType = PhaseType.Attack;
                 participant2.PhaseType = PhaseType.Defense;

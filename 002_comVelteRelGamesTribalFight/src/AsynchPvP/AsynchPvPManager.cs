@@ -308,7 +308,7 @@ namespace com.VelteRel.Games.TribalFight.AsynchPvP
         public int GetBet(Character character)
         {
             if (character != null)
-                return (int)(20 * Math.Pow((character.Level.Number + 1), 2));
+                return (int)(20 * Math.Pow(((int)character.Level.Number + 1), 2));
 
             return 20;
         }

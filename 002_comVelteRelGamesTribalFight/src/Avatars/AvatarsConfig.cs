@@ -8,7 +8,7 @@ namespace com.VelteRel.Games.TribalFight.Avatars
 	/// <summary>
 	/// Lazily created singleton holding the avatar levels for each character type, filled from XML.
 	/// </summary>
-	public class AvatarsConfig
+	public partial class AvatarsConfig
 	{
 		private static AvatarsConfig _instance;
 		private Dictionary<CharacterType, AvatarsSequence> _avatars;
@@ -61,8 +61,13 @@ namespace com.VelteRel.Games.TribalFight.Avatars
 		private void ReadAvatars(XmlNode avatarsNode)
 		{
 			XmlNodeList avatarList = avatarsNode.ChildNodes;
-			// Each Avatars element needs a "character" attribute naming a CharacterType, or the
-			// parse throws.
+			// An Avatars element without a "character" attribute holds avatars keyed by "number";
+			// otherwise it must name a CharacterType, or the parse throws.
+			if (avatarsNode.Attributes["character"] == null)
+			{
+				ReadNumberedAvatars(avatarsNode);
+				return;
+			}
 			CharacterType type = (CharacterType)Enum.Parse(typeof(CharacterType), avatarsNode.Attributes["character"].Value);
 
 			if (!_avatars.ContainsKey(type))

@@ -8,7 +8,6 @@ using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Web;
 using CustomisationAll = com.VelteRel.Games.TribalFight.Customisation;
 using Money = com.VelteRel.Games.TribalFight.Money;
-using CurrencyType = com.VelteRel.Games.TribalFight.Money.CurrencyType;
 using ScrollManager = com.VelteRel.Games.TribalFight.Scroll.ScrollManager;
 
 namespace com.VelteRel.Games.TribalFight.Customisation

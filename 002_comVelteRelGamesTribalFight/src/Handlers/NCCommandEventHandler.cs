@@ -9,6 +9,7 @@ using com.VelteRel.Games.TribalFight.ScreenplayCore;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Data;
+using com.VelteRel.Games.TribalFight.Events;
 
 namespace com.VelteRel.Games.TribalFight.Handlers
 {
@@ -21,9 +22,9 @@ namespace com.VelteRel.Games.TribalFight.Handlers
         public override void Handle(IGameEvent gameEvent, IGameData gameData)
         {
             CommandEvent e = gameEvent as CommandEvent;
-            NCCommandQueueData commands = gameData.GetData<NCCommandQueueData>();
-            RefereeData referee = gameData.GetData<RefereeData>();
-            IFighter[] players = gameData.GetData<Players>().ToArray<IFighter>();
+            NCCommandQueueData commands = (NCCommandQueueData)gameData.GetData<NCCommandQueueData>();
+            RefereeData referee = (RefereeData)gameData.GetData<RefereeData>();
+            IFighter[] players = ((Players)gameData.GetData<Players>()).ToArray<IFighter>();
 
             if (e != null&& commands != null && referee != null && players != null)
             {

@@ -1,6 +1,7 @@
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.Events;
 using com.VelteRel.BattleServer.Model.Handlers;
+using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Events;
 using System.Linq;
@@ -20,8 +21,8 @@ namespace com.VelteRel.Games.TribalFight.Handlers
         protected override void OwnHandle(IGameEvent gameEvent, IGameData gameData)
         {
             WinEvent e = gameEvent as WinEvent;
-            IFighter[] players = gameData.GetData<Players>().ToArray<IFighter>();
-            RefereeData referee = gameData.GetData<RefereeData>();
+            IFighter[] players = ((Players)gameData.GetData<Players>()).ToArray<IFighter>();
+            RefereeData referee = (RefereeData)gameData.GetData<RefereeData>();
             // Expects exactly two players; a game with fewer than two would go out of range on
             // index 1.
             if (e != null && players != null && referee != null)

@@ -2,7 +2,6 @@ using com.VelteRel.Games.TribalFight.Customisation.Data;
 
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Scroll;
-using CurrencyType = com.VelteRel.Games.TribalFight.Money.CurrencyType;
 
 namespace com.VelteRel.Games.TribalFight.Customisation.DataSourceReaders
 {

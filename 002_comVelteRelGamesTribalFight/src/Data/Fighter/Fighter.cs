@@ -8,21 +8,9 @@ using com.VelteRel.Games.TribalFight.Actions;
 
 namespace com.VelteRel.Games.TribalFight.Data.Fighter
 {
-	public interface IFighter : IPlayer, IParserData
+	public partial interface IFighter : IPlayer, IParserData
 	{
-		ActionType LastAction { get; }
-		ActionType Action { get; set; }
-
-		IFighter Root { get; set; }
-
 		DirectionType LookAt { get; set; }
-
-		T GetComponent<T> () where T : IFighter;
-		bool HasComponent<T> () where T : IFighter;
-
-		void DoAction ( ActionData action );
-
-		bool IsBusy { get; set; }
 	}
 
 	/// <summary>

@@ -66,6 +66,12 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter
             get { return _childHandler.Data; }
         }
 
+        public DirectionType LookAt
+        {
+            get { return _childHandler.LookAt; }
+            set { _childHandler.LookAt = value; }
+        }
+
         public IFighter Root
         {
             get { return _childHandler.Root; }

@@ -8,7 +8,7 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter
   /// <summary>
   /// Fighter contract combining player data with actions and events.
   /// </summary>
-  public interface IFighter : IPlayer, IParserData
+  public partial interface IFighter : IPlayer, IParserData
   {
     T GetComponent<T>() where T : IFighter;
 

@@ -14,7 +14,7 @@ namespace com.VelteRel.Games.TribalFight.InBox.DataSourceReaders
         public GetMessagesDsr():base(typeof(GetMessagesResults))
         { }
 
-        protected override void ReadCore<T>(com.VelteRel.Games.TribalFight.IData data, T source, DataSourceReaderCallback callback = null)
+        protected override void ReadCore<T>(com.VelteRel.IData data, T source, DataSourceReaderCallback callback = null)
         {
             InBox.Data.Messages messanges = InBoxManager.I.Messages;
             GetMessagesResults results = source as GetMessagesResults;

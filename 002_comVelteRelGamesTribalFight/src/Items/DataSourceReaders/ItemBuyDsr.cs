@@ -32,8 +32,8 @@ namespace com.VelteRel.Games.TribalFight.Items.DataSourceReaders
                     item.Available();
                 }
                 // Balances are overwritten with the server values rather than changed by a delta.
-                MoneyManager.I.Set( CurrencyType.GoldType, buyItemResults.Money.Gold );
-                MoneyManager.I.Set( CurrencyType.SilverType, buyItemResults.Money.Silver );
+                MoneyManager.I.Set( CurrencyType.Gold, buyItemResults.Money.Gold );
+                MoneyManager.I.Set( CurrencyType.Silver, buyItemResults.Money.Silver );
                 ScrollManager.I.SetNumberOfCollected( buyItemResults.Money.Scroll );
             }
         }

@@ -56,8 +56,8 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
                 }
 
                 // Silver maps to the soft currency and gold to the hard one.
-                MoneyManager.I.Set(CurrencyType.Soft, sourceProfile.Money.Silver);
-                MoneyManager.I.Set(CurrencyType.Hard, sourceProfile.Money.Gold);
+                MoneyManager.I.Set(CurrencyType.Silver, sourceProfile.Money.Silver);
+                MoneyManager.I.Set(CurrencyType.Gold, sourceProfile.Money.Gold);
 
 
                 ScrollManager.I.SetNumberOfCollected(sourceProfile.Scrolls.Collected);
@@ -67,7 +67,7 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
 
                 // Every character is locked and closed first, so only characters listed in the
                 // response end up unlocked.
-                foreach (var character in Team.I)
+                foreach (Character character in Team.I)
                 {
                     character.Lock();
                     character.Close();
@@ -102,7 +102,7 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
 
                 // All items are locked before the unlock list is applied, so the response fully
                 // replaces the previous unlock state.
-                foreach (var item in ItemsManager.I.Items)
+                foreach (Item item in ItemsManager.I.Items)
                 {
                     item.Lock();
                 }
@@ -123,7 +123,7 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
                 // equipment from the team.
                 if(sourceProfile.Items == null || sourceProfile.Items.Length == 0)
                 {
-                    foreach (var item in ItemsManager.I.Items)
+                    foreach (Item item in ItemsManager.I.Items)
                     {
                         if (item != null)
                         {
@@ -131,7 +131,7 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
                         }
                     }
                     
-                    foreach (var character in Team.I)
+                    foreach (Character character in Team.I)
                     {
                         character.UnequipAll();
                     }

@@ -12,7 +12,7 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
         public SetNicknameDsr(IDataSourceReader childReader):base(childReader, typeof(SetNicknameResult))
         { }
 
-        protected override void ReadCore<T>(com.VelteRel.Games.TribalFight.IData data, T source, DataSourceReaderCallback callback = null)
+        protected override void ReadCore<T>(com.VelteRel.IData data, T source, DataSourceReaderCallback callback = null)
         { 
             ProfileData profile = data as ProfileData;
             SetNicknameResult result = source as SetNicknameResult;

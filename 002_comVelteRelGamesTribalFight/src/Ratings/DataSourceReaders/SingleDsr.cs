@@ -13,7 +13,7 @@ namespace com.VelteRel.Games.TribalFight.Ratings.DataSourceReaders
         public SingleDsr(IDataSourceReader child):base(child, typeof(SingleResults))
         { }
 
-        protected override void ReadCore<T>(com.VelteRel.Games.TribalFight.IData data, T source, DataSourceReaderCallback callback = null)
+        protected override void ReadCore<T>(com.VelteRel.IData data, T source, DataSourceReaderCallback callback = null)
         {
             RatingsList storage = data as RatingsList;
             SingleResults results = source as SingleResults;

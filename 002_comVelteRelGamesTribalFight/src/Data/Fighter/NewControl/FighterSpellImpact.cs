@@ -49,8 +49,8 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.NewControl
                 // Casting spends the whole charge, which re-locks the spell through the Battery
                 // setter.
                 Battery = 0;
-                // Spell2 is chosen when the data allows casting it, otherwise Spell1.
-                return new CommandOld(AvailableSpellChecker.I.IsCanCast(Data, CourseScreenplayStepType.Spell2)?CommandType.Spell2:CommandType.Spell1);
+                // Spell2 is chosen when the data allows casting it, otherwise Spell.
+                return new CommandOld(AvailableSpellChecker.I.IsCanCast(Data, CourseScreenplayStepType.Spell2)?CommandType.Spell2:CommandType.Spell);
             }
             return new EmptyCommandOld();
         }
