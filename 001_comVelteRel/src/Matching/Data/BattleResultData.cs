@@ -3,7 +3,7 @@ using Pathfinding.Serialization.JsonFx;
 namespace com.VelteRel.Matching.Data
 {
     /// <summary>
-    /// Outcome of a battle; the web result fills WinnerName, a local fight fills all three.
+    /// Outcome of a battle; the web result fills WinnerName, a local fight fills the rest.
     /// </summary>
     public class BattleResultData
     {
@@ -16,5 +16,8 @@ namespace com.VelteRel.Matching.Data
         /// True when the local player won.
         /// </summary>
         public bool WinnersStatus;
+
+        public float Award;
+        public CurrencyType AwardType;
     }
 }
