@@ -1,6 +1,7 @@
 using UnityEngine;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
+using com.VelteRel.Games.TribalFight.Actions;
 
 /// <summary>
 /// Chain link: if Handler returns false, the action passes to the child, so the order in which

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.VelteRel.Utils;
 using com.VelteRel.Games.TribalFight;
+using Talnorio;
 
 /// <summary>
 /// AI state machine. States are created lazily and cached by type, and any state other than Idle

@@ -9,6 +9,7 @@ using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay.Key;
 using Privanor;
+using Talnorio;
 
 /// <summary>
 /// Drives an AI fighter by pressing virtual keys: scripted keys while tutorial "1" is not done,

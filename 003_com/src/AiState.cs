@@ -3,6 +3,7 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Utils;
 using System;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
+using Talnorio;
 
 /// <summary>
 /// Base for AI states: each Input builds weighted key odds for the state, draws a key, and then

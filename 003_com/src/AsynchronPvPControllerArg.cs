@@ -12,6 +12,7 @@ using com.VelteRel.Games.TribalFight.Events;
 using com.VelteRel.Games.TribalFight.Handlers;
 using com.VelteRel.Games.TribalFight.Steps;
 using Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Builds the pipeline for an asynchronous PvP fight from wrapped data layers, wrapped event

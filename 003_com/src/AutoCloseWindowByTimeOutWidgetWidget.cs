@@ -2,6 +2,7 @@ using com.VelteRel;
 using com.VelteRel.Dialogs;
 
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Represent class displays time value.

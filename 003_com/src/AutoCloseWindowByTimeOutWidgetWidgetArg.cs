@@ -3,6 +3,7 @@ using com.VelteRel;
 using com.VelteRel.Dialogs;
 using com.VelteRel.Extrapolator;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Represent AutoCloseWindowByTimeOutWidgetWidget widget argument class.

@@ -4,6 +4,7 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.BonusImpact;
 using UnityEngine;
+using com.VelteRel.Utils;
 
 /// <summary>
 /// Shows the bonus swipe sequence for the current fighter. The sequence is visible for 4 seconds,

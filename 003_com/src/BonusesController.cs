@@ -3,7 +3,7 @@ using System.Collections;
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.AsynchPvP;
-using com.VelteRel.Games.TribalFight.AsynchPvP.Data.AsynchPvPRating;
+using static com.VelteRel.Games.TribalFight.AsynchPvP.Data.AsynchPvPRating;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Levels;
@@ -111,7 +111,7 @@ public class BonusesController : MonoBehaviour
             // The arrow is hidden when the rating did not change.
             RatingDirection.gameObject.SetActive(raiting != 0);
 
-            RatingDirection.spriteName = direction == AsynchPvPRatingDirection.Up ? "reit_up" : "reit_down";
+            RatingDirection.spriteName = direction == AsynchPvPRatingDirection.up ? "reit_up" : "reit_down";
         }
     }
 

@@ -2,6 +2,7 @@ using System.Collections;
 
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight.Bonuses;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Represent bonuses widget class.

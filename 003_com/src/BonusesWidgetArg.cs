@@ -1,6 +1,7 @@
 using System.Collections;
 
 using com.VelteRel.Games.TribalFight.Bonuses;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Represent parameter iterface.

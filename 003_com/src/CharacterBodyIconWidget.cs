@@ -5,6 +5,7 @@ using com.VelteRel;
 using JetBrains.Annotations;
 
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Represent CharacterBodyIconWidget widget class.

@@ -3,6 +3,7 @@ using com.VelteRel;
 using JetBrains.Annotations;
 
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Represent character icon widget.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 using _Trbl = com.VelteRel.Games.TribalFight;
 
 using _I = com.VelteRel.Games.TribalFight.Items.Data;

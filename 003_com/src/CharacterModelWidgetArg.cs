@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 using Char = com.VelteRel.Games.TribalFight.Data.Characters.Character;
 using _I = com.VelteRel.Games.TribalFight.Items.Data;
 using _Trbl = com.VelteRel.Games.TribalFight;

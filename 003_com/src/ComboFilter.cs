@@ -1,4 +1,5 @@
 using com.VelteRel.Games.TribalFight.Data.Fighter;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Предварительная фильтрация ключей: если у игрока комбо, то только ключи собитые с брейкером проходят

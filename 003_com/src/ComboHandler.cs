@@ -3,6 +3,7 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Damages;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
+using com.VelteRel.Games.TribalFight.Actions;
 
 /// <summary>
 /// Applies combo damage to the opponent and stops the chain for any action that carries a combo

@@ -1,6 +1,7 @@
 using com.VelteRel;
 
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Represent DownlineGameMenuWidget widget.

@@ -2,6 +2,7 @@ using System;
 
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight.Data.Characters;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Represent DownlineGameMenuWidget widget argument class.

@@ -1,6 +1,7 @@
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
+using com.VelteRel.Games.TribalFight.Actions;
 
 /// <summary>
 /// Consumes any action whose animation has a backward offset, so later handlers never react to it.

@@ -1,5 +1,6 @@
 using Holoville.HOTween;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Binds an IFighterWidgetArg to the fight HUD. Bars are re-tweened every frame from the live

@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 using Object = System.Object;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// UI element whose parameter can come from the nearest parent that has one.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using com.VelteRel.Debug;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Waiting spinner that rotates its icon while playing and hides it while stopped.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Argument with no behaviour; Play and Stop do nothing, and the widget's own Play and Stop drive

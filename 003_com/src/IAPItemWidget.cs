@@ -9,6 +9,7 @@ using IFacebook.Common;
 using IFacebook.Request;
 using com.VelteRel.Games.TribalFight;
 using JetBrains.Annotations;
+using com.VelteRel;
 
 /// <summary>
 /// One shop slot. Gold slots buy through the store argument, and silver slots swap gold for silver

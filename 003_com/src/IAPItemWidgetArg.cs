@@ -7,6 +7,7 @@ using IFacebook.Common;
 using IFacebook.Model;
 using IFacebook.Request;
 using com.VelteRel.Games.TribalFight;
+using com.VelteRel;
 
 /// <summary>
 /// Store product entry for one product id. It drives the chain init, purchase, consume and then

@@ -1,4 +1,5 @@
 using System;
+using com.VelteRel.Games.TribalFight;
 using CharacterType = com.VelteRel.Games.TribalFight.CharacterType;
 using CommandType = com.VelteRel.Games.TribalFight.CommandType;
 using AiProbabilitySettings = com.VelteRel.Games.TribalFight.AI.Settings.AiProbabilitySettings;

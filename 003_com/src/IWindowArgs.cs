@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using com.VelteRel.Games.TribalFight;
 using CharacterType = com.VelteRel.Games.TribalFight.CharacterType;
 using DirectionType = com.VelteRel.Games.TribalFight.DirectionType;
 using RatingType = com.VelteRel.Games.TribalFight.RatingType;

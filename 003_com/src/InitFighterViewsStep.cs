@@ -4,7 +4,7 @@ using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
-using Game;
+using static Game;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Debug;
-using Game;
+using static Game;
 
 /// <summary>
 /// Only finds and logs the local fighter's view; fighter is null if no view has the profile id.

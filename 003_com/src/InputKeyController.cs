@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Считывания нажатия с клавиатуры.

@@ -6,6 +6,7 @@ using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay.Key;
 using System;
+using Talnorio;
 
 /// <summary>
 /// Обработчик нажатия кнопок. Этот класс хранить ссылки на необходимые компоненты для получения ключей, их обработка и вызов команд для вызова действий персонажа(бой).

@@ -1,3 +1,4 @@
+using com.VelteRel.Games.TribalFight;
 public abstract class KeyFilter {
 
     private KeyFilter _child;

@@ -1,5 +1,6 @@
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using JetBrains.Annotations;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// доботчик простой комманд

@@ -1,4 +1,5 @@
 using com.VelteRel.Games.TribalFight.Data.Fighter;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// основа обработчика ключей

@@ -1,5 +1,6 @@
 using com.VelteRel.Extrapolator;
 using System;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// простой ключ.

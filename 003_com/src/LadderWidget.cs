@@ -1,5 +1,6 @@
 using UnityEngine;
 using JetBrains.Annotations;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Builds one opponent widget per ladder step under a grid, then lays them out.

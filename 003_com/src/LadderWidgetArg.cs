@@ -1,4 +1,5 @@
 using com.VelteRel.Games.TribalFight.Ladder;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Thin adapter that exposes a ladder's step count and steps to the widget.

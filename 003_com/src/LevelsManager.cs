@@ -1,6 +1,7 @@
 using com.VelteRel;
 using com.VelteRel.Configuration.Data;
 using UnityEngine;
+using Bet = com.VelteRel.Configuration.Data.BetForDuels;
 
 
 /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// One tile in the training map grid. It switches between its active and inactive visuals as

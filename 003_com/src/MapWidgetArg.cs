@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// A map tile's data. Its id is the map name, and it is unlocked once LevelsDone has reached its

@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Coloured circle that shows while its argument is marked.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Holds the marked flag for one mark; it starts unmarked.

@@ -2,6 +2,7 @@ using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using Holoville.HOTween;
 using UnityEngine;
+using Assets.Scripts.Tukashi;
 
 /// <summary>
 /// Pre-fight countdown driven by HOTween: round start at 1s, nicknames hidden at 8.3s, step

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Holoville.HOTween;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Rage bar with super, kick and punch buttons whose sprites follow the argument's hit states every

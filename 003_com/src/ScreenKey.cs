@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 public class ScreenKey : MonoBehaviour {
     public GameObject ButtonBody;

@@ -1,3 +1,4 @@
+using com.VelteRel.Games.TribalFight;
 /// <summary>
 /// End of the handler chain; keys no wrapper claims do nothing.
 /// </summary>

@@ -1,3 +1,4 @@
+using com.VelteRel.Games.TribalFight;
 public abstract class ScreenKeyHandlerWrapper : IScreenKeyHandler {
     private IScreenKeyHandler _child;
 

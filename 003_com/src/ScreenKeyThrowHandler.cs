@@ -1,5 +1,6 @@
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 public class ScreenKeyThrowHandler : ScreenKeyHandlerWrapper {
     private bool _isSubscribed;

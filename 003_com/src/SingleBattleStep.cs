@@ -13,6 +13,7 @@ using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
 using com.VelteRel.Games.TribalFight.Events;
 using UnityEngine;
 using com.VelteRel.Utils;
+using com.VelteRel.Games.TribalFight.Actions;
 
 public class SingleBattleStep : GameStep
 {

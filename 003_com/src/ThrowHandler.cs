@@ -3,6 +3,7 @@ using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Impacts;
+using com.VelteRel.Games.TribalFight.Actions;
 
 /// <summary>
 /// Makes the opponent react to a throw; throws cannot be blocked.

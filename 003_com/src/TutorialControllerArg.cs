@@ -12,6 +12,7 @@ using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Events;
 using com.VelteRel.Games.TribalFight.Handlers;
 using com.VelteRel.Games.TribalFight.Steps;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Builds the tutorial battle by layering data wrappers and event handlers, then filling a

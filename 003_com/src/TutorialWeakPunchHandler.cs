@@ -4,6 +4,7 @@ using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Impacts;
 using com.VelteRel.Games.TribalFight.Tutorials;
+using com.VelteRel.Games.TribalFight.Actions;
 
 /// <summary>
 /// Tutorial step hook: while the first tutorial is at step 1.19, a weak punch by Grisha advances

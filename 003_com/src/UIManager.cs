@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Maps a font type to an NGUI font for the Fonts list in the inspector.

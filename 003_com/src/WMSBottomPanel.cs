@@ -80,7 +80,7 @@ public class WMSBottomPanel : ComeOutPanel{
             // Needs the icon set before the stats so it matches the same SelectedType.
             CharacterHeadIconWidget.Parameter = new CharacterHeadIconSmallWidgetArg(CharactersFactory.SelectedType);
         }
-        _character = Data.Team.I.GetCrewman(CharactersFactory.SelectedType);
+        _character = Team.I.GetCrewman(CharactersFactory.SelectedType);
         // If the team has no such crewman, the labels keep their previous text.
         if (_character != null)
         {

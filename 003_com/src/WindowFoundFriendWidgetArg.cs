@@ -1,6 +1,6 @@
 using com.VelteRel.Friends.Data;
 using UnityEngine;
-using Friend = com.VelteRel.Students.Facebook.Friend;
+using Friend = com.VelteRel.Friends.Data.Friend;
 
 public class WindowFoundFriendWidgetArg : IWindowFoundFriendWidgetArg, IWindowFriendWidgetArg, IParameter
 {

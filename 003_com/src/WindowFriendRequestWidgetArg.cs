@@ -1,5 +1,6 @@
 using UnityEngine;
 using com.VelteRel.Friends.Data;
+using com.VelteRel.Friends;
 using Friend = com.VelteRel.Friends.Data.Friend;
 
 public class WindowFriendRequestWidgetArg : IWindowFriendRequestWidgetArg, IWindowFriendWidgetArg, IParameter

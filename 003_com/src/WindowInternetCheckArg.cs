@@ -3,7 +3,7 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Profile;
 using UnityEngine;
 using com.VelteRel.Games.TribalFight.Profile.Data;
-using Game;
+using static Game;
 
 /// <summary>
 /// Hides the main menu while the check is shown. It reads the ping NetworkHelper already holds, so

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using com.VelteRel.Matching;
-using Game;
+using static Game;
 using com.VelteRel.Games.TribalFight;
 
 /// <summary>

@@ -2,11 +2,12 @@ using System;
 using com.VelteRel;
 using com.VelteRel.Configuration.Data;
 using com.VelteRel.Games.TribalFight.Profile;
-using Game;			
+using static Game;			
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.BattleServer;
 using com.VelteRel.Matching;
 using Privanor;
+using Bet = com.VelteRel.Configuration.Data.BetForDuels;
 
 /// <summary>
 /// Online matchmaking. It holds the chosen bet, enters matching and, once an opponent is found,

@@ -2,6 +2,7 @@ using System;
 using com.VelteRel;
 using com.VelteRel.Matching.Data;
 using UnityEngine;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Holds the shared bidding state for the bet window and both player cards; entering matching

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using com.VelteRel.Friends.Data;
-using Friend = com.VelteRel.Students.Facebook.Friend;
+using Friend = com.VelteRel.Friends.Data.Friend;
 
 public class WindowPendingFriendWidget : NGUIWindowWidget
 {

@@ -1,6 +1,7 @@
 using com.VelteRel.IAP;
 using Privanor;
 using com.VelteRel.Games.TribalFight;
+using com.VelteRel;
 
 /// <summary>
 /// Shop argument. Its main screen is optional, and with null the menu is neither hidden nor

@@ -121,7 +121,7 @@ public class WorldMapScreen : HasParameter {
         CreateDownline();
         if (_downlineWidget)
         {
-            _downlineWidget.Parameter = new DownlineGameMenuWidgetArg(Data.Team.I[CharactersFactory.SelectedType], GotoBack);
+            _downlineWidget.Parameter = new DownlineGameMenuWidgetArg(Team.I[CharactersFactory.SelectedType], GotoBack);
         }
 		(TopPanel as WMSTopPanel).FlagActive (-1);
     }

@@ -1,4 +1,5 @@
 using System;
+using com.VelteRel.Games.TribalFight;
 
 namespace Talnorio
 {

@@ -1,6 +1,7 @@
 using com.VelteRel.Extrapolator;
 using System;
 using System.Collections.Generic;
+using com.VelteRel.Games.TribalFight;
 
 namespace Talnorio
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using com.VelteRel.Games.TribalFight;
 
 namespace Talnorio
 {

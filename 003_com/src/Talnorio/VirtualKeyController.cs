@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.VelteRel.Games.TribalFight;
 
 namespace Talnorio
 {

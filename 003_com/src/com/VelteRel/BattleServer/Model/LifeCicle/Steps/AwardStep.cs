@@ -5,7 +5,7 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
-using Game;
+using static Game;
 using UnityEngine;
 
 namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps

@@ -1,4 +1,4 @@
-using Game;
+using static Game;
 
 namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
 {

@@ -1,7 +1,7 @@
 using com.VelteRel.BattleServer.Events;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
-using Game;
+using static Game;
 using UnityEngine;
 
 namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps

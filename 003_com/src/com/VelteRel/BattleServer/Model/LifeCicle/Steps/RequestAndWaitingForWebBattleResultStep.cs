@@ -1,7 +1,7 @@
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Games.TribalFight.Data;
-using Game;
+using static Game;
 
 namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
 {
