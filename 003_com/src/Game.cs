@@ -35,6 +35,7 @@ using com.VelteRel.Games.TribalFight.Ratings;
 using System.Collections.Generic;
 
 using com.VelteRel.Games.TribalFight.AsynchPvP;
+using com.VelteRel.Games.TribalFight.Saver;
 
 
 public class Game : MonoBehaviour
@@ -104,6 +105,8 @@ public class Game : MonoBehaviour
             Debug.Log("NO FB INIT");
         }
         
+
+        SaveManager.I.Init(new PlayerPrefsSaver(), new PlayerPrefsSaver());
 
         var textAsset = (TextAsset)Resources.Load("Configurations/ProbabilityAi", typeof(TextAsset));
         ProbabilityConfig.I.Read(textAsset.text);

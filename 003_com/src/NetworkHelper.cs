@@ -27,6 +27,7 @@ public class NetworkHelper : MonoBehaviour
     {
         // The first ping starts at once, then one starts every _ping_update_time seconds, 3 by
         // default.
+        _ping_ip = UnityWebController.BaseUrl.Host;
         InvokeRepeating("PingRepeating", 0, _ping_update_time);
     }
 
