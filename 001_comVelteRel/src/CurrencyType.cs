@@ -6,6 +6,7 @@ namespace com.VelteRel
     public enum CurrencyType
     {
         Gold,
-        Silver
+        Silver,
+        None
     }
 }

@@ -6,5 +6,6 @@ namespace com.VelteRel.Games.TribalFight
 		Glass,
 		Glove,
 		Skin,
+		Aura,
 	}
 }

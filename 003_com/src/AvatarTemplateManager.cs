@@ -72,7 +72,7 @@ public class AvatarTemplateManager : MonoBehaviour
     {
         // The map is filled in Start, so lookups made before Start return null materials.
         // Dictionary.Add throws on a duplicate key.
-        _avatarMaterialMap.Add(CharacterType.Tiger, _tigerAvatarMaterials);
+        _avatarMaterialMap.Add(CharacterType.TigerBlue, _tigerAvatarMaterials);
         _avatarMaterialMap.Add(CharacterType.Pantera, _panteraAvatarMaterials);
         _avatarMaterialMap.Add(CharacterType.Panda, _pandaAvatarMaterials);
         _avatarMaterialMap.Add(CharacterType.Bull, _bullAvatarMaterials);

@@ -26,9 +26,9 @@ public class BaseDamageHandler : DamageHandler
             damage = damage + (damage * fighter.Data.Character.Damage);
             // A blocking opponent takes 10%: 30 becomes 3.
             damage = Fighters.I.GetOpponentFor(fighter).Root.GetComponent<Defence>().IsActivated ? damage * 0.1f : damage;
-            // In the tutorial a TEACHER attacker deals 33%: 30 takes off 9.9.
+            // In the tutorial a Wolf attacker (the teacher) deals 33%: 30 takes off 9.9.
             if (!com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.GeTutorialById("1").IsDone)
-                Fighters.I.GetOpponentFor(fighter).Data.Health -= damage + (fighter.Data.CharacterType == CharacterType.TEACHER ? -damage * 0.67f : 0);
+                Fighters.I.GetOpponentFor(fighter).Data.Health -= damage + (fighter.Data.CharacterType == CharacterType.Wolf ? -damage * 0.67f : 0);
             else
                 Fighters.I.GetOpponentFor(fighter).Data.Health -= damage;
             if (Fighters.I.GetOpponentFor(fighter).Data.Health <= 0)

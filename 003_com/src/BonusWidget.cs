@@ -52,10 +52,10 @@ public class BonusWidget : HasParameter
             case BonusType.Health:
                 Icon.spriteName = "health icon";
                 break;
-            case BonusType.AttackStrength:
+            case BonusType.Damage:
                 Icon.spriteName = "attack icon";
                 break;
-            case BonusType.SuperKickRegeneration:
+            case BonusType.Spell:
                 Icon.spriteName = "fireball icon";
                 break;
         }
@@ -68,7 +68,7 @@ public class BonusWidget : HasParameter
         Value.text = (!IsAbsolutlyValue ? "+" : string.Empty);
         // Attack strength and super kick regeneration are shown as percentages, health as a plain
         // number, e.g. "+25%" or "+125".
-        Value.text += (Parameter.Value + ((Type == BonusType.AttackStrength || Type == BonusType.SuperKickRegeneration) ? "%" : string.Empty));
+        Value.text += (Parameter.Value + ((Type == BonusType.Damage || Type == BonusType.Spell) ? "%" : string.Empty));
     }
 
     public void Clear()

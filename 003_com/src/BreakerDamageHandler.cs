@@ -21,7 +21,7 @@ public class BreakerDamageHandler : DamageHandler
             damage = damage + (damage * fighter.Data.Character.SpellDamage);
             damage = Fighters.I.GetOpponentFor(fighter).Root.GetComponent<Defence>().IsActivated ? damage * 0.1f : damage;
             if (!com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.GeTutorialById("1").IsDone)
-                Fighters.I.GetOpponentFor(fighter).Data.Health -= damage + (fighter.Data.CharacterType == CharacterType.TEACHER ? -damage * 0.67f : 0);
+                Fighters.I.GetOpponentFor(fighter).Data.Health -= damage + (fighter.Data.CharacterType == CharacterType.Wolf ? -damage * 0.67f : 0);
             else
                 Fighters.I.GetOpponentFor(fighter).Data.Health -= damage;
             // Battery gain is damage/125, using the value before the tutorial cut.

@@ -99,23 +99,23 @@ public class CharPodiumController : MonoBehaviour
     {
         switch (type)
         {
-            case CharacterType.TIGER:
+            case CharacterType.TigerBlue:
                 return 1.3f;
-            case CharacterType.BULL:
+            case CharacterType.Bull:
                 return 1.3f;
-            case CharacterType.RHINO:
+            case CharacterType.Panda:
                 return 1.2f;
-            case CharacterType.PANTHER:
+            case CharacterType.Pantera:
                 return 1.08f;
-            case CharacterType.KANGOO:
+            case CharacterType.Kangaroo:
                 return 1.4f;
-            case CharacterType.MONKEY:
+            case CharacterType.Monkey:
                 return 1.13f;
-            case CharacterType.WOLF:
+            case CharacterType.Wolf:
                 return 1.37f;
-            case CharacterType.VAMPIRE:
+            case CharacterType.Bat:
                 return 1.40f;
-            case CharacterType.BEAR:
+            case CharacterType.Bear:
                 return 1.30f;
             default:
                 return 1.0f;
@@ -136,25 +136,25 @@ public class CharPodiumController : MonoBehaviour
     {
         switch(lastCharSelectType)
         {
-            case CharacterType.TIGER:
+            case CharacterType.TigerBlue:
                 return "GameCharacters/chr_TigerBluePref";
-            case CharacterType.PANTHER:
+            case CharacterType.Pantera:
                 return "GameCharacters/chr_PanteraPref";
-            case CharacterType.RHINO:
+            case CharacterType.Panda:
                 return "GameCharacters/chr_PandaPref";
-            case CharacterType.BULL:
+            case CharacterType.Bull:
                 return "GameCharacters/chr_BullPref";        
-            case CharacterType.MONKEY:
+            case CharacterType.Monkey:
                 return "GameCharacters/chr_MonkeyPref";
-            case CharacterType.KANGOO:
+            case CharacterType.Kangaroo:
                 return "GameCharacters/chr_KangooPref";      
-            case CharacterType.WOLF:
+            case CharacterType.Wolf:
                 return "GameCharacters/chr_Wolf";
-            case CharacterType.VAMPIRE:
+            case CharacterType.Bat:
                 return "GameCharacters/chr_Vampire";
-            case CharacterType.DRAGON:
+            case CharacterType.Dragon:
                 return "GameCharacters/chr_Dragon";
-            case CharacterType.BEAR:
+            case CharacterType.Bear:
                 return "GameCharacters/chr_BearPref";
         }
 

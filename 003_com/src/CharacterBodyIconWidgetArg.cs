@@ -14,7 +14,7 @@ public class CharacterBodyIconWidgetArg : ICharacterBodyIconWidgetArg
     /// </summary>
     public CharacterBodyIconWidgetArg()
     {
-        SetNameSprite(CharacterType.Tiger);
+        SetNameSprite(CharacterType.TigerBlue);
     }
 
     public CharacterBodyIconWidgetArg(CharacterType characterType, bool isActive = true)
@@ -40,7 +40,7 @@ public class CharacterBodyIconWidgetArg : ICharacterBodyIconWidgetArg
             case CharacterType.Pantera:
                 _iconTextureName = "pantera big icon";
                 break;
-            case CharacterType.Tiger:
+            case CharacterType.TigerBlue:
                 _iconTextureName = "tiger big icon";
                 break;
             case CharacterType.Monkey:
@@ -52,7 +52,7 @@ public class CharacterBodyIconWidgetArg : ICharacterBodyIconWidgetArg
             case CharacterType.Wolf:
                 _iconTextureName = "wolf big icon";
                 break;
-            case CharacterType.WhiteVampire:
+            case CharacterType.Bat:
                 _iconTextureName = "vampire big icon";
                 break;
             case CharacterType.Dragon:

@@ -252,9 +252,9 @@ public class CharacterClothItem : MonoBehaviour, _Trbl.IHasLocker
 		// equipped.
 		if (!_item.IsAvailable)
 		{
-			if (CheckCurrency(_PG.CurrencyType.soft))
+			if (CheckCurrency(_PG.CurrencyType.Silver))
 			{
-				Buy(_PG.CurrencyType.soft);
+				Buy(_PG.CurrencyType.Silver);
 			}
 		}
 		else if (!_item.IsEquiped)
@@ -277,9 +277,9 @@ public class CharacterClothItem : MonoBehaviour, _Trbl.IHasLocker
 		
 		if (!_item.IsAvailable)
 		{
-			if (CheckCurrency(_PG.CurrencyType.donat))
+			if (CheckCurrency(_PG.CurrencyType.Gold))
 			{
-                Buy(_PG.CurrencyType.donat);
+                Buy(_PG.CurrencyType.Gold);
             }
 		}
 		else if (!_item.IsEquiped)
@@ -310,7 +310,7 @@ public class CharacterClothItem : MonoBehaviour, _Trbl.IHasLocker
 		}
 		// Silver purchases also require enough collected scrolls, and only this case shows a
 		// dialog; the money check fails silently.
-		if (currency == _PG.CurrencyType.soft && !_item.Price.Enough("scroll", _Scroll.ScrollManager.I.Collected))
+		if (currency == _PG.CurrencyType.Silver && !_item.Price.Enough("scroll", _Scroll.ScrollManager.I.Collected))
 		{
 			_Dialog.DialogManager.ShowDialog(new WindowMessageArg(LocalizationManager.Text("error.enoughscrolls")));
 			return false;
@@ -362,24 +362,24 @@ public class CharacterClothItem : MonoBehaviour, _Trbl.IHasLocker
 		
 		// Only the paid currency goes into the log; scrolls are counted only for silver buys,
 		// where they are also charged.
-		if (currency == _PG.CurrencyType.donat)
+		if (currency == _PG.CurrencyType.Gold)
 		{
 			gold = _item.Price[currency.ToString()].Value;
 		}
 		
-		if (currency == _PG.CurrencyType.soft)
+		if (currency == _PG.CurrencyType.Silver)
 		{
 			silver = _item.Price[currency.ToString()].Value;
 		}
 		
-		if (currency == _PG.CurrencyType.soft)
+		if (currency == _PG.CurrencyType.Silver)
 		{
 			if (_item.Price.Has("scroll"))
 			{
 				scroll = _item.Price["scroll"].Value;
 			}
 		}
-		MoneyLog moneyLog = new MoneyLog(silver, gold, scroll, 0, 0, _Trbl.CharacterType.Warrior, "Buy Item", true, string.Empty, string.Empty, _item.Name);
+		MoneyLog moneyLog = new MoneyLog(silver, gold, scroll, 0, 0, _Trbl.CharacterType.None, "Buy Item", true, string.Empty, string.Empty, _item.Name);
 		DevToDevManager.MoneyEvent(moneyLog);
 		
 		// The item equips itself automatically half a second after a successful purchase.

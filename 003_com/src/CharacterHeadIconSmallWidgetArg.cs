@@ -12,7 +12,7 @@ public class CharacterHeadIconSmallWidgetArg : ICharacterHeadIconWidgetArg
 
     public CharacterHeadIconSmallWidgetArg()
     {
-        SetNameSprite(CharacterType.Tiger);
+        SetNameSprite(CharacterType.TigerBlue);
     }
 
     public CharacterHeadIconSmallWidgetArg(CharacterType characterType)

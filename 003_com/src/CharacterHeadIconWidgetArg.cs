@@ -12,7 +12,7 @@ public class CharacterHeadIconWidgetArg : ICharacterHeadIconWidgetArg
 
     public CharacterHeadIconWidgetArg()
     {
-        this.SetNameSprite(CharacterType.Tiger);
+        this.SetNameSprite(CharacterType.TigerBlue);
     }
 
     public CharacterHeadIconWidgetArg(CharacterType characterType)
@@ -40,7 +40,7 @@ public class CharacterHeadIconWidgetArg : ICharacterHeadIconWidgetArg
                 _iconSpriteNameActive = "pantera big icon";
                 _iconSpriteNameDeactive = "pantera big icon";
                 break;
-            case CharacterType.Tiger:
+            case CharacterType.TigerBlue:
                 _iconSpriteNameActive = "tiger big icon";
                 _iconSpriteNameDeactive = "tiger big icon";
                 break;
@@ -62,7 +62,7 @@ public class CharacterHeadIconWidgetArg : ICharacterHeadIconWidgetArg
                 _iconSpriteNameActive = "wolf big icon";
                 _iconSpriteNameDeactive = "wolf big icon";
                 break;
-            case CharacterType.WhiteVampire:
+            case CharacterType.Bat:
                 _iconSpriteNameActive = "vampire big icon";
                 _iconSpriteNameDeactive = "vampire big icon";
                 break;

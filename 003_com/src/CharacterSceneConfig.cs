@@ -13,18 +13,18 @@ public class CharacterSceneConfig
     private CharacterSceneConfig()
     {
         _pairs = new List<CharacterScenePair>();
-        _pairs.Add(new CharacterScenePair(CharacterType.TIGER, "map5"));
-        _pairs.Add(new CharacterScenePair(CharacterType.PANTHER, "map4"));
-        _pairs.Add(new CharacterScenePair(CharacterType.RHINO, "map3"));
-        _pairs.Add(new CharacterScenePair(CharacterType.BULL, "map2"));
-        _pairs.Add(new CharacterScenePair(CharacterType.MONKEY, "map7"));
-        _pairs.Add(new CharacterScenePair(CharacterType.KANGOO, "map6"));
-        _pairs.Add(new CharacterScenePair(CharacterType.WOLF, "map1"));
-        _pairs.Add(new CharacterScenePair(CharacterType.DRAGON, "map8"));
-        _pairs.Add(new CharacterScenePair(CharacterType.VAMPIRE, "map9"));
-        // DRAGON and TYMEDO share map8.
-        _pairs.Add(new CharacterScenePair(CharacterType.TYMEDO, "map8"));
-        _pairs.Add(new CharacterScenePair(CharacterType.BEAR, "map10"));
+        _pairs.Add(new CharacterScenePair(CharacterType.TigerBlue, "map5"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Pantera, "map4"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Panda, "map3"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Bull, "map2"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Monkey, "map7"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Kangaroo, "map6"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Wolf, "map1"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Dragon, "map8"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Bat, "map9"));
+        // Dragon and DragonRed share map8.
+        _pairs.Add(new CharacterScenePair(CharacterType.DragonRed, "map8"));
+        _pairs.Add(new CharacterScenePair(CharacterType.Bear, "map10"));
     }
     
     /// <summary>Return instance of CharacterSceneConfig</summary>

@@ -173,13 +173,13 @@ public class CharacterWidget : HasParameter
 
         if (sprCharSpeedType)
         {
-            // Any speed type other than CST_FAST falls back to the strong icon.
-            sprCharSpeedType.spriteName = (Parameter.Speed == CharacterSpeedType.CST_FAST ? "Fast_ico" : "Strong_ico");
+            // Any speed type other than Faster falls back to the strong icon.
+            sprCharSpeedType.spriteName = (Parameter.Speed == CharacterSpeedType.Faster ? "Fast_ico" : "Strong_ico");
         }
 
         if (lbCharSpeedType)
         {
-            lbCharSpeedType.text = (Parameter.Speed == CharacterSpeedType.CST_FAST ? LocalizationManager.Text("dojo.speedtype.lb.fast") : LocalizationManager.Text("dojo.speedtype.lb.strong"));
+            lbCharSpeedType.text = (Parameter.Speed == CharacterSpeedType.Faster ? LocalizationManager.Text("dojo.speedtype.lb.fast") : LocalizationManager.Text("dojo.speedtype.lb.strong"));
         }
 
         if (BuyLevelButton)

@@ -40,9 +40,9 @@ public class CharacterWidgetArg : ICharacterWidgetArg
     }
     public string Name
     {
-        // CT_TIGER gets a fixed name; every other type uses its enum name, which CharacterWidget
+        // TigerBlue gets a fixed name; every other type uses its enum name, which CharacterWidget
         // then turns into a localisation key.
-        get { return _character.Type == CharacterType.CT_TIGER ? "Tiger" : CharacterType.ToString(); }
+        get { return _character.Type == CharacterType.TigerBlue ? "Tiger" : CharacterType.ToString(); }
     }
     public int Health
     {

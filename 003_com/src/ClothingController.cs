@@ -50,7 +50,7 @@ public class ClothingController : MonoBehaviour {
 		var charType = GetComponent<FighterView>().CharacterType;
 		// The player's costume goes through the skin manager and never reaches a costume
 		// container, while other fighters' costumes use containers.
-		if (t == ItemType.Costume && charType == CharacterType.Player) {
+		if (t == ItemType.Skin && charType == CharacterType.Player) {
 			SkinWorkManager.SetSkin(this.gameObject, charType, isEqup);
 		} else if (Containers.ContainsKey(t)) {
 			foreach (var container in Containers[t]) {
@@ -60,7 +60,7 @@ public class ClothingController : MonoBehaviour {
 		}
 		// This runs for every fighter type, player or not, so the avatar texture comes back
 		// whenever a costume is taken off.
-		if (isEqup == false && t == ItemType.Costume) {
+		if (isEqup == false && t == ItemType.Skin) {
 			AvatarTemplateManager.I.SetAvatarTexture(this.gameObject, charType, Team.I.GetCrewman(charType).AvatarIndex);
 		}
 	}

@@ -43,7 +43,7 @@ public class CountryWidget : MonoBehaviour
             case CountryType.Japan: // 4:
                 country = "japan";
                 break;
-            case CountryType.korea: // 9:
+            case CountryType.Korea: // 9:
                 country = "korea";
                 break;
             case CountryType.Canada: // 8:

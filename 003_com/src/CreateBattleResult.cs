@@ -45,7 +45,7 @@ public class CreateAsynPvPBattleResultStep : GameStep
 
     public override void Start(SendEvent sendEvent)
     {
-        RefereeData referee = GameData.GetData<RefereeData>();
+        RefereeData referee = (RefereeData)GameData.GetData<RefereeData>();
         // If there is no referee, nothing is subscribed and the extrapolator is never started, so
         // OnFinished never fires.
         if (referee != null)
@@ -65,8 +65,8 @@ public class CreateAsynPvPBattleResultStep : GameStep
     {
         Character crewman = Team.I.GetCrewman(CharactersFactory.SelectedType);
 
-        IFighter f0 = GameData.GetData<Players>().ToArray()[0];
-        IFighter f1 = GameData.GetData<Players>().ToArray()[1];
+        IFighter f0 = ((Players)GameData.GetData<Players>()).ToArray<IFighter>()[0];
+        IFighter f1 = ((Players)GameData.GetData<Players>()).ToArray<IFighter>()[1];
 
         int exp;
         if (isWin)
@@ -80,9 +80,9 @@ public class CreateAsynPvPBattleResultStep : GameStep
         money *= (int)(1 + f1.Data.Power / f0.Data.Power);
 
         crewman.AddExperience(exp);
-        MoneyManager.I.Add(com.VelteRel.CurrencyType.Credit, money);
+        MoneyManager.I.Add(com.VelteRel.CurrencyType.Silver, money);
 
-        MoneyLog log = new MoneyLog(money, 0, 0, newFragments, exp, com.VelteRel.Games.TribalFight.CharacterType.Tiger, "Reward Plunder", isWin, String.Empty, String.Empty, String.Empty);
+        MoneyLog log = new MoneyLog(money, 0, 0, newFragments, exp, com.VelteRel.Games.TribalFight.CharacterType.TigerBlue, "Reward Plunder", isWin, String.Empty, String.Empty, String.Empty);
         DevToDevManager.MoneyEvent(log);
         if (isWin)
         {
@@ -151,15 +151,15 @@ public class CreateAsynPvPBattleResultStep : GameStep
         Character crewman = Team.I.GetCrewman(CharactersFactory.SelectedType);
         crewman.AddExperience(reward.Experience);
 
-        MoneyManager.I.Add(com.VelteRel.CurrencyType.Credit, reward.Silver);
-        MoneyLog log = new MoneyLog(reward.Silver, 0, 0, newFragments, reward.Experience, com.VelteRel.Games.TribalFight.CharacterType.Tiger, "Reward Plunder", win, String.Empty, String.Empty, String.Empty);
+        MoneyManager.I.Add(com.VelteRel.CurrencyType.Silver, reward.Silver);
+        MoneyLog log = new MoneyLog(reward.Silver, 0, 0, newFragments, reward.Experience, com.VelteRel.Games.TribalFight.CharacterType.TigerBlue, "Reward Plunder", win, String.Empty, String.Empty, String.Empty);
         DevToDevManager.MoneyEvent(log);
         if (win)
         {
             log.Silver -= 60;
             log.Experience = 0;
             log.Type = "Buy Plunder";
-            log.Player = GameData.GetData<Players>().ToArray()[1].Data.Nickname;
+            log.Player = ((Players)GameData.GetData<Players>()).ToArray<IFighter>()[1].Data.Nickname;
             DevToDevManager.MoneyEvent(log);
         }
         // Only the winner's animation callback starts the extrapolator, so the step finishes
@@ -168,14 +168,14 @@ public class CreateAsynPvPBattleResultStep : GameStep
         {
             if (!win)
                 _extrapolator.Start();
-        }, ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.Win);
+        }, ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.AddedFragment);
 
         GameController.I.GetEnemyFighter.StartEndAnimation(!win, () =>
         {
             if (win)
                 _extrapolator.Start();
-        }, ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.Lose || 
-        (ScrollManager.I.History.Has && ScrollManager.I.History.LastStatus == ScrollStatus.Sale));
+        }, ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.RemovedFragmet || 
+        (ScrollManager.I.History.Has && ScrollManager.I.History.LastStatus == ScrollStatus.Destroyed));
         // The status is reset only after it has been read for both animation flags.
         ScrollManager.I.CurrentlyScroll.ResetStatus();
     }
@@ -213,13 +213,13 @@ public class CreateAsynPvPBattleResultStep : GameStep
         {
             if (!win)
                 _extrapolator.Start();
-        }, ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.Win);
+        }, ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.AddedFragment);
 
         GameController.I.GetEnemyFighter.StartEndAnimation(!win, () =>
         {
             if (win)
                 _extrapolator.Start();
-        }, ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.Lose);
+        }, ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.RemovedFragmet);
         ScrollManager.I.CurrentlyScroll.ResetStatus();
     }
 }

@@ -5,7 +5,7 @@ using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data;
 
 /// <summary>
-/// Debug actions, presumably bound to UI buttons, for currency and Kang's lock state.
+/// Debug actions, presumably bound to UI buttons, for currency and Kangaroo's lock state.
 /// </summary>
 public class DebugController : MonoBehaviour
 {
@@ -23,12 +23,12 @@ public class DebugController : MonoBehaviour
     public void AddGold()
     {
         // Each call adds a fixed 10 gold.
-        MoneyManager.I.Add(CurrencyType.GOLD, 10);
+        MoneyManager.I.Add(CurrencyType.Gold, 10);
     }
 
     public void AddSilver()
     {
-        MoneyManager.I.Add(CurrencyType.SILVER, 10);
+        MoneyManager.I.Add(CurrencyType.Silver, 10);
     }
 
     /// <summary>
@@ -36,22 +36,22 @@ public class DebugController : MonoBehaviour
     /// </summary>
     public void UnlockKang()
     {
-        Team.I.GetCrewman(CharacterType.Kang).Unlock();
-        Debug.Log("IsLock = "+Team.I.GetCrewman(CharacterType.Kang).IsLocked);
+        Team.I.GetCrewman(CharacterType.Kangaroo).Unlock();
+        Debug.Log("IsLock = "+Team.I.GetCrewman(CharacterType.Kangaroo).IsLocked);
     }
 
     public void LockKang()
     {
-        Team.I.GetCrewman(CharacterType.Kang).Lock();
+        Team.I.GetCrewman(CharacterType.Kangaroo).Lock();
     }
 
     public void OpenKang()
     {
-        Team.I.GetCrewman(CharacterType.Kang).Open();
+        Team.I.GetCrewman(CharacterType.Kangaroo).Open();
     }
 
     public void CloseKang()
     {
-        Team.I.GetCrewman(CharacterType.Kang).Close();
+        Team.I.GetCrewman(CharacterType.Kangaroo).Close();
     }
 }

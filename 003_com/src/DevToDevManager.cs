@@ -38,7 +38,7 @@ public static class DevToDevManager
     /// </summary>
     public static void OnScrollCollected()
     {
-        MoneyLog moneyLog = new MoneyLog(0, 0, 1, 10, 0, CharacterType.Arzy, "Buy Scroll",true,string.Empty,string.Empty,string.Empty);
+        MoneyLog moneyLog = new MoneyLog(0, 0, 1, 10, 0, CharacterType.None, "Buy Scroll",true,string.Empty,string.Empty,string.Empty);
         MoneyEvent(moneyLog);
     }
 
@@ -53,7 +53,7 @@ public static class DevToDevManager
         }
 
         // Tutorial progress is sent as a money event carrying 1 experience.
-        MoneyLog moneyLog = new MoneyLog(0, 0, 0, 0, 1, CharacterType.Arzy, "Tutorial", true, tutorialName, tutorialStepId, string.Empty);
+        MoneyLog moneyLog = new MoneyLog(0, 0, 0, 0, 1, CharacterType.None, "Tutorial", true, tutorialName, tutorialStepId, string.Empty);
         MoneyEvent(moneyLog);
     }
 

@@ -27,7 +27,7 @@ public class DownlineGameMenuWidgetArg : IDownlineGameMenuWidgetArg
     /// <summary>
     /// Initializes a new instance of the DownlineGameMenuWidgetArg class.
     /// </summary>
-    public DownlineGameMenuWidgetArg(Character character, Action gotoBackAction, Action showScroll)
+    public DownlineGameMenuWidgetArg(Character character, Action gotoBackAction, Action showScroll = null)
     {
         this._character = character;
         this._gotoBackAction = gotoBackAction;
@@ -82,7 +82,7 @@ public class DownlineGameMenuWidgetArg : IDownlineGameMenuWidgetArg
         }
         else
         {
-            WindowsManager.ShowWindow<WindowShop>(new WindowShopArg(null, com.VelteRel.CurrencyType.Money));
+            WindowsManager.ShowWindow<WindowShop>(new WindowShopArg(null, com.VelteRel.CurrencyType.Silver));
         }
     }
 

@@ -27,7 +27,7 @@ public abstract class FighterActionController : MonoBehaviour
 
     public DistanceMeter DistanceMeter { get { return fighterView != null ? fighterView.distanceMeter : null; } }
 
-    protected CharacterType CharacterType { get { return fighterView != null ? fighterView.CharacterType : CharacterType.TANG; } }
+    protected CharacterType CharacterType { get { return fighterView != null ? fighterView.CharacterType : CharacterType.None; } }
 
     protected bool isBlockOn
     {

@@ -96,7 +96,7 @@ public class FighterHitController : FighterActionController
             if (animation_model.actionType != AnimationActionType.FIENT_ON && animation_model.actionType != AnimationActionType.FIENT_OFF)
                 animation_model = AnimationManager.GetAnimation(CharacterType, animation_model.actionTypeModified, Opponent.CharacterType);
 
-        if (Opponent.CharacterType == CharacterType.DRAGON || Opponent.CharacterType == CharacterType.DRAGONIKA)
+        if (Opponent.CharacterType == CharacterType.Dragon || Opponent.CharacterType == CharacterType.DragonRed)
         {
             if (animation_model.actionType == AnimationActionType.FALL_DOWN)
             {

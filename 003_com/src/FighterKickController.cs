@@ -37,7 +37,7 @@ public class FighterKickController : FighterActionController
             Animator.speed = 0.7f;
             var animation = AnimationManager.GetAnimation(CharacterType, animationAction, Opponent.CharacterType);
             // A vampire's win is followed one second later by the bat alert.
-            if (animation.actionType == AnimationActionType.WIN && CharacterType == CharacterType.VAMPIRE)
+            if (animation.actionType == AnimationActionType.WIN && CharacterType == CharacterType.Bat)
             {
                 ProduceAnimationModel(animation, actionType);
                 this.StartCoroutine(PlayBatAnimation());

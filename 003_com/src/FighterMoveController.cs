@@ -366,7 +366,7 @@ public class FighterMoveController : FighterActionController
         else
         {
             yield return new WaitForSeconds(1);
-            if (CharacterType == CharacterType.DRAGON)
+            if (CharacterType == CharacterType.Dragon)
                 this.DoAction(AnimationActionType.VICTORY, 0);
             else
                 this.DoAction(AnimationActionType.WIN, 0);

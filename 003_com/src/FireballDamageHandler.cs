@@ -16,11 +16,11 @@ public class FireballDamageHandler : DamageHandler
         {
             float damage = DamagesConfig.I.GetDamage(action, fighter.Data.CharacterType);
             damage = damage + (damage * fighter.Data.Character.SpellDamage);
-            // A block cuts damage to 10%, and in the tutorial a TEACHER attacker deals a further
+            // A block cuts damage to 10%, and in the tutorial a Wolf attacker (the teacher) deals a further
             // 33% of that.
             damage = Fighters.I.GetOpponentFor(fighter).Root.GetComponent<Defence>().IsActivated ? damage * 0.1f : damage;
             if (!com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.GeTutorialById("1").IsDone)
-                Fighters.I.GetOpponentFor(fighter).Data.Health -= damage + (fighter.Data.CharacterType == CharacterType.TEACHER ? -damage * 0.67f : 0);
+                Fighters.I.GetOpponentFor(fighter).Data.Health -= damage + (fighter.Data.CharacterType == CharacterType.Wolf ? -damage * 0.67f : 0);
             else
                 Fighters.I.GetOpponentFor(fighter).Data.Health -= damage;
             Fighters.I.GetOpponentFor(fighter).GetComponent<Fireball>().Battery += damage / 125;

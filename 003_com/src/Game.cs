@@ -17,6 +17,7 @@ using com.VelteRel.Games.TribalFight.Ladder;
 using com.VelteRel.Games.TribalFight.Data.Aura;
 using com.VelteRel.Games.TribalFight.AI.Probability;
 using com.VelteRel.Games.TribalFight.Data;
+using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Levels;
 using com.VelteRel.Games.TribalFight.Avatars;
 using com.VelteRel.Games.TribalFight.Customisation;
@@ -184,7 +185,7 @@ public class Game : MonoBehaviour
         Purchase = new PurchaseModel (aplPP, bufferingTransaction, purchaseDAO, "google");
         #endif
         ProbabilitySettings = new ProbabilitySettings();
-        ProbabilitySettings.CurrentlyProbabilitySettings = ProbabilitySettings.GetProbabilitySettings(ProbabilitySettingsType.Beginner);
+        ProbabilitySettings.CurrentlyProbabilitySettings = ProbabilitySettings.GetProbabilitySettings(ProbabilitySettingsType.Blocking);
 
         NetworkHelper = gameObject.AddComponent<NetworkHelper>();
         NetworkHelper.Init();
@@ -198,7 +199,7 @@ public class Game : MonoBehaviour
         ItemPrefabsManager.Init();
         SkinWorkManager.Init();
 
-        foreach (var character in Team.I)
+        foreach (Character character in Team.I)
         {
             character.SetItems(ItemsManager.I.Items.Get(true));
             character.SetAvatars(AvatarsConfig.I[character.Type]);
@@ -207,7 +208,7 @@ public class Game : MonoBehaviour
             character.SetLevels(LevelsConfig.I[character.Type]);
         }
 
-        Friends.Data.GetFriends(com.VelteRel.Friends.Data.FriendState.Normal);
+        Friends.Data.GetFriends(com.VelteRel.Friends.Data.FriendState.approved);
 
         IErrorHandler errorHandler = new EHCore();
         errorHandler = new AsyncPvPErrorsHandler(errorHandler);
@@ -340,7 +341,7 @@ public class Game : MonoBehaviour
         if (progress == null)
             return;
 
-        var ladderProgress = LadderProgressManager.I.GetProgress(CharacterType.Boy);
+        var ladderProgress = LadderProgressManager.I.GetProgress(CharacterType.TigerBlue);
 
         ladderProgress.SetCurrentlyChapterIndex(progress.Chapter - 1);
         ladderProgress.SetCurrentlyLadderIndex(progress.Ladder - 1);

@@ -1,3 +1,8 @@
+public enum GameState : int {
+	Menu = 0,
+	Player = 1,
+}
+
 public enum ItemSideType : int {
 	None = 0,
 	Left = 1,

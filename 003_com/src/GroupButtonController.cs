@@ -115,7 +115,7 @@ public class GroupButtonController : MonoBehaviour {
         b_Rating.spriteName = "rtn01";
 
         if (Manager)
-            Manager.ShowCharacterCloth(ItemType.IT_HAT);
+            Manager.ShowCharacterCloth(ItemType.Hat);
     }
 
     //-------------------------------------------------------------------------
@@ -129,7 +129,7 @@ public class GroupButtonController : MonoBehaviour {
         b_Rating.spriteName = "rtn01";
 
         if (Manager)
-            Manager.ShowCharacterCloth(ItemType.IT_GLASSES);
+            Manager.ShowCharacterCloth(ItemType.Glass);
     }
     
     //-------------------------------------------------------------------------
@@ -143,7 +143,7 @@ public class GroupButtonController : MonoBehaviour {
         b_Rating.spriteName = "rtn01";
 
         if (Manager)
-            Manager.ShowCharacterCloth(ItemType.IT_GLOVES);
+            Manager.ShowCharacterCloth(ItemType.Glove);
     }
 
     //-------------------------------------------------------------------------
@@ -156,8 +156,8 @@ public class GroupButtonController : MonoBehaviour {
         b_Gloves.spriteName = "gl01";
         b_Rating.spriteName = "rtn02";
 
-        // The rating tab goes through the same cloth view with IT_RATING.
+        // The rating tab goes through the same cloth view with ItemType.Skin.
         if (Manager)
-            Manager.ShowCharacterCloth(ItemType.IT_RATING);
+            Manager.ShowCharacterCloth(ItemType.Skin);
     }
 }

@@ -39,10 +39,10 @@ public class HelperRaceWidget : MonoBehaviour
 
         bool IsNewMessages()
         {
-                return InBoxManager.I.Messages.Has(InBoxMessageType.Coin) ||
-                       InBoxManager.I.Messages.Has(InBoxMessageType.Friends) ||
-                       InBoxManager.I.Messages.Has(InBoxMessageType.News)    ||
-                       InBoxManager.I.Messages.Has(InBoxMessageType.Present);
+                return InBoxManager.I.Messages.Has(InBoxMessageType.Reward) ||
+                       InBoxManager.I.Messages.Has(InBoxMessageType.Revenge) ||
+                       InBoxManager.I.Messages.Has(InBoxMessageType.BrutalTopReward)    ||
+                       InBoxManager.I.Messages.Has(InBoxMessageType.BestGearsReward);
         }
 
         void OnClick ()

@@ -143,6 +143,9 @@ public interface IWindowDeleteFriendArg : IParameter {
 	void Cancel();
 }
 
+public interface IWindowDialogArg : com.VelteRel.Dialogs.IYesNoDialogArg, IParameter {
+}
+
 /// <summary>
 /// Dojo screen; OnSelected fires when a character is chosen.
 /// </summary>
@@ -349,6 +352,9 @@ public interface IWindowMatchingFriendOutArg : IParameter {
 	string FriendId { get; }
 	void Decline();
 	Action Hide { get; set; }
+}
+
+public interface IWindowMessageArg : com.VelteRel.Dialogs.IMessageDialogArg, IParameter {
 }
 
 public interface IWindowNewEnemyArg : IParameter {
@@ -558,6 +564,9 @@ public interface IWindowUpgradeCharacterArg : IParameter {
 	void UpgradeAvatarHandler();
 	void Close();
 	bool IsTutorialMode { get; }
+}
+
+public interface IWindowWaitArg : IParameter {
 }
 
 public interface IWindowWaitingArg : IParameter {

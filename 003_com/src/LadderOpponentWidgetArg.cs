@@ -32,15 +32,15 @@ public class LadderOpponentWidgetArg : ILadderOpponentWidgetArg
                 {
                 case CharacterType.Bull  : _iconTextureName = "bull"; break;
                 case CharacterType.Panda : _iconTextureName = "panda"; break;
-                case CharacterType.Panther: _iconTextureName = "panther"; break;
-                case CharacterType.Tiger: _iconTextureName = "tiger"; break;
+                case CharacterType.Pantera: _iconTextureName = "panther"; break;
+                case CharacterType.TigerBlue: _iconTextureName = "tiger"; break;
                 case CharacterType.Monkey: _iconTextureName = "monkey"; break;
                 case CharacterType.Kangaroo: _iconTextureName = "kangaroo"; break;
                 case CharacterType.Wolf: _iconTextureName = "wolf"; break;
-                case CharacterType.Vampire: _iconTextureName = "vampire"; break;
+                case CharacterType.Bat: _iconTextureName = "vampire"; break;
                 case CharacterType.Dragon: _iconTextureName = "dragon"; break;
                 // This name contains a space and must match the texture asset name exactly.
-                case CharacterType.RedDragon: _iconTextureName = "dragon red"; break;
+                case CharacterType.DragonRed: _iconTextureName = "dragon red"; break;
                 // Any character without a case falls back to "0", which only works if a texture
                 // with that name exists.
                 default                  : _iconTextureName = "0"; break;

@@ -108,7 +108,7 @@ public class LadderScreen : HasParameter
 
             widget.Parameter =
                 new LadderWidgetArg(BooksConfig.I.GetConfig(IsDebugMode
-                                                                ? CharacterType.Rogue
+                                                                ? CharacterType.TigerBlue
                                                                 : CharactersFactory.SelectedType)
                                     .CurrentlyChapter.CurrentlyLadder);
         }

@@ -413,12 +413,12 @@ public class MainScreenArg : IMainScreenArg
 
     public int Real
     {
-        get { return MoneyManager.I.Get(CurrencyType.Revard); }
+        get { return MoneyManager.I.Get(CurrencyType.Gold); }
     }
 
     public int Coins
     {
-        get { return MoneyManager.I.Get(CurrencyType.Soft); }
+        get { return MoneyManager.I.Get(CurrencyType.Silver); }
     }
 
     

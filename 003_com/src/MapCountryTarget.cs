@@ -31,7 +31,7 @@ public class MapCountryTarget : MonoBehaviour
         RatingsManager.I.OnList -= OnListHandler;
         if (NicknameLabel)
         {
-            var ratings = RatingsManager.I.Ratings.Get(RatingType.GLOBAL);
+            var ratings = RatingsManager.I.Ratings.Get(RatingType.Global);
             if (ratings!=null && ratings.Length > 0)
             {
                 foreach (com.VelteRel.Games.TribalFight.Ratings.Data.GlobalRating rating in ratings)

@@ -21,7 +21,7 @@ public class MoneyLog  {
     public string Player;
 
     public MoneyLog(int silver, int gold,int scrolls,int fragments,int experience,
-        CharacterType character, string type, bool isWin, string tutorialName, string tutorialStepId, string item)
+        CharacterType character, string type, bool isWin, string tutorialName = "", string tutorialStepId = "", string item = "")
     {
         Silver = silver;
         Gold = gold;

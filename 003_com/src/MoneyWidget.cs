@@ -17,8 +17,8 @@ public class MoneyWidget : HasParameter
                 MoneyManager.I.OnChanged += UpdateCurrency;
 
                 // Draws both totals once so the labels are right before any change event fires.
-                UpdateCurrency(com.VelteRel.CurrencyType.Coin);
-                UpdateCurrency(com.VelteRel.CurrencyType.Money);
+                UpdateCurrency(com.VelteRel.CurrencyType.Gold);
+                UpdateCurrency(com.VelteRel.CurrencyType.Silver);
         }
 
         private void OnDestroy()
@@ -29,13 +29,13 @@ public class MoneyWidget : HasParameter
 
         private void UpdateCurrency (com.VelteRel.CurrencyType currencyType) {
                 switch(currencyType) {
-                // Coin goes to the Gold label and Money to the Silver label.
-                case com.VelteRel.CurrencyType.Coin:
+                // Each currency goes to its own label.
+                case com.VelteRel.CurrencyType.Gold:
                         if(Gold) {
                                 Gold.text = MoneyManager.I.Get(currencyType).ToString();
                         }
                         break;
-                case com.VelteRel.CurrencyType.Money:
+                case com.VelteRel.CurrencyType.Silver:
                         if(Silver) {
                                 Silver.text = MoneyManager.I.Get(currencyType).ToString();
                         }

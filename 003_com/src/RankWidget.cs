@@ -60,7 +60,7 @@ public class RankWidget : HasParameter
         // BestGear rows show both.
         bool isGlobal = true;
 
-		if(Parameter.Type == RatingType.Character)
+		if(Parameter.Type == RatingType.Global)
         {
             isGlobal = false;
         }
@@ -108,7 +108,7 @@ public class RankWidget : HasParameter
 
 		// Each rating type turns on only its own reward block. SetActive is called only when the
 		// state actually differs.
-		if (Parameter.Type == RatingType.Character)
+		if (Parameter.Type == RatingType.Global)
         {
             if(GlobalReward.activeSelf == false)
             {
@@ -130,7 +130,7 @@ public class RankWidget : HasParameter
                 SetRewards(Parameter.Award.Silver.ToString(), Parameter.Award.Scrolls.ToString());
             }
         }
-		if (Parameter.Type == RatingType.Brutal)
+		if (Parameter.Type == RatingType.BrutalTop)
         {
 			if(GlobalReward.activeSelf)
             {
@@ -160,7 +160,7 @@ public class RankWidget : HasParameter
             AwardCharacterHeadIconWidget.gameObject.GetComponent<ShowCharacterPopUpWindow>().SetCharacterType(Parameter.Award.Character);
         }
 
-        if (Parameter.Type == RatingType.BestGear)
+        if (Parameter.Type == RatingType.BestGears)
         {
             if(GlobalReward.activeSelf)
             {

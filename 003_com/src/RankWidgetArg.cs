@@ -31,8 +31,8 @@ public class RankWidgetArg : IRankWidgetArg, IParameter
         {
             // The cast relies on Type matching the subclass, because "as" yields null on a
             // mismatch.
-            return (_rank != null && _rank.Type == RatingType.Character) ?
-            (_rank as GlobalRating).Character : CharacterType.Undefined;
+            return (_rank != null && _rank.Type == RatingType.Global) ?
+            (_rank as GlobalRating).Character : CharacterType.None;
         }
     }
     public int Value
@@ -43,7 +43,7 @@ public class RankWidgetArg : IRankWidgetArg, IParameter
     {
         get
         {
-            return (_rank != null && _rank.Type == RatingType.BestGear) ?
+            return (_rank != null && _rank.Type == RatingType.BestGears) ?
             (_rank as BestGearsRating).Power : 0;
         }
     }
@@ -51,7 +51,7 @@ public class RankWidgetArg : IRankWidgetArg, IParameter
     {
         get
         {
-            return (_rank != null && _rank.Type == RatingType.Brutal) ?
+            return (_rank != null && _rank.Type == RatingType.BrutalTop) ?
             (_rank as BrutalTopRating).WinSreak : 0;
         }
     }
@@ -61,7 +61,7 @@ public class RankWidgetArg : IRankWidgetArg, IParameter
         get
         {
             // WinStrike defaults to -1, unlike the other counters, which default to 0.
-            return (_rank != null && _rank.Type == RatingType.Brutal) ?
+            return (_rank != null && _rank.Type == RatingType.BrutalTop) ?
             (_rank as BrutalTopRating).WinStrike : -1;
         }
     }

@@ -66,7 +66,7 @@ public class RequirementsWidget : HasParameter
         if (Parameter.HasPrice && PriceIcon)
         {
             // Any currency other than gold uses the silver icon.
-            PriceIcon.spriteName = Parameter.Currency == CurrencyType.GOLD ? "icon_gold" : "icon_silver";
+            PriceIcon.spriteName = Parameter.Currency == CurrencyType.Gold ? "icon_gold" : "icon_silver";
         }
         if (PriceValue)
         {

@@ -73,10 +73,10 @@ public class RequirementsWidgetArg : IRequirementsWidgetArg
         bool result = true;
 
         // AvatarLevel
-        if (Requirements.Has(RequirementType.RT_AVATAR_LEVEL))
+        if (Requirements.Has(RequirementType.AvatarLevel))
         {
-            _msg = string.Format(LocalizationManager.Text("window.dojo.needavatarlevel"), Requirements.Get(RequirementType.RT_AVATAR_LEVEL));
-            result = Requirements.Get(RequirementType.RT_AVATAR_LEVEL) <= _character.Avatars[_character.AvatarIndex].Number;
+            _msg = string.Format(LocalizationManager.Text("window.dojo.needavatarlevel"), Requirements.Get(RequirementType.AvatarLevel));
+            result = Requirements.Get(RequirementType.AvatarLevel) <= _character.Avatars[_character.AvatarIndex].Number;
             if (!result)
             {
                 return result;
@@ -84,15 +84,15 @@ public class RequirementsWidgetArg : IRequirementsWidgetArg
         }
 
         // Level
-        if (Requirements.Has(RequirementType.RT_LEVEL))
+        if (Requirements.Has(RequirementType.Experience))
         {
             // RT_LEVEL holds an experience amount; it is mapped to a level number only to build
             // the message, shown one-based.
-            LevelType type = LevelsConfig.I.GetLevelsFor(_character.Type).GetLevelByExperience(Requirements.Get(RequirementType.RT_LEVEL)).Number;
+            LevelType type = LevelsConfig.I.GetLevelsFor(_character.Type).GetLevelByExperience(Requirements.Get(RequirementType.Experience)).Number;
                     
             _msg = string.Format(LocalizationManager.Text("window.dojo.needlevel"), (int)type + 1);
             // The check compares experience directly, not the level number.
-            result = _character.Experience.Value >= Requirements.Get(RequirementType.RT_LEVEL);
+            result = _character.Experience.Value >= Requirements.Get(RequirementType.Experience);
             if (!result)
             {
                 return result;
@@ -100,12 +100,12 @@ public class RequirementsWidgetArg : IRequirementsWidgetArg
         }
 
         // Character Level
-        if (Requirements.Has(RequirementType.RT_CHARACTER_LEVEL))
+        if (Requirements.Has(RequirementType.Level))
         {
-            _msg = string.Format(LocalizationManager.Text("window.dojo.needlevel"), Requirements.Get(RequirementType.RT_CHARACTER_LEVEL));
+            _msg = string.Format(LocalizationManager.Text("window.dojo.needlevel"), Requirements.Get(RequirementType.Level));
             // RT_CHARACTER_LEVEL is one-based, so the zero-based level number has one added before
             // comparing.
-            result = ((int)(_character.Level).Number + 1) >= ((int)Requirements.Get(RequirementType.RT_CHARACTER_LEVEL));
+            result = ((int)(_character.Level).Number + 1) >= ((int)Requirements.Get(RequirementType.Level));
             if (!result)
             {
                 return result;
@@ -114,13 +114,13 @@ public class RequirementsWidgetArg : IRequirementsWidgetArg
         
 
         // Chapter 
-        if (Requirements.Has(RequirementType.RT_CHAPTER) && (int)Requirements.Get(RequirementType.RT_CHAPTER) != 0)
+        if (Requirements.Has(RequirementType.Chapter) && (int)Requirements.Get(RequirementType.Chapter) != 0)
         {
             Book bookConfig = BooksConfig.I.GetConfig(_character.Type);
-            _msg = string.Format(LocalizationManager.Text("window.dojo.needChapter"), Requirements.Get(RequirementType.RT_CHAPTER));
+            _msg = string.Format(LocalizationManager.Text("window.dojo.needChapter"), Requirements.Get(RequirementType.Chapter));
             // The player's current chapter, counted from one, must reach the required chapter, and
             // that chapter must be done.
-            result = ((int)(bookConfig).CurrentlyChapterIndex + 1) >= ((int)Requirements.Get(RequirementType.RT_CHAPTER)) && (bookConfig).CurrentlyChapter.IsDone; 
+            result = ((int)(bookConfig).CurrentlyChapterIndex + 1) >= ((int)Requirements.Get(RequirementType.Chapter)) && (bookConfig).CurrentlyChapter.IsDone; 
             if (!result)
             {
                 return result;
@@ -128,12 +128,12 @@ public class RequirementsWidgetArg : IRequirementsWidgetArg
         }
 
         // Win to
-        if (Requirements.Has(RequirementType.RT_WIN_TO))
+        if (Requirements.Has(RequirementType.DragonRed))
         {
-            _msg = string.Format(LocalizationManager.Text("window.dojo.needWinTo"), RequirementType.RT_WIN_TO);
-            // This requirement is met once CT_MEERKAT is unlocked, whatever value the requirement
+            _msg = string.Format(LocalizationManager.Text("window.dojo.needWinTo"), RequirementType.DragonRed);
+            // This requirement is met once DragonRed is unlocked, whatever value the requirement
             // holds.
-            result = !Team.I[CharacterType.CT_MEERKAT].IsLocked;
+            result = !Team.I[CharacterType.DragonRed].IsLocked;
             if (!result)
             {
                 return result;
@@ -160,28 +160,28 @@ public class RequirementsWidgetArg : IRequirementsWidgetArg
     public bool HasPrice  
     {
         // Gold takes precedence over silver in Price and Currency when both are present.
-        get { return Requirements.Has(RequirementType.RT_GOLD) || Requirements.Has(RequirementType.RT_SILVER); }
+        get { return Requirements.Has(RequirementType.Gold) || Requirements.Has(RequirementType.Silver); }
     }
     public int Price      
     {
         get 
         {
-            if (Requirements.Has(RequirementType.RT_GOLD))
+            if (Requirements.Has(RequirementType.Gold))
             {
-                return (int)Requirements.Get(RequirementType.RT_GOLD);
+                return (int)Requirements.Get(RequirementType.Gold);
             }
-            else if (Requirements.Has(RequirementType.RT_SILVER))
+            else if (Requirements.Has(RequirementType.Silver))
             {
-                return (int)Requirements.Get(RequirementType.RT_SILVER);
+                return (int)Requirements.Get(RequirementType.Silver);
             }
 
-            // No price requirement gives a price of 0 and Currency NONE.
+            // No price requirement gives a price of 0 and Currency None.
             return 0;
         }
     }
     public CurrencyType Currency 
     {
-        get { return Requirements.Has(RequirementType.RT_GOLD) ? CurrencyType.GOLD : Requirements.Has(RequirementType.RT_SILVER) ? CurrencyType.SILVER : CurrencyType.NONE; }
+        get { return Requirements.Has(RequirementType.Gold) ? CurrencyType.Gold : Requirements.Has(RequirementType.Silver) ? CurrencyType.Silver : CurrencyType.None; }
     }
     #endregion
 

@@ -13,7 +13,7 @@ public class SetupLayer : MonoBehaviour
     public void Start()
     {
         // Only the renderer kind picked by SortType is touched; the other is left alone.
-        if (SortType == SortingType.Renderer)
+        if (SortType == SortingType.spriteRender)
         {
             var renderers = GetComponentsInChildren<SpriteRenderer>();
 
@@ -44,7 +44,7 @@ public class SetupLayer : MonoBehaviour
         // frame.
         if (_prevOrder != Order)
         {
-            if (SortType == SortingType.Renderer)
+            if (SortType == SortingType.spriteRender)
             {
                 var renderer = GetComponent<SpriteRenderer>();
                 if (renderer)

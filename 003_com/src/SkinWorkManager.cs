@@ -27,52 +27,52 @@ public static class SkinWorkManager {
 		// later, in SkinCombined.
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Tiger_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Tiger_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.tiger, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.TigerBlue, new List<SkinModel>(list));
 		list.Clear();
 
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Pantera_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Pantera_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.panther, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Pantera, new List<SkinModel>(list));
 		list.Clear();
 		
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Panda_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Panda_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.panda, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Panda, new List<SkinModel>(list));
 		list.Clear();
 
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Bull_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Bull_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.bull, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Bull, new List<SkinModel>(list));
 		list.Clear();
 
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Bat_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Bat_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.bat, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Bat, new List<SkinModel>(list));
 		list.Clear();
 
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Dragon_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Dragon_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.dragon, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Dragon, new List<SkinModel>(list));
 		list.Clear();
 
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Kangoo_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Kangoo_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.kengoru, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Kangaroo, new List<SkinModel>(list));
 		list.Clear();
 
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Monkey_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Monkey_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.monkey, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Monkey, new List<SkinModel>(list));
 		list.Clear();
 
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Wolf_SkinObject_0",typeof(SkinModel)));
 		list.Add((SkinModel)Resources.Load("Prefabs/Skins/Wolf_SkinObject_1",typeof(SkinModel)));
-		gameSkins.Add(CharacterType.wolf, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Wolf, new List<SkinModel>(list));
 		list.Clear();	
 
 		// Bear is stored with an empty list, so SetSkin for bear throws an out-of-range exception
 		// for either value of isShow.
-		gameSkins.Add(CharacterType.bear, new List<SkinModel>(list));
+		gameSkins.Add(CharacterType.Bear, new List<SkinModel>(list));
 		list.Clear();
 	}
 

@@ -160,13 +160,13 @@ public class TestBattleResultStep : GameStep
             if (!win)
                 _extrapolator.Start();
         },
-        ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.Restiked);
+        ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.AddedFragment);
         GameController.I.GetEnemyFighter.StartEndAnimation(!win, () =>
         {
             if (win)
                 _extrapolator.Start();
         },
-        ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.LastRound || (ScrollManager.I.History.Has && ScrollManager.I.History.LastStatus == (ScrollStatus.LastRound | ScrollStatus.Restiked)));
+        ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.RemovedFragmet || (ScrollManager.I.History.Has && ScrollManager.I.History.LastStatus == (ScrollStatus.RemovedFragmet | ScrollStatus.AddedFragment)));
         ScrollManager.I.CurrentlyScroll.ResetStatus();
     }
 
@@ -202,13 +202,13 @@ public class TestBattleResultStep : GameStep
             if (!win)
                 _extrapolator.Start();
         },
-        ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.Restiked);
+        ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.AddedFragment);
         GameController.I.GetEnemyFighter.StartEndAnimation(!win, () =>
         {
             if (win)
                 _extrapolator.Start();
         },
-        ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.LastRound);
+        ScrollManager.I.CurrentlyScroll.Status == ScrollStatus.RemovedFragmet);
         ScrollManager.I.CurrentlyScroll.ResetStatus();
     }
 }

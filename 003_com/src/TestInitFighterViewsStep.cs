@@ -4,8 +4,6 @@ using UnityEngine;
 using com.VelteRel.BattleServer.Model;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
-using
-com.VelteRel.Games.TribalFight.Data.Cutscene;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 
 /// <summary>

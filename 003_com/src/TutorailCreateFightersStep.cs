@@ -14,7 +14,7 @@ using com.VelteRel.Games.TribalFight.Levels;
 
 /// <summary>
 /// Tutorial match: the selected character, with one combo and its experience reset, against a level
-/// 0 Scribble driven by AI.
+/// 0 Wolf driven by AI.
 /// </summary>
 public class TutorailCreateFightersStep : GameStep
 {
@@ -67,7 +67,7 @@ public class TutorailCreateFightersStep : GameStep
             self = new ActionAutomat(self);
 
             // The clone arguments differ from the test step's (1, 0 here instead of 1, 1).
-            Character opponentCharacter = Team.I.GetCrewman(CharacterType.Scribble).Clone(LevelsConfig.I.GetLevelsFor(CharacterType.Scribble).GetLevelByNumber(0), 1, 0);
+            Character opponentCharacter = Team.I.GetCrewman(CharacterType.Wolf).Clone(LevelsConfig.I.GetLevelsFor(CharacterType.Wolf).GetLevelByNumber(0), 1, 0);
 
             IFighter opponent = new Fighter(Guid.NewGuid().ToString(), new FighterData(opponentCharacter.Type.ToString(), opponentCharacter));
             opponent = new FighterPhase(opponent);

@@ -7,7 +7,7 @@ using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Games.TribalFight.Actions;
 
 /// <summary>
-/// Tutorial step hook: while the first tutorial is at step 1.19, a weak punch by Grisha advances
+/// Tutorial step hook: while the first tutorial is at step 1.19, a weak punch by Wolf advances
 /// the step.
 /// </summary>
 public class TutorialWeakPunchHandler : ActionHandlerWrapper
@@ -23,7 +23,7 @@ public class TutorialWeakPunchHandler : ActionHandlerWrapper
         // All four conditions must hold; otherwise the action passes on to the rest of the chain.
         if( !TutorialsManager.I.GeTutorialById( "1" ).IsDone 
             && TutorialsManager.I.CurrentlyTutorial.CurrentlyStep.Id == "1.19" 
-            && fighter.Data.CharacterType == CharacterType.Grisha 
+            && fighter.Data.CharacterType == CharacterType.Wolf 
             && ImpactsConfig.I.IsImpact(actionData.Type)
         )
         {

@@ -33,7 +33,7 @@ public class UnlockedCharacterUIManagerArg : IUnlockedCharacterUIManagerArg, IPa
 	{
 		get
 		{
-			return _character.Type == CharacterType.Tiger ? "Tiger" : _character.Type.ToString();
+			return _character.Type == CharacterType.TigerBlue ? "Tiger" : _character.Type.ToString();
 		}
 	}
 	

@@ -58,8 +58,8 @@ public class UserErrorsHandler : ErrorHandlerWrapper {
                     ActionYes = () => {
                         SocialManager.sharedInstance.GetSocialByIndex(SocialIndex.S_Facebook).OnLogin += OnFBLogin;
                         SocialManager.sharedInstance.GetSocialByIndex(SocialIndex.S_Facebook).Login();
-                        // Sets the selected type to the enum value right after Arzy.
-                        CharactersFactory.SelectedType = CharacterType.Arzy + 1;
+                        // Sets the selected type to the enum value right after None.
+                        CharactersFactory.SelectedType = CharacterType.None + 1;
                     }
                 });
             break;

@@ -1,3 +1,4 @@
+using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.AsynchPvP;
 using com.VelteRel.Games.TribalFight.Data;
@@ -61,9 +62,9 @@ public class WMSBottomPanel : ComeOutPanel{
 
         // A battle costs 50 Fight. If the check fails, nothing loads here; only the money hook set
         // at startup can react.
-        if (MoneyManager.I.Check(CurrencyType.Fight, 50))
+        if (MoneyManager.I.Check(CurrencyType.Silver, 50))
         {
-            MoneyManager.I.Add(CurrencyType.Fight, -50);
+            MoneyManager.I.Add(CurrencyType.Silver, -50);
             // Logs the 50 spent for analytics after the deduction.
             MoneyLog log = new MoneyLog(50, 0, 0, 0, 0, 0, "Start Battle", true);
             DevToDevManager.MoneyEvent(log);

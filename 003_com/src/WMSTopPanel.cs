@@ -38,7 +38,7 @@ public class WMSTopPanel : ComeOutPanel
             }
         }
 
-        ratings = RatingsManager.I.Ratings.Get(RatingType.TopBrutal);
+        ratings = RatingsManager.I.Ratings.Get(RatingType.BrutalTop);
 
         if (ratings != null && ratings.Length > 0)
         {
@@ -48,7 +48,7 @@ public class WMSTopPanel : ComeOutPanel
             }
         }
 
-        ratings = RatingsManager.I.Ratings.Get(RatingType.BestGear);
+        ratings = RatingsManager.I.Ratings.Get(RatingType.BestGears);
 
         if (ratings != null && ratings.Length > 0)
         {

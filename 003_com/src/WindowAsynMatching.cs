@@ -312,8 +312,8 @@ public class WindowAsynMatching : NGUIWindow
     {
         // Unsubscribes on the first callback, so later rating results do not start another search.
         RatingsManager.I.OnSingle -= new Action<com.VelteRel.Games.TribalFight.CharacterType>(OnSingleHandler);
-        // A Norman opponent type is replaced with Skif before the search starts.
-        Parameter = new WindowAsynMatchingArg(AsynchPvPManager.I.OpponentCharacter == com.VelteRel.Games.TribalFight.CharacterType.Norman ? com.VelteRel.Games.TribalFight.CharacterType.Skif : AsynchPvPManager.I.OpponentCharacter);
+        // An opponent type None is replaced with TigerBlue before the search starts.
+        Parameter = new WindowAsynMatchingArg(AsynchPvPManager.I.OpponentCharacter == com.VelteRel.Games.TribalFight.CharacterType.None ? com.VelteRel.Games.TribalFight.CharacterType.TigerBlue : AsynchPvPManager.I.OpponentCharacter);
     }
 
     void Update() {}

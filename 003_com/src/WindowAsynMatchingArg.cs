@@ -158,8 +158,8 @@ public class WindowAsynMatchingArg : IWindowAsynMatchingArg, IParameter
     #region Private Methods
     private void OnRerolledHandler()
     {
-        // The character type in the log record is Norman whichever character is in play.
-        MoneyLog log = new MoneyLog(RerollCost, 0, 0, 0, 0, CharacterType.Norman, "Buy Reroll", true, string.Empty, string.Empty, string.Empty);
+        // The character type in the log record is None whichever character is in play.
+        MoneyLog log = new MoneyLog(RerollCost, 0, 0, 0, 0, CharacterType.None, "Buy Reroll", true, string.Empty, string.Empty, string.Empty);
         DevToDevManager.MoneyEvent(log);
         AsynchPvPManager.I.OnRerolled -= new Action(OnRerolledHandler);
         InitOpponent();

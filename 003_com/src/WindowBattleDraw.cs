@@ -53,7 +53,7 @@ public class WindowBattleDraw : UiWindow
 		_steps = (int)(TotalTime / _tstep);
 		base.ReadParameter();
 	    // Only cash awards swap the icon sprites; other currencies keep the prefab sprites.
-	    if (Parameter.AwardType == CurrencyType.Cash)
+	    if (Parameter.AwardType == CurrencyType.Gold)
 	    {
             if (S_money)
             S_money.spriteName = "Silver_003";

@@ -132,7 +132,7 @@ public class WindowBattleDrawArg : IWindowBattleDrawArg
 		{
 			return _resultData != null 
                 ? _resultData.AwardType 
-                : CurrencyType.Cash;
+                : CurrencyType.Gold;
 		}
 	}
 

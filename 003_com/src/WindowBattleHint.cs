@@ -39,7 +39,7 @@ public class WindowBattleHint : MonoBehaviour
 		// finally block applies whichever value results.
 		try
 		{
-            characterSpeed = Fighters.I.Get(Game.Profile.Data.Id).Data.Character.Speed == CharacterSpeedType.Fast;
+            characterSpeed = Fighters.I.Get(Game.Profile.Data.Id).Data.Character.Speed == CharacterSpeedType.Faster;
 		}
 		catch(Exception) 
 		{

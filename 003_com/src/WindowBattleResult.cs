@@ -50,7 +50,7 @@ public class WindowBattleResult : UiWindow
 		PlayerWidgets[0].Parameter = Parameter.PlayerLeftArg;
 		PlayerWidgets[1].Parameter = Parameter.PlayerRightArg;
         // S_money must be assigned for cash awards. MakePixelPerfect resizes it to the new sprite.
-        if (Parameter.AwardType == CurrencyType.Cash)
+        if (Parameter.AwardType == CurrencyType.Gold)
         {
             S_money.spriteName = "10";
             S_money.MakePixelPerfect();

@@ -134,7 +134,7 @@ public class WindowBattleResultArg : IWindowBattleResultArg
 		{
 			return _resultData != null 
                 ? _resultData.AwardType 
-                : CurrencyType.Cash;
+                : CurrencyType.Gold;
 		}
 	}
 

@@ -185,7 +185,7 @@ public class WindowDojo : NGUIWindow {
 	void OnLevelUpHandler()
 	{
 		// The level-up window is given the level number plus one.
-		WindowsManager.ShowWindow<WindowLevelUp>(new WindowLevelUpArg(_character.Type, _character.Level.Number + 1, true));
+		WindowsManager.ShowWindow<WindowLevelUp>(new WindowLevelUpArg(_character.Type, (int)_character.Level.Number + 1, true));
 	}
 
 	public void GoBack() {
@@ -258,7 +258,7 @@ public class WindowDojo : NGUIWindow {
 		if (Parameter != null) {
 			// Asks for exactly enough experience to pass the cap. For example, a cap of 100 with
 			// 40 earned buys 61.
-			Parameter.BuyExperience(_character.Level.ExperienceMax - _character.Experience.Value + 1);
+			Parameter.BuyExperience((int)(_character.Level.ExperienceMax - _character.Experience.Value + 1));
 		}
 	}
 	#endregion OVERRIDE
@@ -320,25 +320,25 @@ public class WindowDojo : NGUIWindow {
 		// with no case listed open no tab.
 		yield return new WaitForSeconds(0.5f);
 
-		if (_itemTypeAutoOpen == ItemType.TOP)
+		if (_itemTypeAutoOpen == ItemType.Glass)
 		{
 			UnlockedCharacterGroupPanel.ButtonController.OnClickGlasses();
 			yield break;
 		}
 
-		if (_itemTypeAutoOpen == ItemType.HIDDEN)
+		if (_itemTypeAutoOpen == ItemType.Glove)
 		{
 			UnlockedCharacterGroupPanel.ButtonController.OnClickGloves();
 			yield break;
 		}
 
-		if (_itemTypeAutoOpen == ItemType.BODY)
+		if (_itemTypeAutoOpen == ItemType.Hat)
 		{
 			UnlockedCharacterGroupPanel.ButtonController.OnClickHats();
 			yield break;
 		}
 
-		if (_itemTypeAutoOpen == ItemType.TALISMAN)
+		if (_itemTypeAutoOpen == ItemType.Skin)
 		{
 			UnlockedCharacterGroupPanel.ButtonController.OnClickRating();
 			yield break;

@@ -77,7 +77,7 @@ public class WindowDojoArg : IWindowDojoArg {
 
 		// The price is a fifth of the experience, using integer division, so 61 exp costs 12 gold.
 		// Gold must be strictly greater than the price.
-		if (MoneyManager.I.Get(CurrencyType.GOLD) > exp/5)
+		if (MoneyManager.I.Get(CurrencyType.Gold) > exp/5)
 		{
 			DialogManager.ShowDialog(new WindowDialogArg(string.Format(LocalizationManager.Text("window.experienceconfirmation.label.buy"), exp, exp/5), null)
 			{
@@ -96,7 +96,7 @@ public class WindowDojoArg : IWindowDojoArg {
 			DialogManager.ShowDialog(new WindowDialogArg(string.Format(LocalizationManager.Text("error.enoughmoneydeposit")), null) {
 				ActionYes = () => {
 					// Choosing yes on the not-enough-gold dialog opens the gold shop.
-					WindowsManager.ShowWindow<WindowShop>(new WindowShopArg(MainScreen.I, CurrencyType.GOLD));
+					WindowsManager.ShowWindow<WindowShop>(new WindowShopArg(MainScreen.I, CurrencyType.Gold));
 				}
 			});
 		}
@@ -107,7 +107,7 @@ public class WindowDojoArg : IWindowDojoArg {
 		Customisation.I.OnBoughtLevelFaild -= OnBuyExperienceFaildHandler;
 		
 		// The amount spent is the drop from the previous gold value to the current one.
-		MoneyLog log = new MoneyLog(0, MoneyManager.I.GetPrev(CurrencyType.GOLD) - MoneyManager.I.Get(CurrencyType.GOLD), 0, 0, 0, CharacterType.WARRIOR, "Buy Exp", true);
+		MoneyLog log = new MoneyLog(0, MoneyManager.I.GetPrev(CurrencyType.Gold) - MoneyManager.I.Get(CurrencyType.Gold), 0, 0, 0, CharacterType.None, "Buy Exp", true);
 		DevToDevManager.MoneyEvent(log);
 	}
 	

@@ -36,10 +36,10 @@ public class WindowDojoBuyPopUp : MonoBehaviour
             BonusesWidget.Parameter = new BonusesWidgetArg(_item.Bonuses, null);
 
         if (ItemGoldCost)
-            ItemGoldCost.text = "" + _item.Price[CurrencyType.gold.ToString()].Value;
+            ItemGoldCost.text = "" + _item.Price[CurrencyType.Gold.ToString()].Value;
 
         if (ItemSilverCost)
-            ItemSilverCost.text = "" + _item.Price[CurrencyType.silver.ToString()].Value;
+            ItemSilverCost.text = "" + _item.Price[CurrencyType.Silver.ToString()].Value;
 
         if (sprite)
             sprite.spriteName = _item.Icon;
@@ -66,9 +66,9 @@ public class WindowDojoBuyPopUp : MonoBehaviour
         // popup stays open.
         if (!_item.IsAvailable)
         {
-            if (CheckCurrency(CurrencyType.gold))
+            if (CheckCurrency(CurrencyType.Gold))
             {
-                Buy(CurrencyType.gold);
+                Buy(CurrencyType.Gold);
             }
             else
             {
@@ -86,9 +86,9 @@ public class WindowDojoBuyPopUp : MonoBehaviour
 
         if (!_item.IsAvailable)
         {
-            if (CheckCurrency(CurrencyType.silver))
+            if (CheckCurrency(CurrencyType.Silver))
             {
-                Buy(CurrencyType.silver);
+                Buy(CurrencyType.Silver);
             }
             else
             {
@@ -101,7 +101,7 @@ public class WindowDojoBuyPopUp : MonoBehaviour
 
     private bool CheckCurrency(CurrencyType currency)
     {
-        if (currency == CurrencyType.gold)
+        if (currency == CurrencyType.Gold)
         {
             if (_item.Price[currency.ToString()].Value > MoneyManager.I.Get(currency))
             {
@@ -113,12 +113,12 @@ public class WindowDojoBuyPopUp : MonoBehaviour
                 return false;
             }
         }
-        else if (currency == CurrencyType.silver)
+        else if (currency == CurrencyType.Silver)
         {
-            if (_item.Price[CurrencyType.silver.ToString()].Value > MoneyManager.I.Get(CurrencyType.silver))
+            if (_item.Price[CurrencyType.Silver.ToString()].Value > MoneyManager.I.Get(CurrencyType.Silver))
             {
-                var moneyNeeded =  _item.Price[CurrencyType.silver.ToString()].Value - MoneyManager.I.Get(CurrencyType.silver);
-                DialogManager.ShowDialog(new WindowMessageArg(LocalizationManager.Text("error.enoughsilver") + "\n" + LocalizationManager.Text("error.diff_money") + " " + moneyNeeded + " " + CurrencyType.silver));
+                var moneyNeeded =  _item.Price[CurrencyType.Silver.ToString()].Value - MoneyManager.I.Get(CurrencyType.Silver);
+                DialogManager.ShowDialog(new WindowMessageArg(LocalizationManager.Text("error.enoughsilver") + "\n" + LocalizationManager.Text("error.diff_money") + " " + moneyNeeded + " " + CurrencyType.Silver));
                 
                 return false;
             }

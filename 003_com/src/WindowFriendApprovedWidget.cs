@@ -66,7 +66,7 @@ public class WindowFriendApprovedWidget : NGUIWindowWidget
             if (PlayButton)
             {
                 // The play button shows only for Active friends.
-                this.PlayButton.gameObject.SetActive(Parameter.AvailabilityStatus == com.VelteRel.FriendAvailabilityStatus.Active);
+                this.PlayButton.gameObject.SetActive(Parameter.AvailabilityStatus == com.VelteRel.FriendAvailabilityStatus.Online);
             }
             if (Background)
             {
@@ -86,7 +86,7 @@ public class WindowFriendApprovedWidget : NGUIWindowWidget
                 string textValue = "PLAY";
                 switch (Parameter.AvailabilityStatus)
                 {
-                    case com.VelteRel.FriendAvailabilityStatus.Battle:
+                    case com.VelteRel.FriendAvailabilityStatus.InBattle:
                         textValue = "IN BATTLE";
                         break;
                     case com.VelteRel.FriendAvailabilityStatus.Offline:
@@ -97,7 +97,7 @@ public class WindowFriendApprovedWidget : NGUIWindowWidget
                         break;
                 }
                 this.AvaliableStatusLabel.text = textValue;
-                this.AvaliableStatusLabel.gameObject.SetActive(Parameter.AvailabilityStatus == com.VelteRel.FriendAvailabilityStatus.Battle || Parameter.AvailabilityStatus == com.VelteRel.FriendAvailabilityStatus.Offline);
+                this.AvaliableStatusLabel.gameObject.SetActive(Parameter.AvailabilityStatus == com.VelteRel.FriendAvailabilityStatus.InBattle || Parameter.AvailabilityStatus == com.VelteRel.FriendAvailabilityStatus.Offline);
             }
         }
     }

@@ -35,7 +35,7 @@ public class WindowFriendApprovedWidgetArg : IWindowFriendApprovedWidgetArg, IWi
     /// </summary>
     public FriendState State
     {
-        get { return FriendState.Approved; }
+        get { return FriendState.approved; }
     }
 
     public com.VelteRel.FriendAvailabilityStatus AvailabilityStatus

@@ -18,7 +18,7 @@ public class WindowInternetCheckArg : IWindowInternetCheckArg
 		this._mainScreen = mainScreen;
 		this._mainScreen.ShowMenu(false);
 		
-		PingCallbeck(NetworkHelper.CurentPing);
+		PingCallbeck(Game.NetworkHelper.CurentPing);
 	}
 
 	private void PingCallbeck(float ptime)

@@ -47,7 +47,7 @@ public class WindowLevelUpCharacter : NGUIWindow {
 			// The sprite is scaled to 2.4 times its native pixel size.
 			characterSprite.SetDimensions((int)(characterSprite.localSize.x * 2.4f), (int)(characterSprite.localSize.y * 2.4f));
 			// Shows the level number plus one, drawn as digit sprites.
-			int currentLevel = Parameter.Character.Level.Number + 1;
+			int currentLevel = (int)Parameter.Character.Level.Number + 1;
 			
 			// Two-digit levels are split into tens and units. For example, 27 gives "2" and "7".
 			// Other values go into the first sprite as a whole and the second is hidden.

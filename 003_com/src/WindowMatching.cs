@@ -45,7 +45,7 @@ public class WindowMatching : NGUIWindow
 			// Requires at least two player widgets: the local player and a placeholder for the
 			// opponent who has not been found yet.
 			PlayerWidgets[0].Parameter = new PlayerWidgetArg(Profile.Data.Nickname, CharactersFactory.SelectedType, true,string.Empty);
-			PlayerWidgets[1].Parameter = new PlayerWidgetArg(string.Empty, CharacterType.Chocho, false,string.Empty);
+			PlayerWidgets[1].Parameter = new PlayerWidgetArg(string.Empty, CharacterType.None, false,string.Empty);
             if (this.AutoCloseWindowByTimeOutWidgetWidget)
             {
                 // After 20 the widget closes the window with the message "all opponents are in

@@ -1,6 +1,7 @@
 using System;
 using com.VelteRel;
 using com.VelteRel.Matching.Data;
+using BiddingState = com.VelteRel.Matching.Web.InviteFriendSync.BiddingData;
 using UnityEngine;
 using com.VelteRel.Games.TribalFight;
 
@@ -17,7 +18,7 @@ public class WindowMatchingBetArg : IWindowMatchingBetArg, IBiddingArg
 	BiddingState _biddingState;
     Action<int> _onChangedBet;
 	int _minBet;
-    readonly com.VelteRel.Configuration.Data.Bet _bet;
+    readonly com.VelteRel.Configuration.Data.BetForDuels _bet;
     /// <summary>
     /// Guards Check so EnterMatching is sent once even though Update polls it every frame.
     /// </summary>

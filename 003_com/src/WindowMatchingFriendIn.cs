@@ -27,7 +27,7 @@ public class WindowMatchingFriendIn : NGUIWindow
 			Parameter.Hide = Hide;
 			// GetFriend's result is used without a null check, so an unknown friend id throws
 			// here.
-			Players[0].Parameter = new PlayerWidgetArg(Game.Friends.Data.GetFriend(Parameter.FriendId).Nickname, CharacterType.CharacterVairon, false, string.Empty);
+			Players[0].Parameter = new PlayerWidgetArg(Game.Friends.Data.GetFriend(Parameter.FriendId).Nickname, CharacterType.None, false, string.Empty);
 			Players[1].Parameter = new PlayerWidgetArg(Game.Profile.Data.Nickname, CharactersFactory.SelectedType, true, string.Empty);
 		}
 	}

@@ -29,7 +29,7 @@ public class WindowMatchingFriendOut : NGUIWindow
 		{
 			Parameter.Hide = Hide;
 			Players[0].Parameter = new PlayerWidgetArg(Game.Profile.Data.Nickname, CharactersFactory.SelectedType, true, string.Empty);
-			Players[1].Parameter = new PlayerWidgetArg(Game.Friends.Data.GetFriend(Parameter.FriendId).Nickname, CharacterType.CharacterVairon, false, string.Empty);
+			Players[1].Parameter = new PlayerWidgetArg(Game.Friends.Data.GetFriend(Parameter.FriendId).Nickname, CharacterType.None, false, string.Empty);
             // After 30 seconds the widget calls Decline with the "friend busy" text.
             this.AutoCloseWindowByTimeOutWidgetWidget.Parameter = new AutoCloseWindowByTimeOutWidgetWidgetArg(30, "Друг занят, попробуйте позже.", Object.FindObjectOfType<MainScreen>(), Parameter.Decline);
         }

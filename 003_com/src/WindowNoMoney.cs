@@ -49,7 +49,7 @@ public class WindowNoMoney : NGUIWindow
         }
         
         // The shop opens with the currency that was missing.
-        var w = WindowsManager.ShowWindow<WindowShop>(new WindowShopArg(null, Parameter.currencyType ));
+        WindowsManager.ShowWindow<WindowShop>(new WindowShopArg(null, Parameter.currencyType ));
         return;
     }
 }

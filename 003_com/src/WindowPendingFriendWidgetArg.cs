@@ -31,7 +31,7 @@ public class WindowPendingFriendWidgetArg : IWindowFriendWidgetArg, IWindowPendi
     /// </summary>
     public FriendState State
     {
-        get { return FriendState.Pending; }
+        get { return FriendState.pending; }
     }
 
     public com.VelteRel.FriendAvailabilityStatus AvailabilityStatus

@@ -94,7 +94,7 @@ public class WindowPopupItemArg : IWindowPopupItemArg
         get
         {
             // The bonus percent is cut to an int, so 0.5 shows as 0 and hides the block.
-            return (int)_item.Bonuses[BonusType.BonusForcePercent];
+            return (int)_item.Bonuses[BonusType.Damage];
         }
     }
 
@@ -102,7 +102,7 @@ public class WindowPopupItemArg : IWindowPopupItemArg
     {
         get
         {
-            return (int)_item.Bonuses[BonusType.BonusHpPercent];
+            return (int)_item.Bonuses[BonusType.Health];
         }
     }
 

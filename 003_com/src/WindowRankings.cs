@@ -61,21 +61,21 @@ public class WindowRankings : NGUIWindow
     {
         switch (Parameter.Type)
         {
-            case RatingType.Character:
+            case RatingType.Global:
                 TitleLastColumn.text = LocalizationManager.Text("window.worldmap.daily_rewards");
                 TitleLastColumn.pivot = UIWidget.Pivot.Center;
                 TitleTimer.SetActive(false);
                 TitleExtraColumn.enabled = false;
                 break;
 
-            case RatingType.Brutal:
+            case RatingType.BrutalTop:
                 TitleLastColumn.text = LocalizationManager.Text("window.worldmap.weekly_rewards");
                 TitleLastColumn.pivot = UIWidget.Pivot.Left;
                 TitleTimer.SetActive(true);
                 // When the countdown expires, the window closes and the same ranking is reopened
                 // through WorldMapScreen, which must be present in the scene.
                 TitleTimer.GetComponent<StopWatch>().SetTimer(
-                    RatingsManager.I.Ratings.GetTimeRemaning(RatingType.Brutal),
+                    RatingsManager.I.Ratings.GetTimeRemaning(RatingType.BrutalTop),
                     () =>
                     {
                         Hide();
@@ -87,12 +87,12 @@ public class WindowRankings : NGUIWindow
 
                 break;
 
-            case RatingType.BestGear:
+            case RatingType.BestGears:
                 TitleLastColumn.text = LocalizationManager.Text("window.worldmap.weekly_rewards");
                 TitleLastColumn.pivot = UIWidget.Pivot.Left;
                 TitleTimer.SetActive(true);
                 TitleTimer.GetComponent<StopWatch>().SetTimer(
-                    RatingsManager.I.Ratings.GetTimeRemaning(RatingType.BestGear), () =>
+                    RatingsManager.I.Ratings.GetTimeRemaning(RatingType.BestGears), () =>
                     {
                         Hide();
                         GameObject.Find("WorldMapScreen").GetComponent<WorldMapScreen>().OnBestGearsRankingsOpen();
@@ -124,7 +124,7 @@ public class WindowRankings : NGUIWindow
             int count;
             // Character rankings show at most the top 10 rows, and the other types at most 20. For
             // example, 35 Brutal entries give 20 rows.
-            if(Parameter.Type == RatingType.Character){
+            if(Parameter.Type == RatingType.Global){
                 count = Parameter.Ranks.Length <= 10 ? Parameter.Ranks.Length : 10;
             }else{
                 count = Parameter.Ranks.Length <= 20 ? Parameter.Ranks.Length : 20;

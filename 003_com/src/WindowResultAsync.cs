@@ -117,11 +117,11 @@ public class WindowResultAsync : UiWindow
         if (LevelsManager._characterParams == null)
         {
             LevelsManager._characterParams = new mdl_CharacterResultParams((int) myCharacter.Experience.Value + 0, 0,
-                (int) myCharacter.Level.Number + 1, MoneyManager.I.Get(CurrencyType.Coin), 0, CurrencyType.Coin);
+                (int) myCharacter.Level.Number + 1, MoneyManager.I.Get(CurrencyType.Silver), 0, CurrencyType.Silver);
         }
 
         this.BonusesLeft.AddExperience(Team.I[CharactersFactory.SelectedType]);
-        this.BonusesLeft.AddMoney(AsynchPvPManager.I.Data.Reward.Silver, CurrencyType.Coin);
+        this.BonusesLeft.AddMoney(AsynchPvPManager.I.Data.Reward.Silver, CurrencyType.Silver);
         // Rating data may be absent for this battle; a failure here is only logged so the
         // remaining bonuses and widgets still fill in.
         try
@@ -197,7 +197,7 @@ public class WindowResultAsync : UiWindow
 
         ScrollManager scrollManager = ScrollManager.I;
         // A full scroll from the last battle opens the scroll window before any level-up window.
-        if (scrollManager.History.Has && scrollManager.History.LastStatus == ScrollStatus.Full)
+        if (scrollManager.History.Has && scrollManager.History.LastStatus == ScrollStatus.Collected)
         {
             WindowsManager.ShowModalWindow<WindowScroll>(new WindowScrollArg());
             
@@ -206,7 +206,7 @@ public class WindowResultAsync : UiWindow
         {
             // The level shown is the current number plus one, matching the fallback parameters
             // above.
-            WindowsManager.ShowModalWindow<WindowLevelUp>(new WindowLevelUpArg(GameController.I.GetMyFighter.CharacterType, (int)Team.I[CharactersFactory.SelectedType].Level.Number + 1));
+            WindowsManager.ShowModalWindow<WindowLevelUp>(new WindowLevelUpArg(GameController.I.GetMyFighter.CharacterType, (int)Team.I[CharactersFactory.SelectedType].Level.Number + 1, true));
         }
     }
 

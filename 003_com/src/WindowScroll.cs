@@ -71,7 +71,7 @@ public class WindowScroll : NGUIWindow
             if (ScrollManager.I.History.Has)
             {
                 //Show animation opened fragmet
-                if (ScrollManager.I.History.LastStatus == ScrollStatus.Successful)
+                if (ScrollManager.I.History.LastStatus == ScrollStatus.AddedFragment)
                 {
                     // Fragments owned before this battle, e.g. 5 now with 2 added gives 3, so
                     // slots 4 and 5 animate.
@@ -86,7 +86,7 @@ public class WindowScroll : NGUIWindow
                 }
                 // Returns early so history is cleared only inside the pickup, and the bar and
                 // tutorial setup are skipped.
-                if (ScrollManager.I.History.LastStatus == ScrollStatus.Full)
+                if (ScrollManager.I.History.LastStatus == ScrollStatus.Collected)
                 {
                     ShowPickupAllFragments();
                     return;

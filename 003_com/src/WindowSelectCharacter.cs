@@ -66,7 +66,7 @@ public class WindowSelectCharacter : NGUIWindow
 
         // Tiger is shown first so the portrait is never blank, even when the argument starts with
         // no selection.
-        SetBigIcon(CharacterType.Tiger);
+        SetBigIcon(CharacterType.TigerBlue);
 
         // Re-arms the battle button guard for the new argument.
         isPresed = false;
@@ -127,7 +127,7 @@ public class WindowSelectCharacter : NGUIWindow
         // so the shop opens with a character chosen.
         if (Parameter.SectionAutoShop > 0)
         {
-            Parameter.Select(CharacterType.Tiger);
+            Parameter.Select(CharacterType.TigerBlue);
             OpenDojoWindow(Parameter.SectionAutoShop);
         }
     }
@@ -177,7 +177,7 @@ public class WindowSelectCharacter : NGUIWindow
                 case CharacterType.Bull:
                     iconPath = "bull big icon";
                     break;
-                case CharacterType.Tiger:
+                case CharacterType.TigerBlue:
                     iconPath = "tiger big icon";
                     break;
                 case CharacterType.Panda:
@@ -192,10 +192,10 @@ public class WindowSelectCharacter : NGUIWindow
                 case CharacterType.Kangaroo:
                     iconPath = "kangaroo big icon";
                     break;
-                case CharacterType.Wulf:
+                case CharacterType.Wolf:
                     iconPath = "wolf big icon";
                     break;
-                case CharacterType.Vampire:
+                case CharacterType.Bat:
                     iconPath = "vampire big icon";
                     break;
                 case CharacterType.Dragon:

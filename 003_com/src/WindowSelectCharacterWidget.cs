@@ -107,7 +107,7 @@ public class WindowSelectCharacterWidget : NGUIWindowWidget
 
         switch (CharacterType)
         {
-            case CharacterType.Tiger:
+            case CharacterType.TigerBlue:
                 _textures.Add(SelectType.Select, "Middle/tigre middle icon active");
                 _textures.Add(SelectType.Unselect, "Middle/tigre middle icon");
                 _textures.Add(SelectType.Disable, "Middle/tigre middle icon disable");
@@ -122,7 +122,7 @@ public class WindowSelectCharacterWidget : NGUIWindowWidget
                 _textures.Add(SelectType.Unselect, "Middle/panda middle icon");
                 _textures.Add(SelectType.Disable, "Middle/panda middle icon disable");
                 break;
-            case CharacterType.Leopard:
+            case CharacterType.Pantera:
                 _textures.Add(SelectType.Select, "Middle/pantera middle icon active");
                 _textures.Add(SelectType.Unselect, "Middle/pantera middle icon");
                 _textures.Add(SelectType.Disable, "Middle/pantera middle icon disable");
@@ -142,12 +142,12 @@ public class WindowSelectCharacterWidget : NGUIWindowWidget
                 _textures.Add(SelectType.Unselect, "Middle/wolf middle icon");
                 _textures.Add(SelectType.Disable, "Middle/wolf middle icon disable");
                 break;
-            case CharacterType.Vasya:
+            case CharacterType.Bat:
                 _textures.Add(SelectType.Select, "Middle/v_frame02");
                 _textures.Add(SelectType.Unselect, "Middle/v_frame01");
                 _textures.Add(SelectType.Disable, "Middle/v_frame03");
                 break;
-            case CharacterType.Dima:
+            case CharacterType.Dragon:
                 _textures.Add(SelectType.Select, "Middle/d_frame2");
                 _textures.Add(SelectType.Unselect, "Middle/d_frame1");
                 _textures.Add(SelectType.Disable, "Middle/d_frame3");

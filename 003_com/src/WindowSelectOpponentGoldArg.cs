@@ -26,7 +26,7 @@ public class WindowSelectOpponentGoldArg : IWindowSelectOpponentArg {
     /// </summary>
     public void StartRandom() {
         WindowsManager.ShowWindow<WindowSelectCharacter>(
-            new WindowSelectCharacterArg(_mainScreen), 0);
+            new WindowSelectCharacterArg(_mainScreen, null), 0);
 
     }
 

@@ -50,7 +50,7 @@ public class WindowSound : UiWindow
     {
         switch(GameSession.I.Data.UseSocial)
         {
-            case SocialType.Authorization:
+            case SocialType.Facebook:
                 this.fbAutButton.gameObject.SetActive(false);
 
 				// ChangeNicknameButton and LeftButtonsContainer may be unassigned, so they are
@@ -68,7 +68,7 @@ public class WindowSound : UiWindow
                 }
 
                 break;
-            case SocialType.NonAuthorization:
+            case SocialType.None:
 			
 				if(this.ChangeNicknameButton) {
 					this.ChangeNicknameButton.gameObject.SetActive(false);
@@ -180,7 +180,7 @@ public class WindowSound : UiWindow
 
                     // The selected character is reset as soon as logout is requested, before the
                     // result is known.
-                    CharactersFactory.SelectedType = CharacterType.Sasha;
+                    CharactersFactory.SelectedType = CharacterType.TigerBlue;
                 }
             });
         }

@@ -1,3 +1,4 @@
+using com.VelteRel;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -248,10 +249,10 @@ public class WindowTrainingResult : UiWindow {
     private void OpenCongratilationWindow(CharacterType ch)
 	{
         // The dragon unlock gets its own title and no buy notice.
-        string title = ch == CharacterType.FireDragon
+        string title = ch == CharacterType.DragonRed
                 ? LocalizationManager.Text("window.congratulations.msg.newDragonAvatar")
                 : LocalizationManager.Text("window.congratulations.msg.openNewCharater");
-        string notice = ch == CharacterType.FireDragon
+        string notice = ch == CharacterType.DragonRed
                 ? string.Empty
                 : LocalizationManager.Text("window.congratulations.notice.buy");
         WindowsManager.ShowModalWindow<WindowCongratulations>(new WindowCongratulationsArg(

@@ -87,7 +87,7 @@ public class WindowUnlockCharacter : NGUIWindow
 			
 			// Tiger maps to the key "dojo.class.Tiger" explicitly, the same mapping the UI manager
 			// parameter uses for names.
-			titleLabel.text = LocalizationManager.Text("dojo.class." + (characterType == CharacterType.Tiger ? "Tiger" :  characterType.ToString())).ToUpper();
+			titleLabel.text = LocalizationManager.Text("dojo.class." + (characterType == CharacterType.TigerBlue ? "Tiger" :  characterType.ToString())).ToUpper();
 			string currencyString = Parameter.Currency == CurrencyType.Silver ? LocalizationManager.Text("coin.silver") : LocalizationManager.Text("coin.gold");
 			
 			if(CostLabel)

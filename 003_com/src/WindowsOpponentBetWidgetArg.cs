@@ -74,7 +74,7 @@ public class WindowsOpponentBetWidgetArg : IWindowsPlayerBetWidgetArg
     {
         get
         {
-            return CharacterType.CharacterVairon;
+            return CharacterType.None;
         }
     }
 

@@ -204,11 +204,11 @@ public class WorldMapScreen : HasParameter {
 
 		}
 		if (typeRating.name =="2 Place") {
-			type = RatingType.TopBrutal;
+			type = RatingType.BrutalTop;
 			(TopPanel as WMSTopPanel).FlagActive (1);
 		}
 		if (typeRating.name =="3 Place") {
-			type = RatingType.BestGear;
+			type = RatingType.BestGears;
 			(TopPanel as WMSTopPanel).FlagActive (2);
 
 		}
@@ -329,11 +329,11 @@ public class WorldMapScreen : HasParameter {
 			(TopPanel as WMSTopPanel).FlagActive (0);
 		}
 		if (typeRating.name =="2 Place") {
-			_currentRatingType = RatingType.TopBrutal;
+			_currentRatingType = RatingType.BrutalTop;
 			(TopPanel as WMSTopPanel).FlagActive (1);
 		}
 		if (typeRating.name =="3 Place") {
-			_currentRatingType = RatingType.BestGear;
+			_currentRatingType = RatingType.BestGears;
 			(TopPanel as WMSTopPanel).FlagActive (2);
 		}
 
@@ -371,7 +371,7 @@ public class WorldMapScreen : HasParameter {
             {
                 if (TutorialsManager.I.GeTutorialById("9").IsStarted)
                 {
-                    if (_currentRatingType == RatingType.TopBrutal)
+                    if (_currentRatingType == RatingType.BrutalTop)
                     {
                         var step = TutorialsManager.I.CurrentlyTutorial.CurrentlyStep;
                         step.Done();
@@ -379,7 +379,7 @@ public class WorldMapScreen : HasParameter {
                         TutorialsManager.I.CurrentlyTutorial.Next();
                     }
 
-                    if (_currentRatingType == RatingType.BestGear)
+                    if (_currentRatingType == RatingType.BestGears)
                     {
                         var step = TutorialsManager.I.CurrentlyTutorial.CurrentlyStep;
                         step.Done();

@@ -53,7 +53,7 @@ public class GameController : HasParameter
                                             (c.Parameter != null) && (c.Parameter.Id == Game.Profile.Data.Id));
             if (fighter)
                 return fighter.CharacterType;
-            return CharacterType.Null;
+            return CharacterType.None;
         }
     }
 

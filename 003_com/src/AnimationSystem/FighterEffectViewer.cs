@@ -92,7 +92,7 @@ namespace AnimationSystem{
 						RandomBlood(direction, actionType);
 					}else if(opponent == CharacterType.Eagle){
 						RandomBlood(direction, actionType);
-					}else if(opponent == CharacterType.Vampire){
+					}else if(opponent == CharacterType.Bat){
 						RandomBlood(direction, actionType);
 					}else if(opponent == CharacterType.Rabbit){
 						RandomBlood(direction, actionType);	
@@ -118,7 +118,7 @@ namespace AnimationSystem{
 							RandomBlood(direction, actionType);
 						}else if(opponent == CharacterType.Eagle){
 							RandomBlood(direction, actionType);
-						}else if(opponent == CharacterType.Vampire){
+						}else if(opponent == CharacterType.Bat){
 							RandomBlood(direction, actionType);
 						}else if(opponent == CharacterType.Rabbit){
 							RandomBlood(direction, actionType);	
@@ -145,7 +145,7 @@ namespace AnimationSystem{
 							RandomBlood(direction, actionType);
 						}else if(opponent == CharacterType.Eagle){
 							RandomBlood(direction, actionType);
-						}else if(opponent == CharacterType.Vampire){
+						}else if(opponent == CharacterType.Bat){
 							RandomBlood(direction, actionType);
 						}else if(opponent == CharacterType.Rabbit){
 							RandomBlood(direction, actionType);	
@@ -180,7 +180,7 @@ namespace AnimationSystem{
 						StartCoroutine(PlayEffect(EffectsManager.gameFXData[EffectType.PandaStrongKick],direction));
 					}else if(character == CharacterType.Panda){
 						StartCoroutine(PlayEffect(EffectsManager.gameFXData[EffectType.PanteraStrongKick],direction));
-					}else if(character == CharacterType.Vampire){
+					}else if(character == CharacterType.Bat){
 						StartCoroutine(  PlayEffect(EffectsManager.gameFXData[EffectType.Vampir_Air_Sine2],direction,new Vector3(.4f,.4f,.4f)));  
 					}  
 					
@@ -290,13 +290,13 @@ namespace AnimationSystem{
 				// VAMPIR
 				case AnimationActionType.VampireBloodAttack:{
 					RandomBlood(direction, actionType);
-					if(character == CharacterType.Vampire){
+					if(character == CharacterType.Bat){
 						StartCoroutine(PlayEffect(EffectsManager.gameFXData[EffectType.PandaSuperKickHit],direction));
 					}
 					break;
 				}
 				case AnimationActionType.VampireFly1:{
-					if(character == CharacterType.Vampire){
+					if(character == CharacterType.Bat){
 						EffectType et = EffectType.None;
 						if(direction == DirectionType.Left){
 							et = EffectType.Vampire_ClawL_TargetL;
@@ -334,7 +334,7 @@ namespace AnimationSystem{
 						StartCoroutine(PlayEffect(EffectsManager.gameFXData[EffectType.Wolf_Initiator],direction));
 					}else if(character == CharacterType.Eagle){
 						StartCoroutine(PlayEffect(EffectsManager.gameFXData[EffectType.Kangoo_ElectricForearm],direction));
-					}else if(character == CharacterType.Vampire){
+					}else if(character == CharacterType.Bat){
 							StartCoroutine(  PlayEffect(EffectsManager.gameFXData[EffectType.Vampir_Lighting_Initiator_L],direction,new Vector3(.4f,.4f,.4f)));  
 							EffectType et = EffectType.None;
 							if(direction == DirectionType.Left){
@@ -802,7 +802,7 @@ namespace AnimationSystem{
 					StartCoroutine(PlayEffect(EffectsManager.gameFXData[EffectType.Wolf_Calf_R],direction,new Vector3(.4f,.4f,.4f)));
 					StartCoroutine(PlayEffect(EffectsManager.gameFXData[EffectType.Wolf_Spine],direction,new Vector3(.4f,.4f,.4f)));
 				}
-			}else if(character == CharacterType.Vampire){
+			}else if(character == CharacterType.Bat){
 				if(actionType == AnimationActionType.punch2){
 					actionType = AnimationActionType.TigrCombo6; 
 				}else if(actionType == AnimationActionType.punch4){
@@ -1208,7 +1208,7 @@ namespace AnimationSystem{
 					// Jerk effects sit one unit off the bone: along local Z for most fighters, and
 					// along local Y for the Vampire. The characterType argument only matters here.
 					if(effectData.efx_Name == "JerkL" || effectData.efx_Name == "JerkR" ){
-						if(characterType != CharacterType.Vampire){
+						if(characterType != CharacterType.Bat){
 						effect.transform.localPosition = new Vector3(0,0,1f);
 						}else {
 						effect.transform.localPosition = new Vector3(0,1f,0);

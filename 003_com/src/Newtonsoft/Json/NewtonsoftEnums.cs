@@ -91,6 +91,9 @@ namespace Newtonsoft.Json
 
 namespace Newtonsoft.Json.Converters
 {
+	internal interface IXmlNode {
+	}
+
 	internal interface IXmlDeclaration : IXmlNode {
 		string Version { get; }
 		string Encoding { get; set; }

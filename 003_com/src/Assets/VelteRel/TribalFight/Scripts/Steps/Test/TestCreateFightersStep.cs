@@ -17,8 +17,8 @@ using com.VelteRel.Games.TribalFight.Commands;
 namespace Assets.VelteRel.TribalFight.Scripts.Steps.Test
 {
     /// <summary>
-    /// Builds a fixed test match: the player as Joller on the right, driven by touch, against a
-    /// Comet clone on the left.
+    /// Builds a fixed test match: the player as TigerBlue on the right, driven by touch, against a
+    /// Bull clone on the left.
     /// </summary>
     public class TestCreateFightersStep : GameStep
     {
@@ -34,8 +34,8 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.Test
             Players players = (Players)GameData.GetData<Players>();
             if (players != null)
             {
-                CharacterType selfCharacter = CharacterType.Joller;
-                CharacterType petCharacter = CharacterType.Comet;
+                CharacterType selfCharacter = CharacterType.TigerBlue;
+                CharacterType petCharacter = CharacterType.Bull;
                 Combo[] selfCombos = CombosCollection.I.GetCombos(selfCharacter);
                 Character selfCharacterData = Team.I.GetCrewman(selfCharacter);
                 selfCharacterData.SetAvatarIndex(selfCharacterData.AvatarIndex);

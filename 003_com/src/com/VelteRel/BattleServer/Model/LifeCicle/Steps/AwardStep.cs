@@ -45,7 +45,7 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
                 character.AddExperience(exp);
 
 
-                MoneyLog moneyLog = new MoneyLog(0, 0, 0, 0, exp, CharacterType.Woman,"Multiplayer Battle",true,"","","");
+                MoneyLog moneyLog = new MoneyLog(0, 0, 0, 0, exp, CharacterType.None,"Multiplayer Battle",true,"","","");
                 DevToDevManager.MoneyEvent(moneyLog);
             }
             
