@@ -6,5 +6,10 @@ namespace com.VelteRel.Games.TribalFight
 		Medium,
 		Hard,
 		Nightmare,
+		First,
+		Level1 = Easy,
+		Level2 = Medium,
+		Level3 = Hard,
+		Level4 = Nightmare,
 	}
 }

@@ -10,5 +10,10 @@ namespace com.VelteRel.Games.TribalFight
 		CheckPoint,
 		ComboId,
 		ComboSequenceIndex,
+		F_Distance,
+		SetStep,
+		TutorialStep,
+		DAMAGE = Health,
+		CHECK_POINT = CheckPoint,
 	}
 }

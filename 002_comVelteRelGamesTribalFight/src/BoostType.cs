@@ -7,5 +7,9 @@ namespace com.VelteRel.Games.TribalFight
 		Power,
 		Defense,
 		Hypnosis,
+		Health,
+		Attack,
+		Speed,
+		TimeToFly,
 	}
 }

@@ -5,5 +5,6 @@ namespace com.VelteRel.Games.TribalFight
 		Simple,
 		Reverse,
 		Question,
+		Random = Question,
 	}
 }

@@ -5,5 +5,9 @@ namespace com.VelteRel.Games.TribalFight
 		None,
 		Possible,
 		Done,
+		Start,
+		Process,
+		Next,
+		Complite = Done,
 	}
 }

@@ -7,5 +7,6 @@ namespace com.VelteRel.Games.TribalFight
 		Defence,
 		AIDefence,
 		AIAttack,
+		Empty,
 	}
 }

@@ -50,5 +50,18 @@ namespace com.VelteRel.Games.TribalFight
 		CompositeStrike2,
 		CompositeStrike3,
 		CompositeStrike4,
+		BlockLeft,
+		BlockRight,
+		ComboNext,
+		ComboStep,
+		RageKick,
+		Done,
+		Up = TouchSwipeUp,
+		Down = TouchSwipeDown,
+		Dowm = TouchSwipeDown,
+		Left = TouchSwipeLeft,
+		Right = TouchSwipeRight,
+		LEFT = TouchSwipeLeft,
+		RIGHT = TouchSwipeRight,
 	}
 }

@@ -3,6 +3,10 @@ namespace com.VelteRel.Games.TribalFight
   public enum DirectionType
   {
     Left,
-    Right
+    Right,
+    LEFT = Left,
+    RIGHT = Right,
+    L = Left,
+    R = Right
   }
 }

@@ -5,5 +5,10 @@ namespace com.VelteRel.Games.TribalFight
 		None,
 		Attack,
 		Defense,
+		Battle,
+		Fighting,
+		NONE = None,
+		ATACK = Attack,
+		DEFENCE = Defense,
 	}
 }

@@ -4,5 +4,7 @@ namespace com.VelteRel.Games.TribalFight
 	{
 		Player,
 		Ai,
+		Opponent = Ai,
+		COACH = Ai,
 	}
 }

@@ -7,5 +7,7 @@ namespace com.VelteRel.Games.TribalFight
 		Key,
 		SeqKey,
 		AiInputKey,
+		InputKey = Key,
+		AiIinput = AiInputKey,
 	}
 }

@@ -256,7 +256,7 @@ public class IdleState : ActionState
         {
             case ActionType.MoveForward:
                 return new MoveState();
-            case ActionType.MoveBack:
+            case ActionType.MoveBackward:
                 return new MoveState();
             default:
                 if (ImpactsConfig.I.IsHit(actionType))
@@ -311,7 +311,7 @@ public class MoveState : ActionState
         {
             case ActionType.MoveForward:
                 return new MoveState();
-            case ActionType.MoveBack:
+            case ActionType.MoveBackward:
                 return new MoveState();
             default:
                 if (ImpactsConfig.I.IsHit(actionType))

@@ -41,8 +41,8 @@ public class Fireball : FighterAction
             // nothing.
             IsActivated = false;
             Battery     = 0.0f;
-            DoAction(new ActionData(ActionType.fireball, 
-                                    new AttributeAnimation(ActionAnimationRelationsConfig.I.GetAnimation(ActionType.fireball, null))));
+            DoAction(new ActionData(ActionType.FireBall, 
+                                    new AttributeAnimation(ActionAnimationRelationsConfig.I.GetAnimation(ActionType.FireBall, null))));
         }
     }
 

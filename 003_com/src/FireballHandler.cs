@@ -20,7 +20,7 @@ public class FireballHandler: ActionHandlerWrapper
 		ActionType lastAction = fighter.Action;	
         
         
-        if (lastAction == ActionType.fireball || lastAction == ActionType.fiballHit)
+        if (lastAction == ActionType.FireBall || lastAction == ActionType.FireBallHit)
         {
             IFighter opponent = Fighters.I.GetOpponentFor(fighter);       
             

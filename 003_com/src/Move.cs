@@ -31,16 +31,16 @@ public class Move : FighterWrapper
         IsMoving = true;
         Direction = DirectionType.Forward;
         
-        DoAction(new ActionData(ActionType.moveForward, 
-                                new AttributeAnimation(ActionAnimationRelationsConfig.I.GetAnimation(ActionType.moveForward, null))));
+        DoAction(new ActionData(ActionType.MoveForward, 
+                                new AttributeAnimation(ActionAnimationRelationsConfig.I.GetAnimation(ActionType.MoveForward, null))));
     }
 
     public void Backward()
     {
         IsMoving = true;
         Direction = DirectionType.Backward;
-        DoAction(new ActionData(ActionType.moveBackward, 
-                                new AttributeAnimation(ActionAnimationRelationsConfig.I.GetAnimation(ActionType.moveBackward, null))));
+        DoAction(new ActionData(ActionType.MoveBackward, 
+                                new AttributeAnimation(ActionAnimationRelationsConfig.I.GetAnimation(ActionType.MoveBackward, null))));
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using com.VelteRel;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Matching.Data;

@@ -1,3 +1,4 @@
+using com.VelteRel;
 using System;
 using System.Collections;
 using System.Collections.Generic;

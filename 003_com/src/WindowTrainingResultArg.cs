@@ -1,3 +1,4 @@
+using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Ladder;
 using UnityEngine;

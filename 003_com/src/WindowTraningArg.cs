@@ -1,3 +1,4 @@
+using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using UnityEngine;
 using com.VelteRel.BattleServer.Model.Data;

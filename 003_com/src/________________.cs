@@ -98,13 +98,13 @@ public class GameController : HasParameter
 
         DebugManager.SetDebuger(new UDebuger());
 
-        // Mode must be one of these five values. For any other value Parameter is never set, and
-        // Start then calls StartGame on it.
+        // Modes that share a pipeline share a value (Ladder is Single, PvPAsynch is Asynchronpvp, ...).
         switch (Mode)
         {
             case GameMode.Test:
                 Parameter = new TestNewInputSystemGameControllerArg(FighterViews);
                 break;
+            case GameMode.Training:
             case GameMode.Single:
                 Parameter = new NewInputSystemGameControllerArg(FighterViews);
                 break;
@@ -116,6 +116,9 @@ public class GameController : HasParameter
                 break;
             case GameMode.Asynchronpvp:
                 Parameter = new AsynchronPvPControllerArg(FighterViews);
+                break;
+            case GameMode.Local:
+                Parameter = new LocalMultiplayerGameControllerArg(FighterViews);
                 break;
         }
 
@@ -135,9 +138,9 @@ public class GameController : HasParameter
     {
         Parameter.Update(Time.deltaTime);
         // The timer manager is advanced only in modes not listed here, which among the handled
-        // modes means Multyplayer only. The local modes drive timing through Parameter.Update
+        // modes means Multyplayer and Local. The other modes drive timing through Parameter.Update
         // alone.
-        if (Mode != GameMode.Single && Mode != GameMode.Tutorial && Mode != GameMode.Asynchronpvp && Mode != GameMode.Test)
+        if (Mode != GameMode.Single && Mode != GameMode.Training && Mode != GameMode.Tutorial && Mode != GameMode.Asynchronpvp && Mode != GameMode.Test)
         {
             TimerManager.UpdateTime(Time.deltaTime);
         }
