@@ -5,6 +5,7 @@ using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
+using com.VelteRel.Games.TribalFight.Data.Impacts;
 using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay;
 using com.VelteRel.Games.TribalFight.Tutorials.Screenplay.Key;

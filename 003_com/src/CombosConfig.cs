@@ -4,8 +4,8 @@ using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Combos read from Configurations/Combos: each "Combo" element has an id and the id of its key
-/// sequence (sequenceKeys); each child is an element with its 1-based index and the ActionType it
-/// plays, e.g. &lt;Combo id="c1" sequenceKeys="s1"&gt;&lt;Element index="1" action="weakPunch"/&gt;&lt;/Combo&gt;.
+/// sequence (sequenceKeys); each child is one element of the combo, with its 1-based index and
+/// the ActionType it plays.
 /// </summary>
 public class CombosConfig
 {

@@ -45,7 +45,7 @@ public class CreateAsynPvPBattleResultStep : GameStep
 
     public override void Start(SendEvent sendEvent)
     {
-        RefereeData referee = GameData.GetData<RefereeData>();
+        RefereeData referee = (RefereeData)GameData.GetData<RefereeData>();
         // If there is no referee, nothing is subscribed and the extrapolator is never started, so
         // OnFinished never fires.
         if (referee != null)
@@ -65,8 +65,8 @@ public class CreateAsynPvPBattleResultStep : GameStep
     {
         Character crewman = Team.I.GetCrewman(CharactersFactory.SelectedType);
 
-        IFighter f0 = GameData.GetData<Players>().ToArray()[0];
-        IFighter f1 = GameData.GetData<Players>().ToArray()[1];
+        IFighter f0 = ((Players)GameData.GetData<Players>()).ToArray<IFighter>()[0];
+        IFighter f1 = ((Players)GameData.GetData<Players>()).ToArray<IFighter>()[1];
 
         int exp;
         if (isWin)
@@ -159,7 +159,7 @@ public class CreateAsynPvPBattleResultStep : GameStep
             log.Silver -= 60;
             log.Experience = 0;
             log.Type = "Buy Plunder";
-            log.Player = GameData.GetData<Players>().ToArray()[1].Data.Nickname;
+            log.Player = ((Players)GameData.GetData<Players>()).ToArray<IFighter>()[1].Data.Nickname;
             DevToDevManager.MoneyEvent(log);
         }
         // Only the winner's animation callback starts the extrapolator, so the step finishes

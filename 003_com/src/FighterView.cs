@@ -160,7 +160,7 @@ public class FighterView : HasParameter
 
     #region Actions
 
-    public void StartEndAnimation(bool isWin, Action callbeck, bool scrollFX)
+    public void StartEndAnimation(bool isWin, Action callbeck, bool scrollFX = false)
     {
         fActionController.ForEach(s => { s.StartEndAnimation(isWin, callbeck, scrollFX); });
     }

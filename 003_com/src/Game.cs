@@ -6,6 +6,7 @@ using MiniJSON;
 using com.VelteRel;
 using com.VelteRel.IAP;
 using com.VelteRel.Games.TribalFight;
+using Talnorio;
 using com.VelteRel.Matching;
 using com.VelteRel.Configuration;
 using com.VelteRel.Friends;

@@ -1,5 +1,6 @@
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
+using com.VelteRel.Games.TribalFight;
 
 /// <summary>
 /// Builds the key input, the AI input for the opponent and the chain of environment analyzers.

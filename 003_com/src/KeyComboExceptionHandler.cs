@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
+using Talnorio;
 
 public class KeyComboExceptionHandler : KeyExceptionHandlerWrapper
 {

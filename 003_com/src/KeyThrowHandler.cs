@@ -16,7 +16,7 @@ public class KeyThrowHandler : KeyHandlerWrapper {
 
         // A throw needs Immediate distance and an opponent who has Defence switched on; otherwise
         // the throw key is swallowed.
-        if (DistanceManager.I.Distance != DistanceType.Immediate || Fighters.I.GetOpponentFor(Fighter).HasComponent<Defence>() == false || Fighters.I.GetOpponentFor(Fighter).GetComponent<Defence>().IsActivated == false) {
+        if (DistanceManager.I.Distance != 0 || Fighters.I.GetOpponentFor(Fighter).HasComponent<Defence>() == false || Fighters.I.GetOpponentFor(Fighter).GetComponent<Defence>().IsActivated == false) {
             return;
         }
 

@@ -61,7 +61,7 @@ public class SingleBattleStep : GameStep
     {
         _sendEvent = sendEvent;
 
-        _fighters = ((Players)GameData.GetData<Players>()).ToArray();
+        _fighters = ((Players)GameData.GetData<Players>()).ToArray<IFighter>();
         KeyCoreData d = (KeyCoreData)GameData.GetData<KeyCoreData>();
         // Without KeyCoreData, key input and AI stay null and Update skips them.
         if (d != null)

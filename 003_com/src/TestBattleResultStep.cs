@@ -77,7 +77,7 @@ public class TestBattleResultStep : GameStep
         character.AddExperience(exp);
         MoneyManager.I.Add(CurrencyType.Silver, coins);
 
-        MoneyLog log = new MoneyLog(coins, 0, 0, newFragments, exp, CharacterType.None, "Reward Plunder", isWin);
+        MoneyLog log = new MoneyLog(coins, 0, 0, newFragments, exp, CharacterType.None, "Reward Plunder", isWin, string.Empty, string.Empty, string.Empty);
         DevToDevManager.MoneyEvent(log);
 
         if(isWin)
@@ -141,7 +141,7 @@ public class TestBattleResultStep : GameStep
         Team.I.GetCrewman(CharactersFactory.SelectedType).AddExperience(reward.Experience);
         MoneyManager.I.Add(CurrencyType.Silver, reward.Silver);
 
-        MoneyLog log = new MoneyLog(reward.Silver, 0, 0, newFragments, reward.Experience, CharacterType.None, "Reward Plunder", win);
+        MoneyLog log = new MoneyLog(reward.Silver, 0, 0, newFragments, reward.Experience, CharacterType.None, "Reward Plunder", win, string.Empty, string.Empty, string.Empty);
         DevToDevManager.MoneyEvent(log);
 
         if (win)

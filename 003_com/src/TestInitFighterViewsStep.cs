@@ -5,7 +5,7 @@ using com.VelteRel.BattleServer.Model;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using
-com.VelteRel.Games.TribalFight.Data.Cutscene;
+com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 
 /// <summary>

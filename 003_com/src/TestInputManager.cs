@@ -7,6 +7,7 @@ using com.VelteRel.Games.TribalFight.Actions;
 using com.VelteRel.Games.TribalFight.Data.Damages;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Impacts;
+using Talnorio;
 
 /// <summary>
 /// Test scene driver: loads combat configs, then runs a keyboard fighter against an AI.

@@ -17,7 +17,7 @@ public class UnlockFightersStep : SequencingStep
     /// </summary>
     public override void Start()
     {
-        foreach (var f in Fighters.I)
+        foreach (com.VelteRel.Games.TribalFight.Data.Fighter.IFighter f in Fighters.I)
         {
             if (f.Root.HasComponent<Locker>())
             {

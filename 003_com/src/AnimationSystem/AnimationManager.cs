@@ -14,7 +14,7 @@ namespace AnimationSystem {
 		
 		public static void Init(){
 			_gameAnimationData = new Dictionary<CharacterType, Dictionary<AnimationActionType, mdl_Animations>>();
-			_gameAnimationData = AnimationParser.Parse();
+			_gameAnimationData = AnimationParser.Parse(((UnityEngine.TextAsset)UnityEngine.Resources.Load("Configs/AnimationXMLConfig", typeof(UnityEngine.TextAsset))).text);
 			
 			_speedCorrectAction = new Dictionary<ActionType, Dictionary<CharacterType, float>>();
 			_speedCorrectAction = SpeedAnimationParser.Parse();

@@ -83,11 +83,11 @@ namespace com.VelteRel.BattleServer.Model
         }
         
         /// <summary>
-        /// Delegates to the game data; returns the IGameData interface, not T.
+        /// Delegates to the game data; the link found is returned as T.
         /// </summary>
-        public IGameData GetData<T>() where T : IGameData
+        public T GetData<T>() where T : IGameData
         {
-            return _gameData.GetData<T>();
+            return (T)_gameData.GetData<T>();
         }
 
         public void Update(float value = 0.0f)

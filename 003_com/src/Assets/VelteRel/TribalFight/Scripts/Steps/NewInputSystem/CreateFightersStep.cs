@@ -8,6 +8,7 @@ using com.VelteRel.Games.TribalFight.Data.Fighter.BonusImpact;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Command;
 using com.VelteRel.Games.TribalFight.Data.Fighter.NewControl;
+using FighterCommand = com.VelteRel.Games.TribalFight.Data.Fighter.NewControl.FighterCommand;
 using com.VelteRel.Games.TribalFight.Ladder;
 using System;
 
@@ -30,7 +31,7 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem
 
         public override void Start(SendEvent sendEvent)
         {
-            Players players = GameData.GetData<Players>();
+            Players players = (Players)GameData.GetData<Players>();
             // With no Players data nothing is built, but OnFinished still runs.
             if (players != null)
             {

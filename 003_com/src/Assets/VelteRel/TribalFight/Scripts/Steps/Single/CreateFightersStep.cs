@@ -10,6 +10,7 @@ using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Courses;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Data.Aura;
+using com.VelteRel.Games.TribalFight.Data.Characters;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.BonusImpact;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Command;

@@ -19,7 +19,7 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
         {
             _gameController.EndGame();
             
-            Matching.Finish();
+            Game.Matching.Finish();
         }
 
         public override void Update(float value = 0)

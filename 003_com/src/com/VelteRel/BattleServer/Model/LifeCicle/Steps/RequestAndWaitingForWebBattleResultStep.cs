@@ -19,19 +19,19 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
 
         public override void Start(SendEvent sendEvent)
         {
-            Matching.OnGotBattleResult += OnGotBattleResultHandler;
-            Matching.OnNotFoundBattleResult += OnNotFoundBattleResultHandler;
+            Game.Matching.OnGotBattleResult += OnGotBattleResultHandler;
+            Game.Matching.OnNotFoundBattleResult += OnNotFoundBattleResultHandler;
             
             UnityEngine.Debug.Log("BattleId = " + Game.Matching.Data.ConnectionInfo.BattleId);
             // Uses the BattleId from BCManager; the logged id above comes from the matching data.
-            Matching.GetBattleResult(BattleServer.BCManager.BattleId, 2, 10);
+            Game.Matching.GetBattleResult(BattleServer.BCManager.BattleId, 2, 10);
         }
 
         public void OnGotBattleResultHandler()
         {
             // Both handlers unsubscribe from both events, so only the first answer is handled.
-            Matching.OnGotBattleResult -= OnGotBattleResultHandler;
-            Matching.OnNotFoundBattleResult -= OnNotFoundBattleResultHandler;
+            Game.Matching.OnGotBattleResult -= OnGotBattleResultHandler;
+            Game.Matching.OnNotFoundBattleResult -= OnNotFoundBattleResultHandler;
 
             _refereeData.BattleResult = Game.Matching.Data.BattleResult;
 
@@ -56,8 +56,8 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
         /// </summary>
         public void OnNotFoundBattleResultHandler()
         {
-            Matching.OnGotBattleResult -= OnGotBattleResultHandler;
-            Matching.OnNotFoundBattleResult -= OnNotFoundBattleResultHandler;
+            Game.Matching.OnGotBattleResult -= OnGotBattleResultHandler;
+            Game.Matching.OnNotFoundBattleResult -= OnNotFoundBattleResultHandler;
             
             OnFinished();
         }
