@@ -1,5 +1,6 @@
 /// <summary>
-/// Element and attribute names the game's XML readers share.
+/// Element and attribute names shared by the XML readers, such as SpeedAnimationParser for
+/// Configurations/AnimationSpeed.
 /// </summary>
 public class BasePurchaseXmlReader
 {
