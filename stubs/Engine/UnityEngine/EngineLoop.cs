@@ -525,9 +525,10 @@ namespace UnityEngine
         [ThreadStatic]
         private static bool _inCallback;
 
+        /// <summary>The host is a development player.</summary>
         public static bool isDebugBuild
         {
-            get { return false; }
+            get { return true; }
         }
 
         public static void Log(object message)
