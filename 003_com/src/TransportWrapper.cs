@@ -36,7 +36,7 @@ public class TransportWrapper : ITransportWrapper
     {
         // Check runs before removal, so a request that has just completed gets OnCompleted once
         // and leaves in the same pass.
-        transportRequests.ForEach(Check);
+        new List<TransportRequest>(transportRequests).ForEach(Check);
         transportRequests.RemoveAll(c => c.IsCompleted && c.IsChecked);
     }
 

@@ -81,7 +81,7 @@ namespace Pathfinding.Serialization.JsonFx
         }
     }
 
-    /// <summary>Public fields and properties, by their JsonName, without the JsonIgnore ones; enums by name.</summary>
+    /// <summary>Public fields and properties, by their JsonName, without the JsonIgnore ones, set even through a non-public setter; enums by name.</summary>
     internal class JsonFxContract : DefaultContractResolver
     {
         public static readonly JsonSerializer Serializer = JsonSerializer.Create(new JsonSerializerSettings
@@ -97,6 +97,9 @@ namespace Pathfinding.Serialization.JsonFx
             if (name != null && !string.IsNullOrEmpty(name.Name))
                 property.PropertyName = name.Name;
             property.Ignored = member.IsDefined(typeof(JsonIgnoreAttribute));
+            var setter = member as PropertyInfo;
+            if (setter != null && setter.GetSetMethod(true) != null)
+                property.Writable = true;
             return property;
         }
     }

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Threading;
+using GameServerStub;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TribalFight.Tests
+{
+    /// <summary>
+    /// The game booted once, as the host boots it, against the game-server stand-in on a loopback port. Game.Awake
+    /// runs once a process, so every test of the collection plays in this one session.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        public GameFixture()
+        {
+            EngineLoop.Reset();
+            EngineLoop.PersistentDataPath = Path.Combine(Path.GetTempPath(), "TribalFight.Tests." + Guid.NewGuid().ToString("N"));
+            Server = new GameServer(new ServerSettings { Port = 0, Log = TextWriter.Null });
+            Server.Start();
+            Url = "http://127.0.0.1:" + Server.Port;
+            Program.Boot(Url);
+        }
+
+        public GameServer Server { get; private set; }
+
+        public string Url { get; private set; }
+
+        /// <summary>Registers a new player as the registration window does, and waits for the scene after the login.</summary>
+        public static void NewPlayer(string nickname)
+        {
+            Application.LoadLevel("Authorization");
+            new WindowEnterRegistrationNameArg().Register(nickname);
+            Run(() => Application.loadedLevelName != "Authorization");
+        }
+
+        /// <summary>Runs frames until done() holds; fails after the given seconds.</summary>
+        public static void Run(Func<bool> done, double seconds = 10)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.UtcNow > end)
+                    throw new TimeoutException("The game did not get there in " + seconds + " s.");
+                EngineLoop.Frame(1f / 30f);
+                Thread.Sleep(2);
+            }
+        }
+
+        /// <summary>Runs frames for the given game time.</summary>
+        public static void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds; t += 1f / 30f)
+                EngineLoop.Frame(1f / 30f);
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+        }
+    }
+
+    [CollectionDefinition("game")]
+    public class GameCollection : ICollectionFixture<GameFixture>
+    {
+    }
+}
