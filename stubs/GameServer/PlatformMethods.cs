@@ -394,6 +394,10 @@ namespace GameServerStub
             server.On(purchase, "enrollPurchase", c =>
             {
                 var order = OpenOrder(c);
+                if (string.IsNullOrEmpty(J.Str(c.P, "originalJson")))
+                {
+                    throw new ApiError("order." + J.Str(c.P, "platf") + ".transactionInvalid", "", "the store has not paid order " + order.Id);
+                }
                 c.Acc.Gold += order.Quant;
                 return order.Set(Order.Finished);
             });

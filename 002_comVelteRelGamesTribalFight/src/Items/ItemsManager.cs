@@ -129,7 +129,7 @@ namespace com.VelteRel.Games.TribalFight.Items
             DebugManager.Log("BuyItem _dao = "+ _dao);
             if (_dao != null)
             {
-                _dao.SendBuyItemQuery(currency == CurrencyType.Silver ? "gold" : "silver", item.Id.ToString(), (bool b, WebError error) =>
+                _dao.SendBuyItemQuery(currency == CurrencyType.Silver ? "silver" : "gold", item.Id.ToString(), (bool b, WebError error) =>
                 {
                 DebugManager.Log("BuyItem b = " + b+ " OnPurchased = "+ _onPurchased);
                     if (b && _onPurchased != null) _onPurchased(item);

@@ -100,6 +100,24 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
                     }
                 }
 
+                // A missing or empty items list marks every item unavailable and strips all
+                // equipment from the team.
+                if(sourceProfile.Items == null || sourceProfile.Items.Length == 0)
+                {
+                    foreach (Item item in ItemsManager.I.Items)
+                    {
+                        if (item != null)
+                        {
+                            item.Unavailable();
+                        }
+                    }
+                    
+                    foreach (Character character in Team.I)
+                    {
+                        character.UnequipAll();
+                    }
+                }
+
                 // All items are locked before the unlock list is applied, so the response fully
                 // replaces the previous unlock state.
                 foreach (Item item in ItemsManager.I.Items)
@@ -116,24 +134,6 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
                         {
                             itemData.Unlock();
                         }
-                    }
-                }
-
-                // A missing or empty items list marks every item unavailable and strips all
-                // equipment from the team.
-                if(sourceProfile.Items == null || sourceProfile.Items.Length == 0)
-                {
-                    foreach (Item item in ItemsManager.I.Items)
-                    {
-                        if (item != null)
-                        {
-                            item.Unavailable();
-                        }
-                    }
-                    
-                    foreach (Character character in Team.I)
-                    {
-                        character.UnequipAll();
                     }
                 }
 
