@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using GameServerStub;
@@ -55,6 +56,41 @@ namespace TribalFight.Tests
         {
             for (float t = 0; t < seconds; t += 1f / 30f)
                 EngineLoop.Frame(1f / 30f);
+        }
+
+        /// <summary>The dialog part of a scene: a windows factory with the WindowMessage and WindowDialog prefabs the dialog hooks show.</summary>
+        public static void Windows()
+        {
+            var message = Prefab<WindowMessage>();
+            message.Message = Part<UILabel>(message);
+            var dialog = Prefab<WindowDialog>();
+            dialog.Message = Part<UILabel>(dialog);
+            dialog.lbTitle = Part<UILabel>(dialog);
+            dialog.lbYes = Part<UILabel>(dialog);
+            dialog.lbNos = Part<UILabel>(dialog);
+            new GameObject("Windows").AddComponent<NGUIWindowsFactory>().WindowPrefabs = new List<UiWindow> { message, dialog };
+        }
+
+        /// <summary>The text of the message window on screen; null when none is shown.</summary>
+        public static string Message()
+        {
+            var window = UnityEngine.Object.FindObjectOfType<WindowMessage>();
+            return window ? window.Message.text : null;
+        }
+
+        /// <summary>A component on a new child of the parent, as the scene or prefab holds it.</summary>
+        public static T Part<T>(Component parent) where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.transform.parent = parent.transform;
+            return go.AddComponent<T>();
+        }
+
+        private static T Prefab<T>() where T : UiWindow
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.SetActive(false);
+            return go.AddComponent<T>();
         }
 
         public void Dispose()

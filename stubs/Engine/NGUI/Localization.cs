@@ -11,7 +11,7 @@ public static class Localization
     private static string _language;
     private static int _column = -1;
 
-    /// <summary>Picks the table's column of that name; keys are answered as they are while no column matches.</summary>
+    /// <summary>Picks the table's column of that name and keeps the choice in PlayerPrefs "Language"; keys are answered as they are while no column matches.</summary>
     public static string language
     {
         get { return _language; }
@@ -19,6 +19,8 @@ public static class Localization
         {
             _language = value;
             _column = _languages.IndexOf(value);
+            if (value != null)
+                PlayerPrefs.SetString("Language", value);
         }
     }
 

@@ -9,13 +9,13 @@ namespace TribalFight.Tests.Data
         [Fact]
         public void LevelsAreReadByCharacterWithTheFirstDefinitionKept()
         {
-            LevelsConfig.I.Read("<r><levels character=\"Wolf\"><l number=\"1\" experienceMax=\"100\"/>" +
+            LevelsConfig.I.Read("<r><levels character=\"Rino\"><l number=\"1\" experienceMax=\"100\"/>" +
                                 "<l number=\"2\" experienceMax=\"250\"/><l number=\"2\" experienceMax=\"999\"/></levels></r>");
 
-            LevelsSequence wolf = LevelsConfig.I[CharacterType.Wolf];
-            Assert.Equal(LevelType.LvL2, wolf.GetMaxLevel().Number);
-            Assert.Equal(250f, wolf[LevelType.LvL2].ExperienceMax);
-            Assert.Equal(LevelType.LvL2, wolf.GetLevelByExperience(150).Number);
+            LevelsSequence rino = LevelsConfig.I[CharacterType.Rino];
+            Assert.Equal(LevelType.LvL2, rino.GetMaxLevel().Number);
+            Assert.Equal(250f, rino[LevelType.LvL2].ExperienceMax);
+            Assert.Equal(LevelType.LvL2, rino.GetLevelByExperience(150).Number);
         }
     }
 }
