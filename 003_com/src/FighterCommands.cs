@@ -1,3 +1,5 @@
+using com.VelteRel.Games.TribalFight;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
 
 /// <summary>
@@ -126,7 +128,7 @@ public class ComboFailCommand : Command
 }
 
 /// <summary>
-/// The "empty" key: the fighter does nothing.
+/// The "empty" key: the fighter waits for the Empty action's duration, then is freed as after any action.
 /// </summary>
 public class EmptyCommand : Command
 {
@@ -136,5 +138,7 @@ public class EmptyCommand : Command
 
     public override void Execute()
     {
+        Receiver.Root.DoAction(new ActionData(ActionType.Empty,
+            new AttributeAnimation(ActionAnimationRelationsConfig.I.GetAnimation(ActionType.Empty, null))));
     }
 }
