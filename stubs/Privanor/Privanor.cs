@@ -127,7 +127,7 @@ namespace Privanor.Serialization
 
 namespace Privanor.Targets
 {
-    /// <summary>Appends rendered lines to a file that no other target of this process holds.</summary>
+    /// <summary>Appends rendered lines to a file that no other target of this process holds; its folder is made if missing.</summary>
     public class FileTarget : Serialization.RenderingTarget
     {
         private static readonly HashSet<string> Taken = new HashSet<string>();
@@ -145,6 +145,7 @@ namespace Privanor.Targets
             }
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 _writer = new StreamWriter(new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite)) { AutoFlush = true };
             }
             catch
