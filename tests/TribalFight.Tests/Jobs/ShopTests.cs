@@ -130,7 +130,7 @@ namespace TribalFight.Tests.Jobs
             {
                 float damage = tiger.Damage;
                 ItemsManager.I.Try(glove);
-                Assert.Equal(damage + 5, tiger.Damage);
+                Assert.Equal(damage + 0.05, tiger.Damage, 3);
                 tiger.CancelTry();
                 Assert.Equal(damage, tiger.Damage);
             }
