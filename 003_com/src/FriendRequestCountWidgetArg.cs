@@ -1,8 +1,7 @@
 using com.VelteRel.Games.TribalFight;
 
 /// <summary>
-/// Widget argument for a friend request counter; the count is fixed at zero here, so the widget
-/// always reads as inactive.
+/// Widget argument for a friend request counter: the friend requests waiting for an answer.
 /// </summary>
 public class FriendRequestCountWidgetArg : IFriendRequestCountWidgetArg
 {
@@ -17,7 +16,7 @@ public class FriendRequestCountWidgetArg : IFriendRequestCountWidgetArg
         {
                 get
                 {
-                        return 0;
+                        return Game.Friends.Data.CountRequest;
                 }
         }
 

@@ -27,8 +27,8 @@ namespace GameServerStub
             server.On(friends, "createFriendship", CreateFriendship);
             server.On(friends, "getFriendshipList", c =>
             {
-                string state = J.Str(c.P, "state");
-                var list = _friends.Where(f => f.From == c.Acc || f.To == c.Acc).Where(f => !IsFriendState(state) || f.StateFor(c.Acc) == state);
+                // The game always sends the state's default value and reads every state from one list.
+                var list = _friends.Where(f => f.From == c.Acc || f.To == c.Acc);
                 return new JsonObject
                 {
                     ["friends"] = J.Arr(list.Select(f => new JsonObject
@@ -416,11 +416,6 @@ namespace GameServerStub
             });
         }
 
-        private static bool IsFriendState(string state)
-        {
-            return state == "approved" || state == "pending" || state == "waiting";
-        }
-
         private JsonNode CreateFriendship(Call c)
         {
             var other = _w.ByUid(J.Str(c.P, "friendId")) ?? throw new ApiError("friends.userNotFound", "", "no player " + J.Str(c.P, "friendId"));
@@ -651,7 +646,7 @@ namespace GameServerStub
 
             public bool Has(Account a) => From == a || To == a;
             public Account Other(Account a) => From == a ? To : From;
-            public string StateFor(Account a) => Approved ? "approved" : From == a ? "waiting" : "pending";
+            public string StateFor(Account a) => Approved ? "approved" : From == a ? "pending" : "waiting";
         }
 
         private sealed class Entry
@@ -698,7 +693,7 @@ namespace GameServerStub
                 return new JsonObject
                 {
                     ["duelId"] = Id, ["userId"] = other?.Uid ?? "", ["betId"] = BetId, ["userName"] = other?.Nickname ?? "", ["scheduledAt"] = ScheduledAt,
-                    ["validTill"] = ValidTill, ["state"] = To != null ? "approved" : From == me ? "waiting" : "pending",
+                    ["validTill"] = ValidTill, ["state"] = To != null ? "approved" : From == me ? "pending" : "waiting",
                 };
             }
         }

@@ -143,7 +143,7 @@ namespace com.VelteRel.Notification
         {
             if(_time != null)
             {
-                _time.Update(dlValue);
+                _time.Update(-dlValue);
             }
         }
 

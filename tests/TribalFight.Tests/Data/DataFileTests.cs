@@ -9,13 +9,13 @@ namespace TribalFight.Tests.Data
         [Fact]
         public void LevelsAreReadByCharacterWithTheFirstDefinitionKept()
         {
-            LevelsConfig.I.Read("<r><levels character=\"Wolf\"><l number=\"1\" experienceMax=\"100\"/>" +
+            LevelsConfig.I.Read("<r><levels character=\"Snake\"><l number=\"1\" experienceMax=\"100\"/>" +
                                 "<l number=\"2\" experienceMax=\"250\"/><l number=\"2\" experienceMax=\"999\"/></levels></r>");
 
-            LevelsSequence wolf = LevelsConfig.I[CharacterType.Wolf];
-            Assert.Equal(LevelType.LvL2, wolf.GetMaxLevel().Number);
-            Assert.Equal(250f, wolf[LevelType.LvL2].ExperienceMax);
-            Assert.Equal(LevelType.LvL2, wolf.GetLevelByExperience(150).Number);
+            LevelsSequence snake = LevelsConfig.I[CharacterType.Snake];
+            Assert.Equal(LevelType.LvL2, snake.GetMaxLevel().Number);
+            Assert.Equal(250f, snake[LevelType.LvL2].ExperienceMax);
+            Assert.Equal(LevelType.LvL2, snake.GetLevelByExperience(150).Number);
         }
     }
 }

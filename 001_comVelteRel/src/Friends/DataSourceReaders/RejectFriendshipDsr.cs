@@ -10,14 +10,10 @@ namespace com.VelteRel.Friends.DataSourceReaders
 		{
 		}
 
-		/// <summary>
-		/// The source is cast to ApproveFriendshipResult even though this reader is registered for
-		/// RejectFriendshipResult.
-		/// </summary>
 		protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback)
 		{
 			FriendList fd = data as FriendList;
-			ApproveFriendshipResult fr = source as ApproveFriendshipResult;
+			RejectFriendshipResult fr = source as RejectFriendshipResult;
 
 			if (fd != null && fr != null)
 				fd.Remove(fr.FriendId);

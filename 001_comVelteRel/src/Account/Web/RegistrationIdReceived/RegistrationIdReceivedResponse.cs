@@ -4,8 +4,8 @@ namespace com.VelteRel.Account.Web.RegistrationIdReceived
     using com.VelteRel.Web;
 
     /// <summary>
-    /// Declares no members and does not derive from ResponseBase.
+    /// Declares no members; only the envelope is read.
     /// </summary>
-    internal class RegistrationIdReceivedResponse
+    internal class RegistrationIdReceivedResponse : ResponseBase
     {}
 }
