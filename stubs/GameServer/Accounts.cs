@@ -260,6 +260,8 @@ namespace GameServerStub
         public readonly Dictionary<string, List<Dictionary<string, int>>> Auras = new Dictionary<string, List<Dictionary<string, int>>>();
         public readonly Dictionary<string, List<float>> Levels = new Dictionary<string, List<float>>();
         public readonly List<List<int>> Book = new List<List<int>>();
+        /// <summary>The opponent of each ladder's last step, by (chapter, ladder): the character its win gives.</summary>
+        public readonly Dictionary<(int, int), string> Prizes = new Dictionary<(int, int), string>();
         public bool HasItems;
 
         public static GameData Load(ServerSettings settings)
@@ -291,6 +293,11 @@ namespace GameServerStub
             foreach (var chapter in book?.Elements() ?? Enumerable.Empty<XElement>())
             {
                 data.Book.Add(chapter.Elements().Select(ladder => ladder.Elements().Count()).ToList());
+                int index = 0;
+                foreach (var ladder in chapter.Elements())
+                {
+                    data.Prizes[(data.Book.Count, ++index)] = (string)ladder.Elements().LastOrDefault()?.Element("Opponent")?.Attribute("character");
+                }
             }
             return data;
         }

@@ -164,7 +164,10 @@ namespace GameServerStub
             return new JsonObject { ["battle_id"] = id, ["battleId"] = id };
         }
 
-        /// <summary>A win pays silver and experience and moves to the next place (ladder, chapter); a loss gives some experience and costs a try.</summary>
+        /// <summary>
+        /// A win pays silver and experience and moves to the next place (ladder, chapter); the win of a ladder's last step also
+        /// gives its opponent's character, if the account lacks it. A loss gives some experience and costs a try.
+        /// </summary>
         private JsonNode SingleFinish(Call c)
         {
             string id = J.Str(c.P, "battle_id", "battleId");
@@ -178,6 +181,16 @@ namespace GameServerStub
             int prevLevel = _w.Level(hero), exp = win ? _s.WinExp : _s.LoseExp, silver = win ? _s.WinSilver : 0;
             hero.Exp += exp;
             c.Acc.Silver += silver;
+            string prize;
+            if (!win || c.Acc.Place != _w.Data.Steps(c.Acc.Chapter, c.Acc.Ladder, _s) || !_w.Data.Prizes.TryGetValue((c.Acc.Chapter, c.Acc.Ladder), out prize)
+                || prize == null || c.Acc.Hero(prize) != null)
+            {
+                prize = null;
+            }
+            else
+            {
+                c.Acc.Heroes.Add(new Hero { Type = prize, Rating = _s.StartRating });
+            }
             if (win)
             {
                 c.Acc.Tries = _s.LadderTries;
@@ -193,7 +206,7 @@ namespace GameServerStub
                 ["battle_id"] = id,
                 ["battleId"] = id,
                 ["report"] = new JsonObject { ["my_damage"] = 0, ["enemy_damage"] = 0, ["exchange"] = new JsonObject { ["my"] = silver, ["enemy"] = 0 } },
-                ["award"] = new JsonObject { ["character"] = null, ["silver"] = silver, ["experience"] = win ? exp : 0, ["exp"] = win ? exp : 0, ["prev_level"] = prevLevel },
+                ["award"] = new JsonObject { ["character"] = prize, ["silver"] = silver, ["experience"] = win ? exp : 0, ["exp"] = win ? exp : 0, ["prev_level"] = prevLevel },
                 ["progress"] = Progress(c.Acc),
             };
             if (!win)
