@@ -106,8 +106,8 @@ namespace TribalFight.Tests.Jobs
             OpenLadderScreen();
             GameFixture.Run(() => Application.loadedLevelName != "Ladder");
 
-            Assert.Equal(CharacterType.Wolf, LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Opponent.Character);
-            Assert.Equal("map1", Application.loadedLevelName);
+            Assert.Equal(CharacterType.Panda, LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Opponent.Character);
+            Assert.Equal("map3", Application.loadedLevelName);
             Assert.Equal(GameMode.Single, GameController.Mode);
         }
 
