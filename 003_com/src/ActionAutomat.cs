@@ -232,7 +232,7 @@ public class HitState : ActionState
 
                     if (c != null && c.Count != combo.ComboElement.Index && combo.ComboElement.Index != 1)
                     {
-                        return new ComboDamageState();
+                        return new ComboState();
                     }
                 }
             }

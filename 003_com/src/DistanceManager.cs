@@ -3,8 +3,8 @@ using com.VelteRel.Games.TribalFight.Data.Fighter;
 
 /// <summary>
 /// Where the two fighters stand on the arena's five move points (1 to 5, as FighterMoveController
-/// sets them). The fighter who started on the left stands on the lower point; Distance is the
-/// number of points between them, 0 when they stand together.
+/// sets them). The fighter who started on the left stands on the lower point until the two swap sides;
+/// Distance is the number of points between them, 0 when they stand together.
 /// </summary>
 public class DistanceManager
 {
@@ -32,7 +32,7 @@ public class DistanceManager
 
     public int Distance
     {
-        get { return _rightPoint - _leftPoint; }
+        get { return System.Math.Abs(_rightPoint - _leftPoint); }
     }
 
     public void SetFighters(IFighter first, IFighter second)

@@ -50,11 +50,14 @@ namespace TribalFight.Tests.Jobs
                 Make<SpawnPoint>("Left", s.transform, p => { p.DirectionType = DirectionType.Left; p.transform.position = new Vector3(-2, 0, 0); }),
                 Make<SpawnPoint>("Right", s.transform, p => { p.DirectionType = DirectionType.Right; p.transform.position = new Vector3(2, 0, 0); })
             });
-            Make<LevelMovePoints>("MovePoints", null, m => m.move_points = new List<Transform>
+            // The points run from +x to -x, so the side DistanceMeter.GetSide reads agrees with each fighter's direction.
+            var points = new List<Transform>();
+            for (int i = 0; i < 5; i++)
             {
-                new GameObject("0").transform, new GameObject("1").transform, new GameObject("2").transform,
-                new GameObject("3").transform, new GameObject("4").transform
-            });
+                points.Add(new GameObject(i.ToString()).transform);
+                points[i].position = new Vector3(20 - 10 * i, 0, 0);
+            }
+            Make<LevelMovePoints>("MovePoints", null, m => m.move_points = points);
             Make<DistanceMeter>("DistanceMeter", null, d => d.FighterViews = new FighterView[2]);
             Make<CameraFollow>("Main Camera", null, c => c.gameObject.AddComponent<Camera>());
             Make<FightingScreen>("FightingScreen", null, s =>
@@ -63,7 +66,12 @@ namespace TribalFight.Tests.Jobs
                 s.FighterWidgetRight = Make<FighterWidget>("Right", s.transform, Widget);
             });
             foreach (KeyData key in KeysConfig.I.GetKeys(KeyData.KeyType.Simple))
-                Make<ScreenKey>("Key " + key.Id, null, k => k.KeyCode = key.Id);
+                Make<ScreenKey>("Key " + key.Id, null, k =>
+                {
+                    k.KeyCode = key.Id;
+                    if (key.Id == "fireball")
+                        k.ButtonBody = Make<UISprite>("Body", k.transform, null).gameObject;
+                });
             Make<FightWidget>("FIGHT!", null, w =>
             {
                 w.HourglassWaitingWidget = Make<HourglassWaitingWidget>("Hourglass", w.transform, null);
@@ -81,9 +89,11 @@ namespace TribalFight.Tests.Jobs
             return Make<GameController>("GameController", null, g => g.FighterViews = new List<FighterView>());
         }
 
+        private static readonly Dictionary<FighterView, (string Clip, float Time)> Swings = new Dictionary<FighterView, (string, float)>();
+
         /// <summary>
-        /// Runs frames until done() holds, doing the physics' part each frame: while the fighters stand together, each
-        /// fighter's kick box touches the other's hit box.
+        /// Runs frames until done() holds, doing the physics' part each frame: while the fighters stand together, a
+        /// fighter's kick box enters the other's hit box when an animation starts (a new strike swings it in).
         /// </summary>
         public static void Run(Func<bool> done, float gameSeconds = 120)
         {
@@ -92,13 +102,15 @@ namespace TribalFight.Tests.Jobs
                 if (t > gameSeconds)
                     throw new TimeoutException("The fight did not get there in " + gameSeconds + " game seconds.");
                 EngineLoop.Frame(1f / 30f);
-                if (DistanceManager.I.Distance == 0)
+                foreach (FighterView view in GameController.I.FighterViews)
                 {
-                    foreach (FighterView view in GameController.I.FighterViews)
-                    {
-                        if (view && view.Opponent)
-                            view.gameObject.GetComponentInChildren<KickBoxController>().gameObject.SendMessage("OnTriggerEnter", view.Opponent.gameObject.GetComponentInChildren<HitBoxController>().GetComponent<BoxCollider>());
-                    }
+                    if (!view)
+                        continue;
+                    var state = (view.Animator.GetCurrentAnimationClipState(0)[0].clip.name, view.Animator.GetCurrentAnimatorStateInfo(0).normalizedTime);
+                    bool swung = !Swings.TryGetValue(view, out var was) || state.Item1 != was.Clip || state.Item2 < was.Time;
+                    if (swung && view.Opponent && DistanceManager.I.Distance == 0)
+                        view.gameObject.GetComponentInChildren<KickBoxController>().gameObject.SendMessage("OnTriggerEnter", view.Opponent.gameObject.GetComponentInChildren<HitBoxController>().GetComponent<BoxCollider>());
+                    Swings[view] = state;
                 }
             }
         }
