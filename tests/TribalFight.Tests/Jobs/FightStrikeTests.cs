@@ -78,9 +78,8 @@ namespace TribalFight.Tests.Jobs
             for (int i = 0; i < 20 && !fireball.IsActivated; i++)
                 BotDoes("Biff");
             GameFixture.Wait(0.1f);
-            var body = Object.FindObjectsOfType<ScreenKey>();
-            UISprite button = System.Array.Find(body, k => k.KeyCode == "fireball").ButtonBody.GetComponent<UISprite>();
-            Assert.True(button.enabled, "battery " + fireball.Battery + " d=" + DistanceManager.I.Distance);
+            UISprite button = System.Array.Find(Object.FindObjectsOfType<ScreenKey>(), k => k.KeyCode == "fireball").ButtonBody.GetComponent<UISprite>();
+            Assert.True(button.enabled);
             float health = Bot.Data.Health;
 
             Strike("fireball");
