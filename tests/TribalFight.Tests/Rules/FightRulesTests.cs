@@ -16,7 +16,6 @@ namespace TribalFight.Tests.Rules
         [InlineData(GameMode.Ladder, typeof(NewInputSystemGameControllerArg))]
         [InlineData(GameMode.Training, typeof(NewInputSystemGameControllerArg))]
         [InlineData(GameMode.PvPAsynch, typeof(AsynchronPvPControllerArg))]
-        [InlineData(GameMode.PvPRevenge, typeof(AsynchronPvPControllerArg))]
         [InlineData(GameMode.Tutorial, typeof(TutorialControllerArg))]
         [InlineData(GameMode.Test, typeof(TestNewInputSystemGameControllerArg))]
         [InlineData(GameMode.Local, typeof(LocalMultiplayerGameControllerArg))]
