@@ -127,7 +127,7 @@ namespace TribalFight.Tests.Jobs
             Assert.NotSame(first, AsynchPvPManager.I.Opponent);
             Assert.True(arg.Bet > 0);
             Assert.Equal(silver - 100, MoneyManager.I.Get(CurrencyType.Silver));
-            Assert.Equal(silver - 50, (int)Play.ServerProfile(_game)["money"]["silver"]);
+            Assert.Equal(silver - 50, (int)Shop.Server(_game)["money"]["silver"]);
         }
 
         [Fact]
@@ -142,7 +142,7 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal(CharacterSceneConfig.I.GetSceneFor(AsynchPvPManager.I.Opponent.Character), Application.loadedLevelName);
             Assert.Equal(GameMode.PvPAsynch, GameController.Mode);
             Assert.Equal(fights + 1, AsynchPvPManager.I.NumberOfFights);
-            Assert.Equal(1, (int)Play.ServerProfile(_game)["scrolls"]["num_fights"]);
+            Assert.Equal(1, (int)Shop.Server(_game)["scrolls"]["num_fights"]);
         }
 
         [Fact]
@@ -165,7 +165,7 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal(AsynchPvPRating.AsynchPvPRatingDirection.up, AsynchPvPManager.I.Data.MyRating.Direction);
             Assert.Equal(AsynchPvPRating.AsynchPvPRatingDirection.down, AsynchPvPManager.I.Data.OpponentRating.Direction);
             Assert.Equal(wins + 1, AsynchPvPManager.I.Wins);
-            Assert.Equal(silver + bet, (int)Play.ServerProfile(_game)["money"]["silver"]);
+            Assert.Equal(silver + bet, (int)Shop.Server(_game)["money"]["silver"]);
         }
 
         [Fact]

@@ -60,7 +60,7 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal(gold, MoneyManager.I.Get(CurrencyType.Gold));
             Assert.Equal(1, ScrollManager.I.CurrentlyScroll.Fragments);
             Assert.False(InBoxManager.I.Messages.Has(InBoxMessageType.Reward));
-            Assert.Equal(silver + 100, (int)Play.ServerProfile(_game)["money"]["silver"]);
+            Assert.Equal(silver + 100, (int)Shop.Server(_game)["money"]["silver"]);
         }
 
         [Fact]

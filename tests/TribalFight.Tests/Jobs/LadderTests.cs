@@ -124,8 +124,8 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal(50, result.Award.Experience);
             Assert.Equal(CharacterType.None, result.Award.Character);
             Assert.Equal(2, result.Progress.Place);
-            Assert.Equal(silver + 100, (int)Play.ServerProfile(_game)["money"]["silver"]);
-            Assert.Equal(50, (int)Play.ServerProfile(_game)["characters"][0]["exp"]);
+            Assert.Equal(silver + 100, (int)Shop.Server(_game)["money"]["silver"]);
+            Assert.Equal(50, (int)Shop.Server(_game)["characters"][0]["exp"]);
         }
 
         [Fact]

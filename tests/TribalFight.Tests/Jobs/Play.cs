@@ -1,7 +1,4 @@
 using System;
-using System.Net.Http;
-using System.Text;
-using System.Text.Json.Nodes;
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Dialogs;
@@ -10,7 +7,7 @@ using UnityEngine;
 
 namespace TribalFight.Tests.Jobs
 {
-    /// <summary>What the play tests share: scene objects, waiting for a manager's answer, the server's view of the player.</summary>
+    /// <summary>What the play tests share: scene objects and waiting for a manager's answer.</summary>
     internal static class Play
     {
         /// <summary>A scene script as the scene holds it, not yet awake (its Awake needs inspector fields).</summary>
@@ -38,15 +35,6 @@ namespace TribalFight.Tests.Jobs
             Application.LoadLevel("Authorization");
             new WindowAuthorizationArg().Authorize(null);
             GameFixture.Run(() => Application.loadedLevelName != "Authorization");
-        }
-
-        /// <summary>The player's account as the server holds it (users/profile, asked outside the game).</summary>
-        public static JsonNode ServerProfile(GameFixture game)
-        {
-            var body = new JsonObject { ["method"] = "profile", ["params"] = new JsonObject { ["identity"] = DAOBase.IDENTITY } };
-            using var http = new HttpClient();
-            var answer = http.PostAsync(game.Url + "/api/v1/users/profile", new StringContent(body.ToJsonString(), Encoding.UTF8, "application/json")).Result;
-            return JsonNode.Parse(answer.Content.ReadAsStringAsync().Result)["result"];
         }
 
         /// <summary>Runs a call and the frames until it shows a message dialog (still shown through the boot scene's hook); returns it.</summary>

@@ -52,7 +52,7 @@ namespace TribalFight.Tests.Jobs
 
             Assert.True(tutorial.IsDone);
             Assert.Equal(1, PlayerPrefs.GetInt("2TutorialIsDone"));
-            Assert.Equal(new[] { "2" }, Play.ServerProfile(_game)["tutorials"].AsArray().Select(t => (string)t));
+            Assert.Equal(new[] { "2" }, Shop.Server(_game)["tutorials"].AsArray().Select(t => (string)t));
         }
     }
 }
