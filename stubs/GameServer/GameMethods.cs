@@ -161,7 +161,7 @@ namespace GameServerStub
             c.Acc.Character = character;
             string id = World.NewId();
             _w.Ladder[id] = (c.Acc, character);
-            return new JsonObject { ["battle_id"] = id, ["battleId"] = id };
+            return new JsonObject { ["battle_id"] = id };
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace GameServerStub
         /// </summary>
         private JsonNode SingleFinish(Call c)
         {
-            string id = J.Str(c.P, "battle_id", "battleId");
+            string id = J.Str(c.P, "battle_id");
             if (id == null || !_w.Ladder.TryGetValue(id, out var battle) || battle.Acc != c.Acc)
             {
                 throw new ApiError("single.battleNotFound", "", "no battle " + id);
@@ -204,14 +204,13 @@ namespace GameServerStub
             var result = new JsonObject
             {
                 ["battle_id"] = id,
-                ["battleId"] = id,
                 ["report"] = new JsonObject { ["my_damage"] = 0, ["enemy_damage"] = 0, ["exchange"] = new JsonObject { ["my"] = silver, ["enemy"] = 0 } },
-                ["award"] = new JsonObject { ["character"] = prize, ["silver"] = silver, ["experience"] = win ? exp : 0, ["exp"] = win ? exp : 0, ["prev_level"] = prevLevel },
+                ["award"] = new JsonObject { ["character"] = prize, ["silver"] = silver, ["exp"] = win ? exp : 0, ["prev_level"] = prevLevel },
                 ["progress"] = Progress(c.Acc),
             };
             if (!win)
             {
-                result["lose"] = new JsonObject { ["experience"] = exp, ["exp"] = exp, ["prev_level"] = prevLevel };
+                result["lose"] = new JsonObject { ["exp"] = exp, ["prev_level"] = prevLevel };
             }
             return result;
         }

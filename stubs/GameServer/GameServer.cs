@@ -131,13 +131,7 @@ namespace GameServerStub
             Handler handler;
             if (!_handlers.TryGetValue(uri + " " + method, out handler))
             {
-                // Requests whose classes the code lacks may use another URI; a method name that only one URI has still finds it.
-                var same = _handlers.Where(h => h.Key.EndsWith(" " + method)).ToList();
-                if (same.Count != 1)
-                {
-                    return Envelope(false, method, new ApiError("api.unknownMethod", "", "no method " + method + " on " + uri), new JsonObject());
-                }
-                handler = same[0].Value;
+                return Envelope(false, method, new ApiError("api.unknownMethod", "", "no method " + method + " on " + uri), new JsonObject());
             }
             lock (World)
             {

@@ -349,7 +349,7 @@ namespace GameServerStub
             });
             server.On(items, "changeWeapon", c =>
             {
-                c.Acc.Weapon = J.Str(c.P, "weapon", "weaponId");
+                c.Acc.Weapon = J.Str(c.P, "weapon");
                 return new JsonObject { ["weapon"] = c.Acc.Weapon };
             });
             server.On("/api/v1/exchanges", "exchange", c =>
@@ -380,7 +380,7 @@ namespace GameServerStub
             });
             server.On(purchase, "initPurchase", c =>
             {
-                string prod = J.Str(c.P, "prodId", "prodID", "prod", "productId", "id");
+                string prod = J.Str(c.P, "prod");
                 var pack = _s.GoldPacks.Find(p => p.Id == prod || p.ExtId == prod) ?? throw new ApiError("order.unknownProduct", "", "no product " + prod);
                 int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 var order = new Order
