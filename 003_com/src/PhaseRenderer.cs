@@ -1,16 +1,12 @@
 using System;
-using System.Collections;
 using com.VelteRel.Games.TribalFight;
-using UnityEngine;
 
 /// <summary>
 /// Singleton banner naming the phase that starts; it hides itself after the given time and then
 /// calls back.
 /// </summary>
-public class PhaseRenderer : MonoBehaviour
+public class PhaseRenderer : TimedLabel
 {
-    public UILabel Label;
-
     public static PhaseRenderer I { get; private set; }
 
     private void Awake()
@@ -21,24 +17,6 @@ public class PhaseRenderer : MonoBehaviour
 
     public void Show(PhaseType phase, float duration, Action onComplete)
     {
-        if (Label)
-        {
-            Label.text = phase.ToString();
-            Label.gameObject.SetActive(true);
-        }
-        StartCoroutine(HideByTime(duration, onComplete));
-    }
-
-    private IEnumerator HideByTime(float duration, Action onComplete)
-    {
-        yield return new WaitForSeconds(duration);
-        if (Label)
-        {
-            Label.gameObject.SetActive(false);
-        }
-        if (onComplete != null)
-        {
-            onComplete();
-        }
+        Show(phase.ToString(), duration, onComplete);
     }
 }

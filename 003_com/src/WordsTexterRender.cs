@@ -1,14 +1,11 @@
 using System;
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// Singleton that shows a word in the given colour for a while, hides it and then calls back.
 /// </summary>
-public class WordsTexterRender : MonoBehaviour
+public class WordsTexterRender : TimedLabel
 {
-    public UILabel Label;
-
     public static WordsTexterRender I { get; private set; }
 
     private void Awake()
@@ -21,23 +18,8 @@ public class WordsTexterRender : MonoBehaviour
     {
         if (Label)
         {
-            Label.text = word.ToString();
             Label.color = color;
-            Label.gameObject.SetActive(true);
         }
-        StartCoroutine(HideByTime(duration, onComplete));
-    }
-
-    private IEnumerator HideByTime(float duration, Action onComplete)
-    {
-        yield return new WaitForSeconds(duration);
-        if (Label)
-        {
-            Label.gameObject.SetActive(false);
-        }
-        if (onComplete != null)
-        {
-            onComplete();
-        }
+        Show(word.ToString(), duration, onComplete);
     }
 }
