@@ -28,14 +28,15 @@ public class ControlVersion : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Completion is checked every frame. The request is kept after it finishes, so OnCompleted
-	/// runs again on every frame that follows.
+	/// Completion is checked every frame. The request is dropped once its answer is read, so
+	/// OnCompleted runs once.
 	/// </summary>
 	void Update ()
 	{
     	if (IsCompleted)
 	    {
 		    OnCompleted();
+		    _www = null;
 	    }
     }
 

@@ -324,6 +324,8 @@ public class Game : MonoBehaviour
 
     static void OnDataHandler()
     {
+        Profile.OnData -= OnDataHandler;
+
         SetDataFromProfile();
 
         com.VelteRel.Games.TribalFight.Scroll.ScrollManager.I.OnCollected += DevToDevManager.OnScrollCollected;

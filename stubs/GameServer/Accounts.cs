@@ -21,7 +21,7 @@ namespace GameServerStub
 
     internal sealed class Account
     {
-        public string Uid, Identity, Nickname, Provider = "direct", Character, ApplicationId, Weapon;
+        public string Uid, Identity, Nickname, Provider = "direct", Character, ApplicationId, Weapon, Login, Password, Token;
         public bool Online, InBattle;
         public int Silver, Gold, Rating, Collected, Fragments, Wins, Fights, Streak;
         public int Chapter = 1, Ladder = 1, Place = 1, Tries;
@@ -101,7 +101,7 @@ namespace GameServerStub
         public Account Auth(JsonObject p)
         {
             string identity = J.Str(p, "identity");
-            return string.IsNullOrEmpty(identity) ? null : Accounts.Find(a => a.Identity == identity);
+            return string.IsNullOrEmpty(identity) ? null : Accounts.Find(a => a.Identity == identity && a.Online);
         }
 
         public Account ByUid(string uid)

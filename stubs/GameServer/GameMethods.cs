@@ -17,7 +17,7 @@ namespace GameServerStub
             _s = server.Settings;
             server.On("/api/v1/users/registration", "registration", Registration, true);
             server.On("/api/v1/users/login", "login", Login, true);
-            server.On("/api/v1/users/oauth_login", "oauth_login", c => throw new ApiError("auth.socialNotLoggedIn", "", "social sign-in is not logged in"), true);
+            server.On("/api/v1/users/oauth_login", "oauth_login", OauthLogin, true);
             server.On("/api/v1/users/logout", "logout", c =>
             {
                 c.Acc.Online = false;
@@ -126,6 +126,21 @@ namespace GameServerStub
             var acc = _w.Accounts.Find(a => a.Uid == J.Str(c.P, "uid")) ?? throw new ApiError("user.notFound", "100", "user not found");
             acc.Online = true;
             return new JsonObject { ["identity"] = acc.Identity };
+        }
+
+        /// <summary>The account the social token reached before, else a new one; with the current identity, that account takes the token.</summary>
+        private JsonNode OauthLogin(Call c)
+        {
+            string token = J.Str(c.P, "token");
+            if (string.IsNullOrEmpty(token))
+            {
+                throw new ApiError("auth.socialNotLoggedIn", "", "social sign-in is not logged in");
+            }
+            var acc = c.Acc ?? _w.Accounts.Find(a => a.Token == token) ?? _w.Register("Player" + _w.Rnd.Next(100000, 1000000));
+            acc.Token = token;
+            acc.Provider = J.Str(c.P, "provider");
+            acc.Online = true;
+            return new JsonObject { ["identity"] = acc.Identity, ["uid"] = acc.Uid };
         }
 
         private JsonNode Profile(Account acc)

@@ -302,7 +302,9 @@ namespace GameServerStub
                     throw new ApiError("user.passwordMismatch", "", "the passwords differ");
                 }
                 var acc = _w.Register(J.Str(c.P, "nickname"));
-                return new JsonObject { ["identity"] = acc.Identity, ["refTimeLife"] = "", ["currentTime"] = World.Now(), ["needConfirmByMail"] = "false" };
+                acc.Login = J.Str(c.P, "login");
+                acc.Password = J.Str(c.P, "pass");
+                return new JsonObject { ["identity"] = acc.Identity, ["refTimeLife"] = "0", ["currentTime"] = World.Now(), ["needConfirmByMail"] = "false" };
             }, true);
             server.On(users, "getAccount", c => new JsonObject
             {
@@ -607,11 +609,15 @@ namespace GameServerStub
             return new JsonObject { ["arenaId"] = room.Id };
         }
 
-        /// <summary>Registers by nickname or logs in by uid; a player with neither gets a made-up nickname and required_nickname.</summary>
+        /// <summary>Logs in by login and password (a wrong pair is refused) or by uid, or registers by nickname; a player with neither gets a made-up nickname and required_nickname.</summary>
         private JsonNode RegisterLogin(Call c)
         {
-            string uid = J.Str(c.P, "uid"), nickname = J.Str(c.P, "nickname");
+            string uid = J.Str(c.P, "uid"), nickname = J.Str(c.P, "nickname"), login = J.Str(c.P, "login");
             var acc = string.IsNullOrEmpty(uid) ? null : _w.ByUid(uid);
+            if (!string.IsNullOrEmpty(login))
+            {
+                acc = _w.Accounts.Find(a => a.Login == login && a.Password == J.Str(c.P, "pass")) ?? throw new ApiError("user.wrongLogin", "", "wrong login or password");
+            }
             bool required = acc == null && string.IsNullOrEmpty(nickname);
             acc = acc ?? _w.Register(required ? "Player" + _w.Rnd.Next(100000, 1000000) : nickname);
             acc.Online = true;

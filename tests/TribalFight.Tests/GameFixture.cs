@@ -23,8 +23,12 @@ namespace TribalFight.Tests
             Server = new GameServer(new ServerSettings { Port = 0, Log = TextWriter.Null });
             Server.Start();
             Url = "http://127.0.0.1:" + Server.Port;
+            Game.OnFacebookIsInit += () => FacebookIsInit = true;
             Program.Boot(Url);
         }
+
+        /// <summary>Whether the boot's Game raised OnFacebookIsInit.</summary>
+        public static bool FacebookIsInit { get; private set; }
 
         public GameServer Server { get; private set; }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK: it initialises at once and nobody is ever logged in, so every other call answers with an error.
+// Stand-in for the Facebook SDK: it initialises on the next frame and stays logged out unless a test's own call makes the next login succeed; its other calls answer with an error.
 using System.Collections.Generic;
 
 namespace Facebook
@@ -26,29 +26,42 @@ namespace Facebook
     public static class FB
     {
         private const string NotLoggedIn = "{\"error\":{\"message\":\"not logged in\"}}";
+        private static string _nextUserId, _nextAccessToken;
 
-        public static string UserId
+        public static string UserId { get; private set; } = "";
+
+        public static string AccessToken { get; private set; } = "";
+
+        /// <summary>
+        /// For tests only: the next login succeeds as this user, with this access token.
+        /// </summary>
+        public static void SucceedNextLogin(string userId, string accessToken)
         {
-            get { return ""; }
+            _nextUserId = userId;
+            _nextAccessToken = accessToken;
         }
 
-        public static string AccessToken
-        {
-            get { return ""; }
-        }
-
+        /// <summary>Calls back on the next frame, as the SDK answers later.</summary>
         public static void Init(InitDelegate onInitComplete)
         {
-            onInitComplete?.Invoke();
+            var go = new UnityEngine.GameObject("FB");
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            go.AddComponent<InitCallback>().Done = onInitComplete;
         }
 
+        /// <summary>Logged in only when a test asked for it; otherwise cancelled, with no user and no token.</summary>
         public static void Login(string scope, FacebookDelegate callback)
         {
-            callback?.Invoke(new FBResult("{\"cancelled\":true,\"error\":{\"message\":\"login cancelled, not logged in\"}}"));
+            UserId = _nextUserId ?? "";
+            AccessToken = _nextAccessToken ?? "";
+            _nextUserId = _nextAccessToken = null;
+            callback?.Invoke(new FBResult(AccessToken == "" ? "{\"cancelled\":true,\"error\":{\"message\":\"login cancelled, not logged in\"}}"
+                : "{\"user_id\":\"" + UserId + "\",\"access_token\":\"" + AccessToken + "\"}"));
         }
 
         public static void Logout()
         {
+            UserId = AccessToken = "";
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate callback)
@@ -65,6 +78,18 @@ namespace Facebook
             string actionName, string actionLink, string reference, Dictionary<string, string[]> properties, FacebookDelegate callback)
         {
             callback?.Invoke(new FBResult(NotLoggedIn));
+        }
+    }
+
+    /// <summary>Runs Init's callback at its Start, on the frame after Init.</summary>
+    internal sealed class InitCallback : UnityEngine.MonoBehaviour
+    {
+        public InitDelegate Done;
+
+        private void Start()
+        {
+            Destroy(gameObject);
+            Done?.Invoke();
         }
     }
 }

@@ -1,7 +1,9 @@
-// Stand-in for the Unity engine's WWW (real HTTP through one shared HttpClient) and Ping (never finishes, no socket).
+// Stand-in for the Unity engine's WWW (real HTTP through one shared HttpClient) and Ping (a timed ICMP echo).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Net.Http;
+using System.Net.NetworkInformation;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -91,20 +93,43 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>An ICMP echo to the address in the background; done when the reply comes, never when none does.</summary>
     public sealed class Ping
     {
+        private volatile bool _done;
+        private int _time = -1;
+
         public Ping(string address)
         {
+            Task.Run(async () =>
+            {
+                try
+                {
+                    using (var echo = new System.Net.NetworkInformation.Ping())
+                    {
+                        var clock = Stopwatch.StartNew();
+                        if ((await echo.SendPingAsync(address, 5000)).Status == IPStatus.Success)
+                        {
+                            _time = (int)Math.Ceiling(clock.Elapsed.TotalMilliseconds);
+                            _done = true;
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            });
         }
 
         public bool isDone
         {
-            get { return false; }
+            get { return _done; }
         }
 
+        /// <summary>The round trip in whole milliseconds, rounded up; -1 until done.</summary>
         public int time
         {
-            get { return -1; }
+            get { return _done ? _time : -1; }
         }
     }
 }

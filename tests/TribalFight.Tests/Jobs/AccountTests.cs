@@ -11,6 +11,7 @@ using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Sessions;
 using com.VelteRel.Web;
+using Facebook;
 using UnityEngine;
 using Xunit;
 
@@ -77,18 +78,25 @@ namespace TribalFight.Tests.Jobs
         public void J2_BothVersionChecksAcceptTheClientsVersion()
         {
             bool? sessions = null, control = null;
+            int answers = 0;
             var check = new Sessions(UnityWebController.WebController);
             check.OnCheckVersion += ok => sessions = ok;
             check.CheckVersion("1");
             var controlVersion = new GameObject("SelectServerScreen").AddComponent<ControlVersion>();
-            controlVersion.Completed += ok => control = ok;
+            controlVersion.Completed += ok =>
+            {
+                control = ok;
+                answers++;
+            };
             controlVersion.SetBaseUrl(_game.Url);
             controlVersion.CheckVersion("1");
 
             GameFixture.Run(() => sessions != null && control != null);
+            GameFixture.Wait(0.5f);
 
             Assert.True(sessions);
             Assert.True(control);
+            Assert.Equal(1, answers);
         }
 
         [Fact]
@@ -121,8 +129,10 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void J5_FacebookLogInEndsOnTheNotLoggedInAnswer()
+        public void J5_FacebookLogInRefusedWhileLoggedOutThenReachesTheTokensAccount()
         {
+            // The boot raised the init event a saved Facebook player's start waits for.
+            Assert.True(GameFixture.FacebookIsInit);
             string identity = DAOBase.IDENTITY;
             Application.LoadLevel("Authorization");
             GameFixture.Windows();
@@ -135,25 +145,48 @@ namespace TribalFight.Tests.Jobs
             Assert.True(screen._canPressButton);
             Assert.Equal(identity, DAOBase.IDENTITY);
             Assert.Equal("Authorization", Application.loadedLevelName);
+
+            FB.SucceedNextLogin("5", "token-of-J5");
+            screen.AuthorizeFacebook();
+            GameFixture.Run(() => Application.loadedLevelName != "Authorization");
+            identity = DAOBase.IDENTITY;
+            Assert.Equal(SocialType.Facebook, GameSession.I.Data.UseSocial);
+            Assert.StartsWith("Player", Game.Profile.Data.Nickname);
+            Assert.Equal(identity, Game.Profile.Data.Id);
+
+            Assert.Equal(identity, FacebookLogIn("token-of-J5"));
+        }
+
+        /// <summary>A Facebook sign-in from a new authorization screen with the given token; the identity it reaches.</summary>
+        private static string FacebookLogIn(string token)
+        {
+            Application.LoadLevel("Authorization");
+            DAOBase.IDENTITY = "";
+            FB.SucceedNextLogin("fb-user", token);
+            Screen().AuthorizeFacebook();
+            GameFixture.Run(() => Application.loadedLevelName != "Authorization");
+            return DAOBase.IDENTITY;
         }
 
         [Fact]
-        public void J6_LinkingFacebookEndsOnTheNotLoggedInAnswer()
+        public void J6_LinkingFacebookGivesTheTokenToTheCurrentAccount()
         {
             GameFixture.NewPlayer("Linker");
             string identity = DAOBase.IDENTITY;
             var settings = Settings();
-            WebError error = null;
-            Action<WebError> onFailed = e => error = e;
-            GameSession.I.OnRegistreFaild += onFailed;
+            bool linked = false;
+            Action onLinked = () => linked = true;
+            GameSession.I.OnRegistred += onLinked;
 
+            FB.SucceedNextLogin("6", "token-of-J6");
             settings.FBAutorization();
-            GameFixture.Run(() => error != null);
-            GameSession.I.OnRegistreFaild -= onFailed;
+            GameFixture.Run(() => linked);
+            GameSession.I.OnRegistred -= onLinked;
 
-            Assert.Equal(SocialType.None, GameSession.I.Data.UseSocial);
+            Assert.Equal(SocialType.Facebook, GameSession.I.Data.UseSocial);
             Assert.Equal(identity, DAOBase.IDENTITY);
-            Assert.True(settings.fbAutButton.gameObject.activeSelf);
+            Assert.Equal(identity, FacebookLogIn("token-of-J6"));
+            Assert.Equal("Linker", Game.Profile.Data.Nickname);
         }
 
         [Fact]
@@ -185,10 +218,18 @@ namespace TribalFight.Tests.Jobs
             var progress = LadderProgressManager.I.GetProgress(CharacterType.TigerBlue);
             progress.SetCurrentlyStep(1);
 
-            bool loaded = false;
-            Game.LoadProfileData(() => loaded = true);
-            GameFixture.Run(() => loaded && progress.CurrentlyStepIndex == 0);
+            int loaded = 0;
+            Game.LoadProfileData(() => loaded++);
+            GameFixture.Run(() => loaded > 0 && progress.CurrentlyStepIndex == 0);
+            // A later refresh of the profile, as after an enrolled purchase, runs the load's continuation no more.
+            bool refreshed = false;
+            Action onRefreshed = () => refreshed = true;
+            Game.Profile.OnData += onRefreshed;
+            Game.Profile.GetData();
+            GameFixture.Run(() => refreshed);
+            Game.Profile.OnData -= onRefreshed;
 
+            Assert.Equal(1, loaded);
             Assert.Equal("Profiled", Game.Profile.Data.Nickname);
             Assert.Equal(1000, MoneyManager.I.Get(CurrencyType.Silver));
             Assert.Equal(100, MoneyManager.I.Get(CurrencyType.Gold));
@@ -220,16 +261,27 @@ namespace TribalFight.Tests.Jobs
             GameFixture.NewPlayer("Leaving");
             GameFixture.Windows();
             GameSettingsManager.IsMuteMusic = true;
+            string identity = DAOBase.IDENTITY;
 
             Settings().LogOut();
             UnityEngine.Object.FindObjectOfType<WindowDialog>().OnYesClicked();
             GameFixture.Run(() => Application.loadedLevelName == "Authorization");
+            WebError refused = null;
+            Action<WebError> onRefused = e => refused = e;
+            Game.WebTools.OnPingFaild += onRefused;
+            DAOBase.IDENTITY = identity;
+            Game.WebTools.GetPing();
+            GameFixture.Run(() => refused != null);
+            Game.WebTools.OnPingFaild -= onRefused;
 
             Assert.False(GameSession.I.Data.IsRegistered);
             Assert.False(PlayerPrefs.HasKey("ProfileUID"));
             Assert.False(GameSettingsManager.IsMuteMusic);
             Assert.True(Team.I[CharacterType.TigerBlue].IsLocked);
             Assert.Equal(CharacterType.TigerBlue, Team.I.CurrentCharacter.Type);
+            Assert.Equal("api.authenticationFailure", refused.Name);
+            // The tests after this one play on a live session.
+            GameFixture.NewPlayer("Back");
         }
 
         [Fact]
@@ -246,6 +298,7 @@ namespace TribalFight.Tests.Jobs
 
             Assert.True(Time.time - start <= 61);
             Assert.True(time > 0);
+            Assert.True(Game.NetworkHelper.CurentPing > 0);
         }
 
         [Fact]
@@ -273,7 +326,9 @@ namespace TribalFight.Tests.Jobs
         {
             var account = new com.VelteRel.Account.Account(UnityWebController.WebController);
             bool? done = null;
+            account.OnRegistred += (confirmByMail, refTimeLife) => done = true;
             account.OnAuthorized += required => done = true;
+            account.OnAuthorizedFaild += error => done = false;
             account.OnGotShopItems += ok => done = ok;
             account.OnGotData += ok => done = ok;
             account.OnBuyShopItems += id => done = true;
@@ -288,7 +343,14 @@ namespace TribalFight.Tests.Jobs
                 Assert.True(done);
             };
 
-            call(() => account.Authorize("old@example.org", "Oldtimer", "secret", "", "{}"));
+            call(() => account.Register("Oldtimer", "old@example.org", "secret", "secret", "", "{}"));
+            string identity = DAOBase.IDENTITY;
+            done = null;
+            account.Authorize("old@example.org", "", "wrong", "", "{}");
+            GameFixture.Run(() => done != null);
+            Assert.False(done);
+            call(() => account.Authorize("old@example.org", "", "secret", "", "{}"));
+            Assert.Equal(identity, DAOBase.IDENTITY);
             call(account.GetAccountData);
             call(account.GetShopItems);
             string item = account.Data.ShopItems[0].ItemId;
