@@ -2,10 +2,11 @@ using System;
 using com.VelteRel.BattleServer.Model.Data;
 using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
 using UnityEngine;
 
 /// <summary>
-/// Collects rage widgets at construction; Start currently only reads the fighters and finishes.
+/// Collects rage widgets at construction; Start hands each widget the rage of the fighter on its side.
 /// </summary>
 public class InitRageStep : GameStep
 {
@@ -24,7 +25,13 @@ public class InitRageStep : GameStep
 
             foreach (var iFighter in fighters)
             {
-                
+                foreach (var rageWidget in _rageWidgets)
+                {
+                    if (rageWidget.Direction == iFighter.GetComponent<FighterDirection>().FirstDirection)
+                    {
+                        rageWidget.Parameter = new RageWidgetArg(iFighter.GetComponent<FighterRage>());
+                    }
+                }
             }
         }
 

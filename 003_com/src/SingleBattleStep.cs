@@ -10,6 +10,7 @@ using com.VelteRel.Games.TribalFight.Data.Impacts;
 using com.VelteRel.BattleServer.Model;
 using com.VelteRel.BattleServer.Events;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Actions;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
 using com.VelteRel.Games.TribalFight.Events;
 using UnityEngine;
 using com.VelteRel.Utils;
@@ -169,6 +170,13 @@ public class SingleBattleStep : GameStep
         if (fighter.Action != actionData.Type) return;
 
         fighter.Root.GetComponent<ActionAutomat>().SetAction(actionData.Type);
+
+        // Rage grows by the fighter's own action against the other's.
+        var fighterRage = fighter.Root.GetComponent<FighterRage>();
+        if (fighterRage != null)
+        {
+            fighterRage.CheckAccumulationConditions(fighter.Action, Fighters.I.GetOpponentFor(fighter).Action);
+        }
 
         foreach (var view in this._fighterViews)
         {

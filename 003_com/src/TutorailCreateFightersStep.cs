@@ -10,6 +10,7 @@ using com.VelteRel.Games.TribalFight.Data.Fighter;
 using com.VelteRel.Games.TribalFight.Data.Fighter.BonusImpact;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
 using com.VelteRel.Games.TribalFight.Data.Fighter.NewControl;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
 using com.VelteRel.Games.TribalFight.Levels;
 
 /// <summary>
@@ -38,6 +39,7 @@ public class TutorailCreateFightersStep : GameStep
             self = new FighterPhase(self);
             self = new FighterFreezer(self);
             self = new FighterDirection(DirectionType.R, self);
+            self = new FighterRage(GetAccumulationCondition(), self);
             self = new FighterCheckPoint(self);
             self = new FighterBonusImpact(self);
             self = new FighterSpellImpact(self);
@@ -72,6 +74,7 @@ public class TutorailCreateFightersStep : GameStep
             IFighter opponent = new Fighter(Guid.NewGuid().ToString(), new FighterData(opponentCharacter.Type.ToString(), opponentCharacter));
             opponent = new FighterPhase(opponent);
             opponent = new FighterDirection(DirectionType.L, opponent);
+            opponent = new FighterRage(GetAccumulationCondition(), opponent);
             opponent = new FighterCheckPoint(opponent);
             opponent = new FighterSpellImpact(opponent);
             opponent = new FighterSimpleImpact(opponent, CombosCollection.I.GetCombos(opponent.Data.CharacterType));

@@ -65,6 +65,8 @@ namespace TribalFight.Tests.Jobs
                 s.FighterWidgetLeft = Make<FighterWidget>("Left", s.transform, Widget);
                 s.FighterWidgetRight = Make<FighterWidget>("Right", s.transform, Widget);
             });
+            foreach (DirectionType side in new[] { DirectionType.Left, DirectionType.Right })
+                Make<RageWidget>("Rage " + side, null, w => w.Direction = side);
             foreach (KeyData key in KeysConfig.I.GetKeys(KeyData.KeyType.Simple))
                 Make<ScreenKey>("Key " + key.Id, null, k =>
                 {

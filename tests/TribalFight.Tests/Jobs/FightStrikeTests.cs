@@ -2,6 +2,7 @@ using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data.Damages;
 using com.VelteRel.Games.TribalFight.Data.Fighter;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
 using UnityEngine;
 using Xunit;
 using static TribalFight.Tests.Jobs.FightTests;
@@ -88,6 +89,20 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal(ActionType.FireBallHit, Bot.LastAction);
             Assert.Equal(health - Damage(ActionType.FireBall, Me.Data.Character.SpellDamage), Bot.Data.Health, 3);
             Assert.False(button.enabled);
+        }
+
+        [Fact]
+        public void J61_AHitTakenInALadderFightRaisesThePlayersRageAndThePlayersRageWidgetShowsIt()
+        {
+            Together(GameMode.Ladder);
+
+            BotDoes("Biff");
+
+            float rage = Me.Root.GetComponent<FighterRage>().Rage;
+            IRageWidgetArg widget = System.Array.Find(Object.FindObjectsOfType<RageWidget>(), w => w.Direction == DirectionType.Left).Parameter;
+            Assert.Equal(0.084f, rage, 4);
+            Assert.True(widget.IsMy);
+            Assert.Equal(rage, widget.Rage);
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using com.VelteRel.Games.TribalFight.Data.Fighter.BonusImpact;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Command;
 using com.VelteRel.Games.TribalFight.Data.Fighter.NewControl;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
 using FighterCommand = com.VelteRel.Games.TribalFight.Data.Fighter.NewControl.FighterCommand;
 using com.VelteRel.Games.TribalFight.Ladder;
 using System;
@@ -65,6 +66,7 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem
                 // the component lives on the root.
                 fighter.Root.GetComponent<FighterCommand>().SetCommandSource(cs);
 
+                fighter = new FighterRage(GetAccumulationCondition(), fighter);
                 fighter = new FighterCheckPoint(fighter);
                 fighter = new FighterBonusImpact(fighter);
                 fighter = new FighterSpellImpact(fighter);
@@ -112,6 +114,7 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem
 
                 fighter2 = new FighterPhase(fighter2);
                 fighter2 = new FighterDirection(com.VelteRel.Games.TribalFight.DirectionType.Right, fighter2);
+                fighter2 = new FighterRage(GetAccumulationCondition(), fighter2);
                 fighter2 = new FighterCheckPoint(fighter2);
                 fighter2 = new FighterSpellImpact(fighter2);
                 fighter2 = new FighterSimpleImpact(fighter2, CombosCollection.I.GetCombos(fighter2.Data.CharacterType));
@@ -164,8 +167,8 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem
         }
 
         /// <summary>
-        /// Builds a rage accumulation chain with RACCore on the inside and RACDamage wrapping it.
-        /// Nothing in this class calls it.
+        /// Builds a rage accumulation chain with RACCore on the inside and RACDamage wrapping it,
+        /// one for each fighter.
         /// </summary>
         private com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions.IRageAccumulationCondition GetAccumulationCondition()
         {

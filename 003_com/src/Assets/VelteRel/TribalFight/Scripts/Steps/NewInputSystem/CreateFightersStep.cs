@@ -8,6 +8,7 @@ using com.VelteRel.Games.TribalFight.Data.Fighter.BonusImpact;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Combos;
 using com.VelteRel.Games.TribalFight.Data.Fighter.Command;
 using com.VelteRel.Games.TribalFight.Data.Fighter.NewControl;
+using com.VelteRel.Games.TribalFight.Data.Fighter.Rage;
 using FighterCommand = com.VelteRel.Games.TribalFight.Data.Fighter.NewControl.FighterCommand;
 using com.VelteRel.Games.TribalFight.Ladder;
 using System;
@@ -62,6 +63,7 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem
                 // Goes through Root, because fighter is already wrapped.
                 fighter.Root.GetComponent<FighterCommand>().SetCommandSource(cs);
 
+                fighter = new FighterRage(GetAccumulationCondition(), fighter);
                 fighter = new FighterCheckPoint(fighter);
                 fighter = new FighterBonusImpact(fighter);
                 fighter = new FighterSpellImpact(fighter);
@@ -111,6 +113,7 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem
 
                 fighter2 = new FighterPhase(fighter2);
                 fighter2 = new FighterDirection(com.VelteRel.Games.TribalFight.DirectionType.Right, fighter2);
+                fighter2 = new FighterRage(GetAccumulationCondition(), fighter2);
                 fighter2 = new FighterCheckPoint(fighter2);
                 fighter2 = new FighterSpellImpact(fighter2);
                 fighter2 = new FighterSimpleImpact(fighter2, CombosCollection.I.GetCombos(fighter2.Data.CharacterType));
@@ -160,8 +163,7 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem
         
 
         /// <summary>
-        /// Builds a rage accumulation chain with RACDamage around RACCore. It is not called in this
-        /// class.
+        /// Builds a rage accumulation chain with RACDamage around RACCore, one for each fighter.
         /// </summary>
         private com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions.IRageAccumulationCondition GetAccumulationCondition()
         {
