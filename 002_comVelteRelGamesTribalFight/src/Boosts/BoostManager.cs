@@ -63,8 +63,9 @@ namespace com.VelteRel.Games.TribalFight.Boosts
 
 		public void UpdateDuration(float dlTime)
 		{
-			// Every boost receives dlTime, but only active ones count it down.
-			foreach (var boost in _boosts)
+			// Every boost receives dlTime, but only active ones count it down; a copy is walked,
+			// since a boost whose time runs out leaves _boosts.
+			foreach (var boost in _boosts.ToArray())
 			{
 				boost.UpdateDuration(dlTime);
 			}
