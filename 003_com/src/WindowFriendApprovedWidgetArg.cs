@@ -56,8 +56,12 @@ public class WindowFriendApprovedWidgetArg : IWindowFriendApprovedWidgetArg, IWi
         }
     }
 
+    /// <summary>
+    /// Invites this friend to a battle: the invitation window's argument sends the invitation.
+    /// </summary>
     public void Play()
     {
+        WindowsManager.ShowWindow<WindowMatchingFriendOut>(new WindowMatchingFriendOutArg(_friend.Id, _mainScreen));
     }
 
     /// <summary>

@@ -55,6 +55,7 @@ public class WindowMatchingBetArg : IWindowMatchingBetArg, IBiddingArg
 
     public void ApproveBet()
     {
+        Game.Matching.ApproveBet(_code, Bet);
     }
 
     public void DisproveBet()
@@ -79,6 +80,7 @@ public class WindowMatchingBetArg : IWindowMatchingBetArg, IBiddingArg
 
     public void SetBid(int betValue)
     {
+        Game.Matching.SetBid(_code, betValue);
     }
 
     public bool Check()

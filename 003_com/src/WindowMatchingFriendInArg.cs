@@ -27,6 +27,9 @@ public class WindowMatchingFriendInArg : IWindowMatchingFriendInArg
 	
 	public void Accept()
 	{
+		// Accepts with the same mode and bet id that Decline sends; the handler opens the bet window.
+		Game.Matching.OnAccept += OnAcceptHandler;
+		Game.Matching.Accept(_code, "2", Game.Configurations.Data.Bets.Get("1"), 2, 20);
 	}
 	
 	public void Decline()

@@ -141,6 +141,7 @@ namespace GameServerStub
                 battle.Result = new JsonObject
                 {
                     ["winnerId"] = winner, ["winnerName"] = _w.ByUid(winner)?.Nickname ?? "", ["loserId"] = J.Str(result, "loserId"), ["draw"] = J.Bool(result, "draw"),
+                    ["loserName"] = battle.Players.Find(p => p.Uid != winner)?.Nickname ?? "",
                 };
                 battle.Players.ForEach(p => p.InBattle = false);
                 return new JsonObject();

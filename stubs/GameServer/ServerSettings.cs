@@ -58,6 +58,7 @@ namespace GameServerStub
             new BetEntry("1", "small", false, true, 50, "Silver"),
             new BetEntry("2", "big", false, true, 10, "Gold"),
             new BetEntry("3", "custom", true, true, 0, "Silver"),
+            new BetEntry("4", "custom", true, true, 0, "Gold"),
         };
         public int DuelPeriod { get; set; } = 24;
         public List<ArenaBet> ArenaBets { get; set; } = new List<ArenaBet> { new ArenaBet(1, 50, "silver"), new ArenaBet(2, 10, "gold") };

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using com.VelteRel;
 using com.VelteRel.BattleServer;
 using com.VelteRel.Configuration.Data;
@@ -23,8 +24,11 @@ namespace TribalFight.Tests.Jobs
     [Collection("game")]
     public class PlatformTests
     {
+        private readonly GameFixture _game;
+
         public PlatformTests(GameFixture game)
         {
+            _game = game;
         }
 
         [Fact]
@@ -99,44 +103,68 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void J44_AnInvitedFriendAcceptsAndTheBidIsOfferedApprovedDisprovedAndDeclined()
+        public void J44_AFriendInvitedFromTheListAcceptsBidsAndApprovesAndBothEnterOneBattleWhoseResultNamesTheLoser()
         {
             GameFixture.NewPlayer("Lea44");
-            string leaUid = Online.Uid;
+            string leaUid = Online.Uid, lea = DAOBase.IDENTITY;
             GameFixture.NewPlayer("Max44");
-            string maxUid = Online.Uid;
+            string maxUid = Online.Uid, max = DAOBase.IDENTITY;
             var bets = Online.Bets();
             var menu = Online.Menu();
+            Online.AskFriend(leaUid);
+            Shop.Server(_game, "/api/v1/friends", "approveFriendship", ",\"friendId\":\"" + maxUid + "\"", lea);
+            var friends = new WindowFriendsArg(menu);
+            Online.Refresh(friends);
             string code = null;
+            bool accepted = false, bid = false, approved = false, declined = false, got = false;
             Game.Matching.OnGotInvitationCode += c => code = c;
             var invitation = new WindowMatchingFriendOutArg(leaUid, menu);
             GameFixture.Run(() => code != null);
-
-            Online.Login(leaUid);
-            var state = Game.Matching.Data.BiddingState;
-            bool accepted = false, bid = false, approved = false, disproved = false, declined = false;
-            Game.Matching.OnAccept += () => accepted = true;
-            Game.Matching.Accept(code, "2", bets.Get("1"), 2, 20);
-            GameFixture.Run(() => accepted);
-            Assert.Equal(bets.Get("1").Value, state.Bid);
-            Game.Matching.OnBid += () => bid = true;
-            new WindowMatchingBetArg(maxUid, code, false, state, menu).OfferOtherBet();
-            GameFixture.Run(() => bid);
-            Assert.Equal(new[] { bets.Get("1").Value + 1, 1, 1, 0 }, Online.Bidding(state));
-
-            Online.Login(maxUid);
-            Game.Matching.OnApproveBet += () => approved = true;
-            Game.Matching.ApproveBet(code, state.Bid);
-            GameFixture.Run(() => approved);
-            Assert.Equal(new[] { bets.Get("1").Value + 1, 0, 1, 1 }, Online.Bidding(state));
-            Game.Matching.OnDisproveBet += () => disproved = true;
-            new WindowMatchingBetArg(leaUid, code, true, state, menu).DisproveBet();
-            GameFixture.Run(() => disproved);
-            Assert.Equal(new[] { bets.Get("1").Value + 1, 1, 0, 0 }, Online.Bidding(state));
             Game.Matching.OnDecline += () => declined = true;
             invitation.Decline();
             GameFixture.Run(() => declined);
             Assert.Equal(MatchingStatus.none, Game.Matching.Data.Status);
+            code = null;
+            new WindowFriendApprovedWidgetArg(Assert.Single(friends.GetFriends(FriendState.approved)), menu, null, null).Play();
+            GameFixture.Run(() => code != null);
+
+            Online.Login(leaUid);
+            var state = Game.Matching.Data.BiddingState;
+            Game.Matching.OnAccept += () => accepted = true;
+            new WindowMatchingFriendInArg(maxUid, code, menu).Accept();
+            GameFixture.Run(() => accepted);
+            Assert.Equal(bets.Get("1").Value, state.Bid);
+            var bet = new WindowMatchingBetArg(maxUid, code, false, state, menu);
+            Game.Matching.OnBid += () => bid = true;
+            bet.OfferOtherBet();
+            GameFixture.Run(() => bid);
+            Assert.Equal(new[] { bets.Get("1").Value + 1, 1, 1, 0 }, Online.Bidding(state));
+            bet.DisproveBet();
+            GameFixture.Run(() => !state.Ready);
+            bid = false;
+            bet.SetBid(60);
+            GameFixture.Run(() => bid);
+            Assert.Equal(new[] { 60, 1, 1, 0 }, Online.Bidding(state));
+            Shop.Server(_game, "/matcher", "approve", ",\"code\":\"" + code + "\"", max);
+            Game.Matching.OnApproveBet += () => approved = true;
+            bet.ApproveBet();
+            GameFixture.Run(() => approved);
+            Assert.Equal(new[] { 60, 0, 1, 1 }, Online.Bidding(state));
+
+            Assert.True(bet.Check());
+            Shop.Server(_game, "/matcher", "enterMatching", ",\"code\":\"" + code + "\",\"gameId\":\"2\"", max);
+            JsonNode maxStatus = null;
+            GameFixture.Run(() => (string)(maxStatus = Shop.Server(_game, "/matcher", "checkStatus", "", max))["status"] == "started");
+            GameFixture.Run(() => Application.loadedLevelName == "map8", 20);
+            string battleId = Game.Matching.Data.ConnectionInfo.BattleId;
+            Assert.Equal((string)maxStatus["battleId"], battleId);
+            Assert.Equal(60, bets.GetCustomBet(CurrencyType.Gold).Value);
+
+            new MatchingModel(UnityWebController.WebController).BattleIsFinished(battleId, leaUid, "", "4", 60, false, BattleType.friend);
+            Game.Matching.OnGotBattleResult += () => got = true;
+            Game.Matching.GetBattleResult(battleId, 2, 10);
+            GameFixture.Run(() => got);
+            Assert.Equal("Max44", Game.Matching.Data.BattleResult.LoserName);
         }
 
         [Fact]

@@ -22,10 +22,10 @@ namespace TribalFight.Tests.Jobs
     {
         private static readonly HttpClient Http = new HttpClient();
 
-        /// <summary>The result of one call to the server stand-in as the current player (users/profile by default).</summary>
-        public static JsonNode Server(GameFixture game, string uri = "/api/v1/users/profile", string method = "profile", string parameters = "")
+        /// <summary>The result of one call to the server stand-in as the current player, or the one whose identity is given (users/profile by default).</summary>
+        public static JsonNode Server(GameFixture game, string uri = "/api/v1/users/profile", string method = "profile", string parameters = "", string identity = null)
         {
-            string body = "{\"method\":\"" + method + "\",\"params\":{\"identity\":\"" + DAOBase.IDENTITY + "\"" + parameters + "}}";
+            string body = "{\"method\":\"" + method + "\",\"params\":{\"identity\":\"" + (identity ?? DAOBase.IDENTITY) + "\"" + parameters + "}}";
             string reply = Http.PostAsync(game.Url + uri, new StringContent(body)).Result.Content.ReadAsStringAsync().Result;
             return JsonNode.Parse(reply)["result"];
         }
