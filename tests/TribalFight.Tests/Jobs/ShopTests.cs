@@ -50,10 +50,13 @@ namespace TribalFight.Tests.Jobs
             return shown;
         }
 
-        /// <summary>The dojo's buy popup showing an item, as WindowDojo opens it.</summary>
+        /// <summary>The dojo's buy popup with its price labels, showing an item as WindowDojo opens it.</summary>
         public static WindowDojoBuyPopUp Popup(Item item)
         {
             var popup = new GameObject("DojoBuyPopUp").AddComponent<WindowDojoBuyPopUp>();
+            popup.ItemGoldCost = GameFixture.Part<UILabel>(popup);
+            popup.ItemSilverCost = GameFixture.Part<UILabel>(popup);
+            popup.ItemScrollCost = GameFixture.Part<UILabel>(popup);
             popup.Show(item, null);
             return popup;
         }
@@ -86,6 +89,8 @@ namespace TribalFight.Tests.Jobs
         {
             GameFixture.NewPlayer("J14");
             Item glasses = ItemsManager.I.Items.Get(2), glove = ItemsManager.I.Items.Get(3);
+            foreach (Item item in ItemsManager.I.Items)
+                Assert.NotEmpty(Shop.Popup(item).ItemScrollCost.text);
 
             Shop.Popup(glasses).OnBuyGold();
             GameFixture.Run(() => glasses.IsAvailable && !ItemsManager.I.IsBusy);

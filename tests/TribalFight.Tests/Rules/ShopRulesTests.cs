@@ -44,7 +44,7 @@ namespace TribalFight.Tests.Rules
             GameFixture.NewPlayer("Prices");
             Item glasses = ItemsManager.I.Items.Get(2);
 
-            ItemsManager.I.BuyItem(glasses, CurrencyType.Silver);
+            ItemsManager.I.BuyItem(Offer(9030, ("Gold", 10)), CurrencyType.Silver);
             Assert.False(ItemsManager.I.IsBusy);
             Shop.Popup(glasses).OnBuyGold();
             GameFixture.Run(() => glasses.IsAvailable && !ItemsManager.I.IsBusy);
@@ -60,8 +60,8 @@ namespace TribalFight.Tests.Rules
         {
             GameFixture.NewPlayer("Shortfall");
 
-            var gold = Shop.Dialogs(() => Shop.Popup(Offer(9001, ("Gold", 130))).OnBuyGold());
-            var silver = Shop.Dialogs(() => Shop.Popup(Offer(9002, ("Silver", 1200), ("scroll", 0))).OnBuiSilver());
+            var gold = Shop.Dialogs(() => Shop.Popup(Offer(9001, ("Gold", 130), ("Silver", 100), ("scroll", 0))).OnBuyGold());
+            var silver = Shop.Dialogs(() => Shop.Popup(Offer(9002, ("Silver", 1200), ("scroll", 0), ("Gold", 10))).OnBuiSilver());
             var scrolls = Shop.Dialogs(() => Shop.Popup(Offer(9003, ("Silver", 100), ("scroll", 2), ("Gold", 10))).OnBuiSilver());
             var goldForScrollItem = Shop.Dialogs(() => Shop.Popup(Offer(9004, ("Silver", 100), ("scroll", 2), ("Gold", 10))).OnBuyGold());
 
