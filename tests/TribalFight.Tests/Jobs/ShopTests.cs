@@ -216,19 +216,19 @@ namespace TribalFight.Tests.Jobs
         public void J21_AnUnlockedCharacterIsOpenedAtItsFirstAvatarsPrice()
         {
             GameFixture.NewPlayer("J21");
-            Character wolf = Team.I[CharacterType.Wolf];
-            wolf.Unlock(); // as a ladder award unlocks it (CreateBattleResultStep); buying then opens it
-            Assert.False(wolf.IsAvailable);
-            var unlock = new WindowUnlockCharacerArg(CharacterType.Wolf, CharacterType.Wolf, null);
+            Character panda = Team.I[CharacterType.Panda];
+            panda.Unlock(); // as a ladder award unlocks it (CreateBattleResultStep); buying then opens it
+            Assert.False(panda.IsAvailable);
+            var unlock = new WindowUnlockCharacerArg(CharacterType.Panda, CharacterType.Panda, null);
             Assert.Equal((500, CurrencyType.Silver), (unlock.Price, unlock.Currency));
 
             unlock.Buy();
             GameFixture.Run(() => !Customisation.I.IsBusy);
 
-            Assert.True(wolf.IsAvailable);
+            Assert.True(panda.IsAvailable);
             Assert.Equal(500, Shop.Silver);
             var server = Shop.Server(_game);
-            Assert.Contains("Wolf", server["characters"].AsArray().Select(h => (string)h["type"]));
+            Assert.Contains("Panda", server["characters"].AsArray().Select(h => (string)h["type"]));
             Assert.Equal(500, (int)server["money"]["silver"]);
         }
 

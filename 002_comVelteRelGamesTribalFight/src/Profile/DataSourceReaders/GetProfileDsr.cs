@@ -69,8 +69,8 @@ namespace com.VelteRel.Games.TribalFight.Profile.DataSourceReaders
                 // response end up unlocked.
                 foreach (Character character in Team.I)
                 {
-                    character.Lock();
                     character.Close();
+                    character.Lock();
                 }
 
                 foreach (var character in sourceProfile.Characters)
