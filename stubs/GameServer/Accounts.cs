@@ -251,7 +251,7 @@ namespace GameServerStub
 
     /// <summary>
     /// Prices and levels from the game's own data files (Configurations/Items, Avatars, Aura, Levels, Single, with .xml,
-    /// .txt or no extension); what a file or entry lacks falls back to the settings.
+    /// .txt or no extension); what a file or entry lacks falls back to the settings, except an item's prices.
     /// </summary>
     internal sealed class GameData
     {
@@ -262,7 +262,6 @@ namespace GameServerStub
         public readonly List<List<int>> Book = new List<List<int>>();
         /// <summary>The opponent of each ladder's last step, by (chapter, ladder): the character its win gives.</summary>
         public readonly Dictionary<(int, int), string> Prizes = new Dictionary<(int, int), string>();
-        public bool HasItems;
 
         public static GameData Load(ServerSettings settings)
         {
@@ -275,7 +274,6 @@ namespace GameServerStub
             var items = Read(dir, "Items")?.Descendants("items").FirstOrDefault();
             if (items != null)
             {
-                data.HasItems = true;
                 foreach (var item in items.Elements().Where(e => e.Attribute("id") != null))
                 {
                     var prices = item.Element("Prices");
@@ -367,19 +365,19 @@ namespace GameServerStub
             return i < 0 ? maxima.Count : i + 1;
         }
 
-        /// <summary>The price of an item in the currency asked for.</summary>
-        public int ItemPrice(int id, string currency, ServerSettings s)
+        /// <summary>The price of an item in the currency asked for, as the data file gives it; none there refuses the sale.</summary>
+        public int ItemPrice(int id, string currency)
         {
             Dictionary<string, int> prices;
-            if (HasItems && !ItemPrices.TryGetValue(id, out prices))
+            if (!ItemPrices.TryGetValue(id, out prices))
             {
                 throw new ApiError("shop.unknownItem", "", "no item " + id);
             }
-            if (ItemPrices.TryGetValue(id, out prices) && prices.TryGetValue(currency, out int price))
+            if (!prices.TryGetValue(currency, out int price))
             {
-                return price;
+                throw new ApiError("shop.noPrice", "", "item " + id + " has no " + currency + " price");
             }
-            return currency == "gold" ? s.DefaultGoldPrice : s.DefaultSilverPrice;
+            return price;
         }
 
         /// <summary>

@@ -409,7 +409,7 @@ namespace GameServerStub
             {
                 throw new ApiError("shop.alreadyOwned", "", "item " + id + " is owned");
             }
-            _w.Pay(c.Acc, currency, _w.Data.ItemPrice(id, currency, _s));
+            _w.Pay(c.Acc, currency, _w.Data.ItemPrice(id, currency));
             c.Acc.Items.Add(id);
             if (!c.Acc.Unlocked.Contains(id))
             {

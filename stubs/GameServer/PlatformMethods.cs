@@ -621,13 +621,12 @@ namespace GameServerStub
         /// <summary>The old shop's prices, from the item's prices: one day = silver, seven days = 5 × silver or gold, forever = 3 × gold.</summary>
         private int ShopPrice(int id, string purchaseType)
         {
-            int silver = _w.Data.ItemPrice(id, "silver", _s), gold = _w.Data.ItemPrice(id, "gold", _s);
             switch (purchaseType)
             {
-                case "oneDaySilver": return silver;
-                case "sevenDaysSilver": return silver * 5;
-                case "sevenDaysGold": return gold;
-                case "foreverGold": return gold * 3;
+                case "oneDaySilver": return _w.Data.ItemPrice(id, "silver");
+                case "sevenDaysSilver": return _w.Data.ItemPrice(id, "silver") * 5;
+                case "sevenDaysGold": return _w.Data.ItemPrice(id, "gold");
+                case "foreverGold": return _w.Data.ItemPrice(id, "gold") * 3;
                 default: throw new ApiError("shop.unknownPurchaseType", "", "no purchase type " + purchaseType);
             }
         }

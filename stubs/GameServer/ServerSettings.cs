@@ -42,7 +42,6 @@ namespace GameServerStub
         public int DailyScroll { get; set; } = 1;
 
         public int DefaultSilverPrice { get; set; } = 100;
-        public int DefaultGoldPrice { get; set; } = 10;
         public int CharacterPrice { get; set; } = 500;
         public int ExpPerGold { get; set; } = 5;
         public int ExchangeRate { get; set; } = 100;

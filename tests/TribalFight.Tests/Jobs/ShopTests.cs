@@ -25,9 +25,14 @@ namespace TribalFight.Tests.Jobs
         /// <summary>The result of one call to the server stand-in as the current player (users/profile by default).</summary>
         public static JsonNode Server(GameFixture game, string uri = "/api/v1/users/profile", string method = "profile", string parameters = "")
         {
-            string body = "{\"method\":\"" + method + "\",\"params\":{\"identity\":\"" + DAOBase.IDENTITY + "\"" + parameters + "}}";
-            string reply = Http.PostAsync(game.Url + uri, new StringContent(body)).Result.Content.ReadAsStringAsync().Result;
-            return JsonNode.Parse(reply)["result"];
+            return Post(game.Url + uri, method, "\"identity\":\"" + DAOBase.IDENTITY + "\"" + parameters)["result"];
+        }
+
+        /// <summary>One call to a server stand-in at the address given; the whole reply.</summary>
+        public static JsonNode Post(string url, string method, string parameters)
+        {
+            string body = "{\"method\":\"" + method + "\",\"params\":{" + parameters + "}}";
+            return JsonNode.Parse(Http.PostAsync(url, new StringContent(body)).Result.Content.ReadAsStringAsync().Result);
         }
 
         /// <summary>Runs the action with the boot scene's dialog windows replaced by a list of the dialogs asked for.</summary>

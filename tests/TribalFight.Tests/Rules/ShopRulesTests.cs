@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
@@ -11,6 +13,7 @@ using com.VelteRel.Games.TribalFight.Levels;
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Price;
 using com.VelteRel.Games.TribalFight.Requirements;
+using GameServerStub;
 using TribalFight.Tests.Jobs;
 using UnityEngine;
 using Xunit;
@@ -53,6 +56,32 @@ namespace TribalFight.Tests.Rules
 
             Assert.Equal(90, Shop.Gold);
             Assert.Equal(90, (int)Shop.Server(_game)["money"]["gold"]);
+        }
+
+        [Fact]
+        public void TheServerChargesTheItemsOwnPriceAndRefusesACurrencyItsDataGivesNoPrice()
+        {
+            string resources = Path.Combine(Path.GetTempPath(), "TribalFight.Tests." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(resources, "Configurations"));
+            File.WriteAllText(Path.Combine(resources, "Configurations", "Items.xml"), "<items><item id=\"2\"><Prices><price type=\"Gold\" value=\"15\"/></Prices></item></items>");
+            var server = new GameServer(new ServerSettings { Port = 0, Log = TextWriter.Null, Resources = resources });
+            server.Start();
+            try
+            {
+                string url = "http://127.0.0.1:" + server.Port;
+                string identity = "\"identity\":\"" + Shop.Post(url + "/api/v1/users/registration", "registration", "\"nickname\":\"Buyer\"")["result"]["identity"] + "\"";
+
+                var silver = Shop.Post(url + "/api/v1/shop/buy_item", "buy_item", identity + ",\"itemId\":\"2\",\"currency\":\"silver\"");
+                var gold = Shop.Post(url + "/api/v1/shop/buy_item", "buy_item", identity + ",\"itemId\":\"2\",\"currency\":\"gold\"");
+
+                Assert.Equal("shop.noPrice", (string)silver["error"]["name"]);
+                Assert.Equal((100 - 15, 1000), ((int)gold["result"]["money"]["gold"], (int)gold["result"]["money"]["silver"]));
+            }
+            finally
+            {
+                server.Stop();
+                Directory.Delete(resources, true);
+            }
         }
 
         [Fact]
