@@ -23,7 +23,8 @@ using com.VelteRel.Games.TribalFight.Awards.Data;
 
 /// <summary>
 /// Settles a finished single-player battle: unlocks ladder characters, grants rewards from the
-/// battle-finish callback, logs them to analytics, then finishes after both end animations.
+/// battle-finish callback (or, with no ladder battle open, the ladder step's local award), logs
+/// them to analytics, then finishes after both end animations.
 /// </summary>
 public class CreateBattleResultStep : GameStep
 {
@@ -51,10 +52,16 @@ public class CreateBattleResultStep : GameStep
             battleResult.WinnersStatus = refereeData.WinnerId == Game.Profile.Data.Id;
             battleResult.WinnerName = battleResult.WinnersStatus ? Game.Profile.Data.Nickname : "Bot nickname";
 
-            // Subscribe before calling FinishBattle so a synchronous OnFinishBattle raise is not
-            // missed.
-            SingleManager.I.OnFinishBattle += OnFinishBattleHandler;
-            SingleManager.I.FinishBattle(refereeData.WinnerId == Game.Profile.Data.Id);
+            // A fight with no ladder battle open (training) has no battle to finish: it gets the
+            // local award below.
+            bool isLocal = !SingleManager.I.HasBattle;
+            if (!isLocal)
+            {
+                // Subscribe before calling FinishBattle so a synchronous OnFinishBattle raise is
+                // not missed.
+                SingleManager.I.OnFinishBattle += OnFinishBattleHandler;
+                SingleManager.I.FinishBattle(refereeData.WinnerId == Game.Profile.Data.Id);
+            }
             // _isWin is set after FinishBattle, so a synchronous handler would read the previous
             // value when choosing animations and analytics.
             _isWin = refereeData.WinnerId == Game.Profile.Data.Id;
@@ -73,6 +80,12 @@ public class CreateBattleResultStep : GameStep
             }
             // Level.Number is zero-based here: a level number of 4 stores lastLevel 5.
             Game.lastLevel = (int)Team.I.GetCrewman(CharactersFactory.SelectedType).Level.Number + 1; //Устанавливаем уровень последнего боя
+
+            if (isLocal)
+            {
+                CalculateAwards(_isWin);
+                StartEndAnimations();
+            }
         }
     }
 
@@ -157,8 +170,15 @@ public class CreateBattleResultStep : GameStep
             DevToDevManager.MoneyEvent(moneyLog);
         }
 
-        // Each callback starts the extrapolator only for the side that has the losing animation,
-        // so it starts exactly once.
+        StartEndAnimations();
+    }
+
+    /// <summary>
+    /// Each callback starts the extrapolator only for the side that has the losing animation, so
+    /// it starts exactly once.
+    /// </summary>
+    void StartEndAnimations()
+    {
         GameController.I.GetMyFighter.StartEndAnimation(_isWin, () =>
         {
             if (!_isWin)

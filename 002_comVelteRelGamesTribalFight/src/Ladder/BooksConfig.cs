@@ -87,21 +87,28 @@ namespace com.VelteRel.Games.TribalFight.Ladder
 		{
 			XmlNodeList nodes = stepNode.ChildNodes;
 			Opponent opponent = null;
+			AwardSettings award = null;
 
-			// If several Opponent nodes exist the last one wins; with none, the opponent stays
-			// null.
+			// If several Opponent (or Award) nodes exist the last one wins; with none, the opponent
+			// (or award) stays null.
 			for (int j = 0; j < nodes.Count; j++)
 			{
 				if (nodes[j].Name == "Opponent")
 				{
 					opponent = ReadOpponent(nodes[j]);
 				}
+				else if (nodes[j].Name == "Award")
+				{
+					award = new AwardSettings(
+						new AwardExperience(float.Parse(nodes[j].Attributes["experienceWin"].Value), float.Parse(nodes[j].Attributes["experienceLose"].Value)),
+						int.Parse(nodes[j].Attributes["money"].Value));
+				}
 			}
 
 			LadderStep ladderStep = new LadderStep(
 				int.Parse(stepNode.Attributes["number"].Value), 
 				opponent, 
-				null,
+				award,
 				bool.Parse(stepNode.Attributes["needVictory"].Value));
 
 			ladder.Add(ladderStep);

@@ -3,7 +3,7 @@ using com.VelteRel.Games.TribalFight.AI;
 namespace com.VelteRel.Games.TribalFight.Ladder
 {
 	/// <summary>
-	/// One fight in a ladder; Award may be null, as BooksConfig passes none.
+	/// One fight in a ladder; Award is null for a step whose data gives none.
 	/// </summary>
 	public class LadderStep
 	{

@@ -80,6 +80,14 @@ namespace com.VelteRel.Games.TribalFight.Single
         }
 
         /// <summary>
+        /// True while a started battle waits for its finish; FinishBattle is dropped otherwise.
+        /// </summary>
+        public bool HasBattle
+        {
+            get { return !string.IsNullOrEmpty(_data.BattleId); }
+        }
+
+        /// <summary>
         /// Until Init receives a controller, every call does nothing and raises no event.
         /// </summary>
         public void Init(IWebController webController)

@@ -15,8 +15,17 @@ namespace TribalFight.Tests.Jobs
     {
         public static GameController Load(GameMode mode, string map = "map1")
         {
-            GameController.Mode = mode;
-            Application.LoadLevel(map);
+            return Load(() =>
+            {
+                GameController.Mode = mode;
+                Application.LoadLevel(map);
+            });
+        }
+
+        /// <summary>The map's part, once the call that starts the fight (a window's ToBattle) has set the mode and loaded the map.</summary>
+        public static GameController Load(Action toBattle)
+        {
+            toBattle();
             var prefabs = new GameObject("Prefabs");
             prefabs.SetActive(false);
             var views = new List<FighterView>();

@@ -20,10 +20,10 @@ namespace TribalFight.Tests.Jobs
         }
 
         /// <summary>
-        /// A fresh player past the fight tutorial on the ladder of the selected character, in the opponent's map; for a
-        /// ladder fight the battle is started first, as LadderScreen does.
+        /// A fresh player past the fight tutorial on the ladder of the selected character, in the opponent's map (or the one
+        /// the given ToBattle loads); for a ladder fight the battle is started first, as LadderScreen does.
         /// </summary>
-        internal static GameController NewFight(GameMode mode)
+        internal static GameController NewFight(GameMode mode, Action toBattle = null)
         {
             GameFixture.NewPlayer("Fighter");
             GameFixture.Wait(1);
@@ -42,7 +42,7 @@ namespace TribalFight.Tests.Jobs
                 });
                 SingleManager.I.OnStartBattle -= onStarted;
             }
-            GameController controller = FightScene.Load(mode);
+            GameController controller = toBattle == null ? FightScene.Load(mode) : FightScene.Load(toBattle);
             // The prefight countdown ends at 8.8 s; then the battle step reads the keys.
             float start = Time.time;
             FightScene.Run(() => Time.time > start + 9, 20);

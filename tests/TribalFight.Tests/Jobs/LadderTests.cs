@@ -1,6 +1,7 @@
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Awards.Data;
+using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Ladder;
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Single;
@@ -129,14 +130,29 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void J28_ATrainingFightLoadsTheChosenMap()
+        public void J28_J62_ATrainingFightOnTheChosenMapEndsInItsResultWindowWithTheLocalAward()
         {
-            GameFixture.NewPlayer(Play.Nick("Trainee"));
-
-            new WindowSelectCharacterTraningWithMapArg("map7", Play.Inactive<MainScreen>(), null).ToBattle();
-
+            // No ladder battle is started: ToBattle sets the mode itself.
+            FightTests.NewFight(GameMode.Training, () => new WindowSelectCharacterTraningWithMapArg("map7", Play.Inactive<MainScreen>(), null).ToBattle());
             Assert.Equal("map7", Application.loadedLevelName);
             Assert.Equal(GameMode.Ladder, GameController.Mode);
+            var fighter = Team.I.GetCrewman(CharactersFactory.SelectedType);
+            float exp = fighter.Experience.Value;
+            int silver = MoneyManager.I.Get(CurrencyType.Silver);
+
+            for (int round = 1; round <= 2; round++)
+            {
+                FightScene.Run(() => RoundsManager.I.RoundsCount == round && !FightTests.Bot.Root.GetComponent<Locker>().IsLocked, 30);
+                FightStrikeTests.HoldBot();
+                for (int i = 0; i < 4 && DistanceManager.I.Distance != 0; i++)
+                    FightTests.Press("right");
+                for (int i = 0; i < 60 && FightTests.Bot.Data.Health > 0; i++)
+                    FightStrikeTests.Strike("biff");
+            }
+
+            GameFixture.Run(() => Object.FindObjectOfType<WindowBattleResult>() != null);
+            Assert.Equal(exp + 30, fighter.Experience.Value);
+            Assert.Equal(silver + 20, MoneyManager.I.Get(CurrencyType.Silver));
         }
     }
 }
