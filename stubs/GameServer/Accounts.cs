@@ -29,6 +29,9 @@ namespace GameServerStub
         public readonly List<Hero> Heroes = new List<Hero>();
         public readonly List<int> Items = new List<int>(), Active = new List<int>(), Unlocked = new List<int>();
         public readonly List<string> Tutorials = new List<string>();
+        /// <summary>Rating-week awards not yet taken: brutal characters to challenge, best-gear items to unlock.</summary>
+        public readonly List<string> BrutalAwards = new List<string>();
+        public readonly List<int> GearAwards = new List<int>();
         public readonly List<Revenge> Revenges = new List<Revenge>();
         public readonly List<JsonObject> Weapons = new List<JsonObject>();
         public readonly List<JsonObject> Events = new List<JsonObject>();
@@ -76,6 +79,7 @@ namespace GameServerStub
         public readonly List<Account> Accounts = new List<Account>();
         public readonly Dictionary<string, Fight> Fights = new Dictionary<string, Fight>();
         public readonly Dictionary<string, (Account Acc, string Character)> Ladder = new Dictionary<string, (Account, string)>();
+        public DateTime WeekStart = DateTime.UtcNow;
 
         public World(ServerSettings settings, GameData data)
         {
@@ -240,12 +244,46 @@ namespace GameServerStub
             return J.Arr(ranked.Select((a, i) => Global(a, i + 1, a.Main()?.Type ?? S.StartCharacter)));
         }
 
-        /// <summary>Seconds to the end of the week, when weekly ratings would close.</summary>
-        public static int WeekLeft()
+        /// <summary>Seconds to the end of the rating week.</summary>
+        public int WeekLeft()
         {
-            var now = DateTime.UtcNow;
-            int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
-            return (int)(now.Date.AddDays(days == 0 ? 7 : days) - now).TotalSeconds;
+            return (int)Math.Ceiling((WeekStart.AddSeconds(S.RatingWeekSeconds) - DateTime.UtcNow).TotalSeconds);
+        }
+
+        /// <summary>The brutal list: accounts by win streak, best first.</summary>
+        public List<Account> Brutal()
+        {
+            return Accounts.OrderByDescending(a => a.Streak).ThenBy(a => a.Nickname, StringComparer.Ordinal).ToList();
+        }
+
+        /// <summary>The best-gear list: accounts by items owned, most first.</summary>
+        public List<Account> BestGear()
+        {
+            return Accounts.OrderByDescending(a => a.Items.Count).ThenBy(a => a.Nickname, StringComparer.Ordinal).ToList();
+        }
+
+        /// <summary>
+        /// Once the week has run out, its standings close: the first places of the brutal and best-gear lists get the awards
+        /// the settings give them (taken by awards/challenge and awards/unlock), and a new week starts with no win streaks.
+        /// </summary>
+        public void CloseWeek()
+        {
+            if (WeekLeft() > 0)
+            {
+                return;
+            }
+            var brutal = Brutal();
+            for (int i = 0; i < brutal.Count && i < S.BrutalAwards.Count; i++)
+            {
+                brutal[i].BrutalAwards.AddRange(new[] { S.BrutalAwards[i] }.Except(brutal[i].BrutalAwards));
+            }
+            var gear = BestGear();
+            for (int i = 0; i < gear.Count && i < S.BestGearAwards.Count; i++)
+            {
+                gear[i].GearAwards.AddRange(S.BestGearAwards[i].Except(gear[i].GearAwards));
+            }
+            Accounts.ForEach(a => a.Streak = 0);
+            WeekStart = DateTime.UtcNow;
         }
     }
 

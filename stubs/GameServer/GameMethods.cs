@@ -53,6 +53,7 @@ namespace GameServerStub
             {
                 var fight = NewFight(c.Acc, J.Str(c.P, "character"), J.Str(c.P, "characterOpponent"), false, null, null);
                 fight.Brutal = true;
+                c.Acc.BrutalAwards.Remove(fight.Requested);
                 return Init(fight);
             });
             server.On("/api/v1/awards/collect", "collect", c =>
@@ -71,6 +72,7 @@ namespace GameServerStub
             server.On("/api/v1/awards/unlock", "wear", c =>
             {
                 int id = J.Int(c.P, "item");
+                c.Acc.GearAwards.Remove(id);
                 if (!c.Acc.Unlocked.Contains(id))
                 {
                     c.Acc.Unlocked.Add(id);
@@ -474,10 +476,9 @@ namespace GameServerStub
 
         private JsonNode RatingsList(Call c)
         {
-            var ranked = _w.Ranked();
-            int left = World.WeekLeft();
-            var gear = _w.Accounts.OrderByDescending(a => a.Items.Count).ThenBy(a => a.Nickname, StringComparer.Ordinal).ToList();
-            var brutal = _w.Accounts.OrderByDescending(a => a.Streak).ThenBy(a => a.Nickname, StringComparer.Ordinal).ToList();
+            int left = _w.WeekLeft();
+            var gear = _w.BestGear();
+            var brutal = _w.Brutal();
             return new JsonObject
             {
                 ["global"] = _w.GlobalList(),
@@ -487,7 +488,7 @@ namespace GameServerStub
                     ["ratings"] = J.Arr(gear.Select((a, i) => new JsonObject
                     {
                         ["place"] = i + 1, ["nickname"] = a.Nickname, ["power"] = a.Items.Count, ["time_remaning"] = left, ["image"] = "",
-                        ["award"] = new JsonObject { ["items"] = new JsonArray() },
+                        ["award"] = new JsonObject { ["items"] = J.Arr(i < _s.BestGearAwards.Count ? _s.BestGearAwards[i] : new int[0]) },
                     })),
                 },
                 ["brutal"] = new JsonObject
@@ -495,7 +496,8 @@ namespace GameServerStub
                     ["time_remaning"] = left,
                     ["ratings"] = J.Arr(brutal.Select((a, i) => new JsonObject
                     {
-                        ["place"] = i + 1, ["nickname"] = a.Nickname, ["win_sreak"] = a.Streak, ["win_strike"] = a.Streak, ["image"] = "", ["award"] = new JsonObject(),
+                        ["place"] = i + 1, ["nickname"] = a.Nickname, ["win_sreak"] = a.Streak, ["win_strike"] = a.Streak, ["image"] = "",
+                        ["award"] = i < _s.BrutalAwards.Count ? new JsonObject { ["character"] = _s.BrutalAwards[i] } : new JsonObject(),
                     })),
                 },
             };
@@ -510,7 +512,14 @@ namespace GameServerStub
 
         private JsonNode Messages(Call c)
         {
-            var award = new JsonObject { ["brutal"] = new JsonArray(), ["best_gear"] = new JsonObject { ["items"] = new JsonArray() } };
+            var award = new JsonObject
+            {
+                ["brutal"] = J.Arr(c.Acc.BrutalAwards.Select(character => new JsonObject
+                {
+                    ["character"] = character, ["challenge"] = new JsonObject { ["ready"] = true, ["time"] = 0, ["cost"] = 0 },
+                })),
+                ["best_gear"] = new JsonObject { ["items"] = J.Arr(c.Acc.GearAwards) },
+            };
             if (_w.DailyReady(c.Acc))
             {
                 award["daily"] = new JsonObject { ["silver"] = _s.DailySilver, ["scroll"] = _s.DailyScroll };

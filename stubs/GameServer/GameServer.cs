@@ -136,6 +136,7 @@ namespace GameServerStub
             lock (World)
             {
                 var call = new Call { P = parameters, Method = method };
+                World.CloseWeek();
                 try
                 {
                     call.Acc = World.Auth(parameters);

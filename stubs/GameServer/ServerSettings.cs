@@ -40,6 +40,12 @@ namespace GameServerStub
         public int FragmentsPerScroll { get; set; } = 10;
         public int DailySilver { get; set; } = 100;
         public int DailyScroll { get; set; } = 1;
+        /// <summary>The rating week's length in seconds; when it runs out the brutal and best-gear standings close.</summary>
+        public int RatingWeekSeconds { get; set; } = 7 * 24 * 3600;
+        /// <summary>The award of each first place of the brutal list, place 1 first: the character its challenge fights.</summary>
+        public List<string> BrutalAwards { get; set; } = new List<string> { "Bear", "Eagle", "DragonRed" };
+        /// <summary>The award of each first place of the best-gear list, place 1 first: the items it unlocks.</summary>
+        public List<int[]> BestGearAwards { get; set; } = new List<int[]> { new[] { 4 } };
 
         public int DefaultSilverPrice { get; set; } = 100;
         public int CharacterPrice { get; set; } = 500;
@@ -66,7 +72,7 @@ namespace GameServerStub
         public string MinVersion { get; set; } = "0";
         public int PageSize { get; set; } = 20;
 
-        /// <summary>Reads --port, --battle-host, --battle-port and --resources.</summary>
+        /// <summary>Reads --port, --battle-host, --battle-port, --resources and --rating-week (seconds).</summary>
         public static ServerSettings FromArgs(string[] args)
         {
             var s = new ServerSettings { Port = 8080 };
@@ -78,6 +84,7 @@ namespace GameServerStub
                     case "--battle-host": s.BattleHost = args[i + 1]; break;
                     case "--battle-port": s.BattlePort = int.Parse(args[i + 1]); break;
                     case "--resources": s.Resources = args[i + 1]; break;
+                    case "--rating-week": s.RatingWeekSeconds = int.Parse(args[i + 1]); break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }

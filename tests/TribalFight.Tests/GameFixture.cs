@@ -20,13 +20,17 @@ namespace TribalFight.Tests
         {
             EngineLoop.Reset();
             EngineLoop.PersistentDataPath = Path.Combine(Path.GetTempPath(), "TribalFight.Tests." + Guid.NewGuid().ToString("N"));
-            Server = new GameServer(new ServerSettings { Port = 0, Log = TextWriter.Null });
+            Settings = new ServerSettings { Port = 0, Log = TextWriter.Null };
+            Server = new GameServer(Settings);
             Server.Start();
             Url = "http://127.0.0.1:" + Server.Port;
             Program.Boot(Url);
         }
 
         public GameServer Server { get; private set; }
+
+        /// <summary>The settings the server stand-in runs with; a test may change one for a while.</summary>
+        public ServerSettings Settings { get; private set; }
 
         public string Url { get; private set; }
 

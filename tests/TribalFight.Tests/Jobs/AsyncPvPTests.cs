@@ -79,6 +79,8 @@ namespace TribalFight.Tests.Jobs
             Assert.Single(RatingsManager.I.Ratings.Get(RatingType.BrutalTop, nick));
             Assert.Single(RatingsManager.I.Ratings.Get(RatingType.BestGears, nick));
             Assert.True(RatingsManager.I.Ratings.GetTimeRemaning(RatingType.BrutalTop) > 0);
+            Assert.Equal(CharacterType.Bear, RatingsManager.I.Ratings.Get(RatingType.BrutalTop).Single(r => r.Place == 1).Award.Character);
+            Assert.Equal(new[] { 4 }, RatingsManager.I.Ratings.Get(RatingType.BestGears).Single(r => r.Place == 1).Award.Items.Select(i => i.Id));
         }
 
         [Fact]
@@ -183,11 +185,27 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void J36_ABrutalTopChallengeFightsForTheCharacterWithTheBrutalReward()
+        public void J36_TheTopOfTheBrutalListWhenTheWeekClosesChallengesTheAwardCharacterFromTheInbox()
         {
-            GameFixture.NewPlayer(Play.Nick("Brute"));
-            var reward = new InBoxMessageBrutalTopReward("ibmr_brutalRewardsBear", CharacterType.Bear, new InBoxMessageBrutalTopReward.SbChallange(true, 0, 0));
-            InBoxManager.I.Messages.Add(reward);
+            int week = _game.Settings.RatingWeekSeconds;
+            _game.Settings.RatingWeekSeconds = 1;
+            InBoxMessageBrutalTopReward reward;
+            try
+            {
+                // The week that has run out closes at the first call; the next starts with no win streaks.
+                GameFixture.NewPlayer(Play.Nick("Brute"));
+                Play.Search(CharacterType.Panda);
+                Play.Start();
+                Play.Finish(true);
+                System.Threading.Thread.Sleep(1100);
+                InBoxTests.GetMessages();
+                reward = (InBoxMessageBrutalTopReward)InBoxManager.I.Messages.Get("ibmr_brutalRewardsBear");
+            }
+            finally
+            {
+                _game.Settings.RatingWeekSeconds = week;
+            }
+            Assert.True(reward.Challange.IsReady);
 
             new BrutalRewardWidgetArg(reward).Challenge();
             GameFixture.Run(() => !InBoxManager.I.Messages.Has(reward.Id));
