@@ -25,9 +25,14 @@ namespace TribalFight.Tests.Jobs
         /// <summary>The result of one call to the server stand-in as the current player, or the one whose identity is given (users/profile by default).</summary>
         public static JsonNode Server(GameFixture game, string uri = "/api/v1/users/profile", string method = "profile", string parameters = "", string identity = null)
         {
-            string body = "{\"method\":\"" + method + "\",\"params\":{\"identity\":\"" + (identity ?? DAOBase.IDENTITY) + "\"" + parameters + "}}";
-            string reply = Http.PostAsync(game.Url + uri, new StringContent(body)).Result.Content.ReadAsStringAsync().Result;
-            return JsonNode.Parse(reply)["result"];
+            return Post(game.Url + uri, method, "\"identity\":\"" + (identity ?? DAOBase.IDENTITY) + "\"" + parameters)["result"];
+        }
+
+        /// <summary>One call to a server stand-in at the address given; the whole reply.</summary>
+        public static JsonNode Post(string url, string method, string parameters)
+        {
+            string body = "{\"method\":\"" + method + "\",\"params\":{" + parameters + "}}";
+            return JsonNode.Parse(Http.PostAsync(url, new StringContent(body)).Result.Content.ReadAsStringAsync().Result);
         }
 
         /// <summary>Runs the action with the boot scene's dialog windows replaced by a list of the dialogs asked for.</summary>
@@ -50,10 +55,13 @@ namespace TribalFight.Tests.Jobs
             return shown;
         }
 
-        /// <summary>The dojo's buy popup showing an item, as WindowDojo opens it.</summary>
+        /// <summary>The dojo's buy popup with its price labels, showing an item as WindowDojo opens it.</summary>
         public static WindowDojoBuyPopUp Popup(Item item)
         {
             var popup = new GameObject("DojoBuyPopUp").AddComponent<WindowDojoBuyPopUp>();
+            popup.ItemGoldCost = GameFixture.Part<UILabel>(popup);
+            popup.ItemSilverCost = GameFixture.Part<UILabel>(popup);
+            popup.ItemScrollCost = GameFixture.Part<UILabel>(popup);
             popup.Show(item, null);
             return popup;
         }
@@ -86,6 +94,8 @@ namespace TribalFight.Tests.Jobs
         {
             GameFixture.NewPlayer("J14");
             Item glasses = ItemsManager.I.Items.Get(2), glove = ItemsManager.I.Items.Get(3);
+            foreach (Item item in ItemsManager.I.Items)
+                Assert.NotEmpty(Shop.Popup(item).ItemScrollCost.text);
 
             Shop.Popup(glasses).OnBuyGold();
             GameFixture.Run(() => glasses.IsAvailable && !ItemsManager.I.IsBusy);
@@ -211,19 +221,19 @@ namespace TribalFight.Tests.Jobs
         public void J21_AnUnlockedCharacterIsOpenedAtItsFirstAvatarsPrice()
         {
             GameFixture.NewPlayer("J21");
-            Character wolf = Team.I[CharacterType.Wolf];
-            wolf.Unlock(); // as a ladder award unlocks it (CreateBattleResultStep); buying then opens it
-            Assert.False(wolf.IsAvailable);
-            var unlock = new WindowUnlockCharacerArg(CharacterType.Wolf, CharacterType.Wolf, null);
+            Character panda = Team.I[CharacterType.Panda];
+            panda.Unlock(); // as a ladder award unlocks it (CreateBattleResultStep); buying then opens it
+            Assert.False(panda.IsAvailable);
+            var unlock = new WindowUnlockCharacerArg(CharacterType.Panda, CharacterType.Panda, null);
             Assert.Equal((500, CurrencyType.Silver), (unlock.Price, unlock.Currency));
 
             unlock.Buy();
             GameFixture.Run(() => !Customisation.I.IsBusy);
 
-            Assert.True(wolf.IsAvailable);
+            Assert.True(panda.IsAvailable);
             Assert.Equal(500, Shop.Silver);
             var server = Shop.Server(_game);
-            Assert.Contains("Wolf", server["characters"].AsArray().Select(h => (string)h["type"]));
+            Assert.Contains("Panda", server["characters"].AsArray().Select(h => (string)h["type"]));
             Assert.Equal(500, (int)server["money"]["silver"]);
         }
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
@@ -11,6 +13,7 @@ using com.VelteRel.Games.TribalFight.Levels;
 using com.VelteRel.Games.TribalFight.Money;
 using com.VelteRel.Games.TribalFight.Price;
 using com.VelteRel.Games.TribalFight.Requirements;
+using GameServerStub;
 using TribalFight.Tests.Jobs;
 using UnityEngine;
 using Xunit;
@@ -44,7 +47,7 @@ namespace TribalFight.Tests.Rules
             GameFixture.NewPlayer("Prices");
             Item glasses = ItemsManager.I.Items.Get(2);
 
-            ItemsManager.I.BuyItem(glasses, CurrencyType.Silver);
+            ItemsManager.I.BuyItem(Offer(9030, ("Gold", 10)), CurrencyType.Silver);
             Assert.False(ItemsManager.I.IsBusy);
             Shop.Popup(glasses).OnBuyGold();
             GameFixture.Run(() => glasses.IsAvailable && !ItemsManager.I.IsBusy);
@@ -56,12 +59,38 @@ namespace TribalFight.Tests.Rules
         }
 
         [Fact]
+        public void TheServerChargesTheItemsOwnPriceAndRefusesACurrencyItsDataGivesNoPrice()
+        {
+            string resources = Path.Combine(Path.GetTempPath(), "TribalFight.Tests." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(resources, "Configurations"));
+            File.WriteAllText(Path.Combine(resources, "Configurations", "Items.xml"), "<items><item id=\"2\"><Prices><price type=\"Gold\" value=\"15\"/></Prices></item></items>");
+            var server = new GameServer(new ServerSettings { Port = 0, Log = TextWriter.Null, Resources = resources });
+            server.Start();
+            try
+            {
+                string url = "http://127.0.0.1:" + server.Port;
+                string identity = "\"identity\":\"" + Shop.Post(url + "/api/v1/users/registration", "registration", "\"nickname\":\"Buyer\"")["result"]["identity"] + "\"";
+
+                var silver = Shop.Post(url + "/api/v1/shop/buy_item", "buy_item", identity + ",\"itemId\":\"2\",\"currency\":\"silver\"");
+                var gold = Shop.Post(url + "/api/v1/shop/buy_item", "buy_item", identity + ",\"itemId\":\"2\",\"currency\":\"gold\"");
+
+                Assert.Equal("shop.noPrice", (string)silver["error"]["name"]);
+                Assert.Equal((100 - 15, 1000), ((int)gold["result"]["money"]["gold"], (int)gold["result"]["money"]["silver"]));
+            }
+            finally
+            {
+                server.Stop();
+                Directory.Delete(resources, true);
+            }
+        }
+
+        [Fact]
         public void ThePopupNamesTheShortfallOfTheCurrencyChosenAndAsksScrollsOnlyForSilver()
         {
             GameFixture.NewPlayer("Shortfall");
 
-            var gold = Shop.Dialogs(() => Shop.Popup(Offer(9001, ("Gold", 130))).OnBuyGold());
-            var silver = Shop.Dialogs(() => Shop.Popup(Offer(9002, ("Silver", 1200), ("scroll", 0))).OnBuiSilver());
+            var gold = Shop.Dialogs(() => Shop.Popup(Offer(9001, ("Gold", 130), ("Silver", 100), ("scroll", 0))).OnBuyGold());
+            var silver = Shop.Dialogs(() => Shop.Popup(Offer(9002, ("Silver", 1200), ("scroll", 0), ("Gold", 10))).OnBuiSilver());
             var scrolls = Shop.Dialogs(() => Shop.Popup(Offer(9003, ("Silver", 100), ("scroll", 2), ("Gold", 10))).OnBuiSilver());
             var goldForScrollItem = Shop.Dialogs(() => Shop.Popup(Offer(9004, ("Silver", 100), ("scroll", 2), ("Gold", 10))).OnBuyGold());
 
