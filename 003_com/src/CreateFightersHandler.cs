@@ -57,6 +57,8 @@ public class CreateFightersHandler : GameEventHandlerCore
 										fighter = (IFighter)new FighterRage (GetAccumulationCondition (), fighter);
 										fighter = (IFighter)new FighterCheckPoint (fighter);
 										fighter = (IFighter)new FighterImprovement (fighter, data [i].Avatar, AuraConfig.I [data [i].CharacterType] [data [i].Aura]);
+										// The fighter views read the combo element being played.
+										fighter = (IFighter)new ComboAbility (fighter);
 
 										// Only the local player's fighter gets command sending,
 										// serial combos, bonus impact, spells, defence and
@@ -84,6 +86,8 @@ public class CreateFightersHandler : GameEventHandlerCore
 										players.AddPlayer (fighter);
 								}
 						}
+						// The fighter views find the fighters through Fighters, as in the local pipelines.
+						Fighters.I.Init (players.ToArray<IFighter> ());
 				}
 		}
 

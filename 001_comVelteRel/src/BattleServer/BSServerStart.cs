@@ -2,17 +2,33 @@ using com.VelteRel.BattleServer.CommandLineArguments;
 using com.VelteRel.BattleServer.Data.ServerInfo;
 using com.VelteRel.BattleServer.LifeCircle;
 using com.VelteRel.BattleServer.LifeCircle.Steps;
+using com.VelteRel.BattleServer.Model;
+using com.VelteRel.BattleServer.Model.Data;
+using com.VelteRel.BattleServer.Model.Handlers;
+using com.VelteRel.BattleServer.Model.LifeCicle.Steps;
+using com.VelteRel.Games.TribalFight.Commands;
+using com.VelteRel.Games.TribalFight.Data;
+using com.VelteRel.Games.TribalFight.Events;
+using com.VelteRel.Games.TribalFight.Handlers;
+using com.VelteRel.Games.TribalFight.Steps;
+using com.VelteRel.Net.Parse;
 using UnityEngine;
 
 namespace com.VelteRel.BattleServer
 {
     /// <summary>
     /// Script of the server scene: reads the command line into the server info chain and runs the
-    /// lifecycle steps. An argument is its name followed by its value, e.g. port7777.
+    /// lifecycle steps. An argument is its name followed by its value, e.g. port7777. Once the port is open it
+    /// runs the battle over the server module's connections.
     /// </summary>
     [RequireComponent(typeof(UnityNetServerModule))]
     public class BSServerStart : MonoBehaviour
     {
+        private BSStringArgument _participantJson1;
+        private BSStringArgument _participantJson2;
+        private BSParticipantInfo _participants;
+        private BSServerController _gameController;
+
         void Start()
         {
             var port = new BSIntArgument("port", new BSArgumentValidatorDefault("Argument port must be a positive number, not {0}."));
@@ -27,10 +43,10 @@ namespace com.VelteRel.BattleServer
             var betId = new BSStringArgument("betId", null, "");
             var betValue = new BSIntArgument("betValue", null);
             var code = new BSStringArgument("code", null, "");
-            var participantJson1 = new BSStringArgument("participantJson1", null, "");
-            var participantJson2 = new BSStringArgument("participantJson2", null, "");
+            var participantJson1 = _participantJson1 = new BSStringArgument("participantJson1", null, "");
+            var participantJson2 = _participantJson2 = new BSStringArgument("participantJson2", null, "");
 
-            BSManager.SetServerInfoData(
+            BSManager.SetServerInfoData(_participants =
                 new BSParticipantInfo(participantJson1, participantJson2,
                 new BSCodeInfo(code,
                 new BSBetInfo(betId, betValue,
@@ -71,6 +87,64 @@ namespace com.VelteRel.BattleServer
             else if (isLast)
             {
                 UnityEngine.Debug.Log("Battle server lifecycle finished.");
+                StartBattle();
+            }
+        }
+
+        /// <summary>
+        /// The server's half of the client pipeline: waits for the players' fighters, then for their ready reports,
+        /// runs the battle and reports its end.
+        /// </summary>
+        private void StartBattle()
+        {
+            var matcherUri = ((BSMatchreInfo)BSManager.ServerInfo.GetInfo<BSMatchreInfo>()).MatcherUri;
+            Matching.Matching matching = null;
+            if (!string.IsNullOrEmpty(matcherUri))
+            {
+                UnityWebController.SetBaseUrl(matcherUri);
+                matching = new Matching.Matching(UnityWebController.WebController);
+            }
+
+            IGameData data = new Players();
+            data = new CommandQueueData(data);
+            data = new RefereeData(data);
+            data = new ReadyPlayersData(data);
+
+            IGameEventHandler handler = new CommandEventHandler();
+            // The participants' nicknames, when the matcher gave both participants.
+            bool hasParticipants = _participantJson1.Value != "" && _participantJson2.Value != "";
+            handler = new PlayerIsConnectedHandler(handler, hasParticipants ? _participants : null);
+            handler = new PlayerIsReadyHandler(handler);
+
+            int participants = ((BSBaseServerInfo)BSManager.ServerInfo.GetInfo<BSBaseServerInfo>()).NumberOfParticipants;
+            var steps = new IGameStep[]
+            {
+                new InitGameForServerStep(data, matching),
+                new WaitingForPlayersConnectedStep(data, participants),
+                new WaitingForPlayersReadyStep(data, participants),
+                new BattleStep(data),
+                new EndServerStep(data, matching)
+            };
+            _gameController = new BSServerController(data, handler, steps, new GameParser(new NetSerializer()));
+            _gameController.StartGame();
+        }
+
+        /// <summary>
+        /// Drives the battle; serverTimeLife (seconds, none when 0) ends a server whose battle has not finished.
+        /// </summary>
+        void Update()
+        {
+            if (_gameController == null)
+                return;
+
+            _gameController.Update(Time.deltaTime);
+
+            int timeLife = ((BSServerTimeLifeInfo)BSManager.ServerInfo.GetInfo<BSServerTimeLifeInfo>()).ServerTimeLife;
+            if (timeLife > 0 && Time.time >= timeLife)
+            {
+                UnityEngine.Debug.LogError("Battle server stopped: its time life of " + timeLife + " seconds ran out.");
+                _gameController = null;
+                Application.Quit();
             }
         }
     }

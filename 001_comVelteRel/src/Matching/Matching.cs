@@ -256,8 +256,8 @@ namespace com.VelteRel.Matching {
         }
         
         
-        public void BattleIsFinished(string battleId, string winnerId, string loserId, string betId, int betValue, bool isDraw, BattleType battleType) {
-            Dao.SendBattleIsFinishedQuery(battleId, winnerId, loserId, betId, betValue, isDraw, battleType);
+        public void BattleIsFinished(string battleId, string winnerId, string loserId, string betId, int betValue, bool isDraw, BattleType battleType, Action onCompleted = null) {
+            Dao.SendBattleIsFinishedQuery(battleId, winnerId, loserId, betId, betValue, isDraw, battleType, onCompleted);
         }
         
         

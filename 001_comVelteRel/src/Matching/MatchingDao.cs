@@ -191,9 +191,9 @@ namespace com.VelteRel.Matching
         }
 
         /// <summary>
-        /// Sent by the battle server when the battle ends; no answer is awaited.
+        /// Sent by the battle server when the battle ends; onCompleted runs when the answer arrives.
         /// </summary>
-        public void SendBattleIsFinishedQuery(string battleId, string winnerId, string loserId, string betId, int betValue, bool isDraw, BattleType battleType)
+        public void SendBattleIsFinishedQuery(string battleId, string winnerId, string loserId, string betId, int betValue, bool isDraw, BattleType battleType, Action onCompleted = null)
         {
             var request = new BattleFinishedRequest
             {
@@ -213,7 +213,7 @@ namespace com.VelteRel.Matching
                     }
                 }
             };
-            SendRequest(request, null);
+            SendRequest(request, onCompleted);
         }
 
         private void SendBiddingQuery(InviteFriendSyncRequest request, InviteFriendSyncParams parameters, Action callback)

@@ -12,7 +12,7 @@ namespace TribalFight.Tests.Jobs
     /// <summary>The README's battle-server start: the built host run with -batchmode as a child process.</summary>
     public class BattleServerStartTests
     {
-        private static Process Start(string arguments, StringBuilder output)
+        internal static Process Start(string arguments, StringBuilder output)
         {
             var info = new ProcessStartInfo("dotnet", "Host.dll -batchmode " + arguments)
             {
@@ -29,7 +29,16 @@ namespace TribalFight.Tests.Jobs
             return process;
         }
 
-        private static string Text(StringBuilder output)
+        internal static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        internal static string Text(StringBuilder output)
         {
             lock (output)
                 return output.ToString();
@@ -38,10 +47,7 @@ namespace TribalFight.Tests.Jobs
         [Fact]
         public void Issue12_TheHostStartsTheBattleServerWritesItsLogAndAcceptsConnections()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = FreePort();
             string logPath = Path.Combine(Path.GetTempPath(), "battle-logs-" + Guid.NewGuid().ToString("N"));
             var output = new StringBuilder();
             Process host = Start("port" + port + " numberOfParticipants2 logFileNamebattle logPath" + logPath + " battleIdb1 mapmap8", output);
@@ -76,6 +82,17 @@ namespace TribalFight.Tests.Jobs
 
             Assert.Equal(1, host.ExitCode);
             Assert.Contains("Argument port must be a positive number, not 0.", Text(output));
+        }
+
+        [Fact]
+        public void J65_ServerTimeLifeEndsAServerWhoseBattleHasNotFinished()
+        {
+            var output = new StringBuilder();
+            Process host = Start("port" + FreePort() + " logFileNamebattle logPath" + Path.Combine(Path.GetTempPath(), "battle-logs-" + Guid.NewGuid().ToString("N")) + " serverTimeLife1", output);
+            Assert.True(host.WaitForExit(30000));
+            host.WaitForExit();
+
+            Assert.Contains("Battle server stopped: its time life of 1 seconds ran out.", Text(output));
         }
     }
 }
