@@ -28,6 +28,7 @@ namespace com.VelteRel.BattleServer
         private BSStringArgument _participantJson2;
         private BSParticipantInfo _participants;
         private BSServerController _gameController;
+        private int _serverTimeLife;
 
         void Start()
         {
@@ -125,6 +126,7 @@ namespace com.VelteRel.BattleServer
                 new BattleStep(data),
                 new EndServerStep(data, matching)
             };
+            _serverTimeLife = ((BSServerTimeLifeInfo)BSManager.ServerInfo.GetInfo<BSServerTimeLifeInfo>()).ServerTimeLife;
             _gameController = new BSServerController(data, handler, steps, new GameParser(new NetSerializer()));
             _gameController.StartGame();
         }
@@ -139,10 +141,9 @@ namespace com.VelteRel.BattleServer
 
             _gameController.Update(Time.deltaTime);
 
-            int timeLife = ((BSServerTimeLifeInfo)BSManager.ServerInfo.GetInfo<BSServerTimeLifeInfo>()).ServerTimeLife;
-            if (timeLife > 0 && Time.time >= timeLife)
+            if (_serverTimeLife > 0 && Time.time >= _serverTimeLife)
             {
-                UnityEngine.Debug.LogError("Battle server stopped: its time life of " + timeLife + " seconds ran out.");
+                UnityEngine.Debug.LogError("Battle server stopped: its time life of " + _serverTimeLife + " seconds ran out.");
                 _gameController = null;
                 Application.Quit();
             }

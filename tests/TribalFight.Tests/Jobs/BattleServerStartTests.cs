@@ -29,15 +29,6 @@ namespace TribalFight.Tests.Jobs
             return process;
         }
 
-        internal static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         internal static string Text(StringBuilder output)
         {
             lock (output)
@@ -47,7 +38,7 @@ namespace TribalFight.Tests.Jobs
         [Fact]
         public void Issue12_TheHostStartsTheBattleServerWritesItsLogAndAcceptsConnections()
         {
-            int port = FreePort();
+            int port = Rules.WebRulesTests.FreePort();
             string logPath = Path.Combine(Path.GetTempPath(), "battle-logs-" + Guid.NewGuid().ToString("N"));
             var output = new StringBuilder();
             Process host = Start("port" + port + " numberOfParticipants2 logFileNamebattle logPath" + logPath + " battleIdb1 mapmap8", output);
@@ -88,7 +79,7 @@ namespace TribalFight.Tests.Jobs
         public void J65_ServerTimeLifeEndsAServerWhoseBattleHasNotFinished()
         {
             var output = new StringBuilder();
-            Process host = Start("port" + FreePort() + " logFileNamebattle logPath" + Path.Combine(Path.GetTempPath(), "battle-logs-" + Guid.NewGuid().ToString("N")) + " serverTimeLife1", output);
+            Process host = Start("port" + Rules.WebRulesTests.FreePort() + " logFileNamebattle logPath" + Path.Combine(Path.GetTempPath(), "battle-logs-" + Guid.NewGuid().ToString("N")) + " serverTimeLife1", output);
             Assert.True(host.WaitForExit(30000));
             host.WaitForExit();
 

@@ -165,7 +165,7 @@ namespace TribalFight.Tests.Jobs
         [Fact]
         public void J65_TheOnlineClientPlaysTheMatchedBattleToItsEndAndTheWebHasItsResult()
         {
-            int port = BattleServerStartTests.FreePort();
+            int port = Rules.WebRulesTests.FreePort();
             _game.Settings.BattlePort = port;
             try
             {

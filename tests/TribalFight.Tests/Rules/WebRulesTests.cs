@@ -25,7 +25,7 @@ namespace TribalFight.Tests.Rules
             return new GetCatalogueRequest { Parameters = new PurchaseRequestParams { Identity = identity, PlatformType = "google" } };
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
