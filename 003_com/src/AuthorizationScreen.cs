@@ -266,6 +266,7 @@ public class AuthorizationScreen : HasParameter
 		Game.LoadProfileData(
 			() => {
 				Game.Purchase.LoadCatalog();
+				Game.LoadOnlineData();
 
 				// The first tutorial opens only while tutorials are available and tutorial "1" is
 				// not done. Offline mode marks them unavailable.

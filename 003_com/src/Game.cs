@@ -11,6 +11,7 @@ using com.VelteRel.Matching;
 using com.VelteRel.Configuration;
 using com.VelteRel.Friends;
 using com.VelteRel.Notification;
+using com.VelteRel.Notification.Handler;
 using com.VelteRel.Games.TribalFight.Profile;
 using com.VelteRel.Games.TribalFight.WebTools;
 using com.VelteRel.Games.TribalFight.Items;
@@ -182,6 +183,8 @@ public class Game : MonoBehaviour
         Friends = new Friends(UnityWebController.WebController);
         WebTools = new WebTools(UnityWebController.WebController);
         Notifications = new Notifications(90, UnityWebController.WebController);
+        _notificationHandler = new NEFriendBattleBetHandler(Matching.Data.BiddingState, new NEFriendBattleInvitationHandler());
+        Notifications.OnGotNotifications += OnGotNotificationsHandler;
         var purchaseDAO = new PurchaseDAO(UnityWebController.WebController);
         var bufferingTransaction = new BufferingTransactions ();
         #if UNITY_ANDROID
@@ -309,6 +312,39 @@ public class Game : MonoBehaviour
             });
         }
 
+    }
+
+    static INotificationEventHandler _notificationHandler;
+
+    /// <summary>
+    /// Hands the queued events to the handler chain, oldest first, removing each once handled.
+    /// </summary>
+    static void OnGotNotificationsHandler()
+    {
+        while (Notifications.Data.Count > 0)
+        {
+            var notificationEvent = Notifications.Data[0];
+            _notificationHandler.Handle(notificationEvent);
+            Notifications.Data.Remove(notificationEvent);
+        }
+    }
+
+    /// <summary>
+    /// After a sign-in: the bets and the friend list that the friend battle's windows read, then
+    /// the notification poll, reset so that a sign-in after a logout polls again.
+    /// </summary>
+    public static void LoadOnlineData()
+    {
+        Configurations.GetBetConfiguration();
+        Friends.OnGotFriendshipList += OnGotFriendshipListHandler;
+        Friends.GetFriendshipList();
+    }
+
+    static void OnGotFriendshipListHandler()
+    {
+        Friends.OnGotFriendshipList -= OnGotFriendshipListHandler;
+        Notifications.Reset();
+        Notifications.Send();
     }
 
     static Action _onCompleteLoadProfile;

@@ -36,6 +36,7 @@ public class WindowEnterRegistrationNameArg : IWindowEnterRegistrationNameArg, I
     private void SetupPlayer()
     {
         Game.Purchase.LoadCatalog();
+        Game.LoadOnlineData();
         // The tutorial map is used only when tutorials are available and tutorial "1" is not done;
         // otherwise the main map loads.
         if (TutorialsManager.I.IsAvaliable && !TutorialsManager.I.GeTutorialById("1").IsDone)

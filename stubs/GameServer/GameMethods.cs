@@ -18,6 +18,7 @@ namespace GameServerStub
             server.On("/api/v1/users/registration", "registration", Registration, true);
             server.On("/api/v1/users/login", "login", Login, true);
             server.On("/api/v1/users/oauth_login", "oauth_login", OauthLogin, true);
+            server.On("/api/v1/users", "oauthLogin", OauthLogin, true);
             server.On("/api/v1/users/logout", "logout", c =>
             {
                 c.Acc.Online = false;
@@ -140,7 +141,7 @@ namespace GameServerStub
             }
             var acc = c.Acc ?? _w.Accounts.Find(a => a.Token == token) ?? _w.Register("Player" + _w.Rnd.Next(100000, 1000000));
             acc.Token = token;
-            acc.Provider = J.Str(c.P, "provider");
+            acc.Provider = J.Str(c.P, "provider") ?? J.Str(c.P, "social_platform");
             acc.Online = true;
             return new JsonObject { ["identity"] = acc.Identity, ["uid"] = acc.Uid };
         }

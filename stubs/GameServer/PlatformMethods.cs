@@ -314,7 +314,6 @@ namespace GameServerStub
                 ["weapons"] = J.Arr(c.Acc.Weapons.Select(x => x.DeepClone())),
                 ["activeWeapons"] = J.Arr(c.Acc.Weapons.Where(x => J.Str(x, "weaponId") == c.Acc.Weapon).Select(x => x.DeepClone())),
             });
-            server.On(users, "oauthLogin", c => throw new ApiError("auth.socialNotLoggedIn", "", "social sign-in is not logged in"), true);
             server.On(users, "updateAccount", c =>
             {
                 string nickname = J.Str(c.P, "nickname");

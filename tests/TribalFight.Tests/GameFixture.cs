@@ -20,7 +20,7 @@ namespace TribalFight.Tests
         {
             EngineLoop.Reset();
             EngineLoop.PersistentDataPath = Path.Combine(Path.GetTempPath(), "TribalFight.Tests." + Guid.NewGuid().ToString("N"));
-            Settings = new ServerSettings { Port = 0, Log = TextWriter.Null };
+            Settings = new ServerSettings { Port = 0, Log = TextWriter.Null, EventsTimeoutSeconds = 1 };
             Server = new GameServer(Settings);
             Server.Start();
             Url = "http://127.0.0.1:" + Server.Port;
@@ -38,12 +38,26 @@ namespace TribalFight.Tests
 
         public string Url { get; private set; }
 
-        /// <summary>Registers a new player as the registration window does, and waits for the scene after the login.</summary>
+        /// <summary>Registers a new player as the registration window does.</summary>
         public static void NewPlayer(string nickname)
         {
-            Application.LoadLevel("Authorization");
-            new WindowEnterRegistrationNameArg().Register(nickname);
+            SignIn(() =>
+            {
+                Application.LoadLevel("Authorization");
+                new WindowEnterRegistrationNameArg().Register(nickname);
+            });
+        }
+
+        /// <summary>Runs a sign-in, and the frames until it has left Authorization and the friend list it then asks for has come.</summary>
+        public static void SignIn(Action signIn)
+        {
+            signIn();
             Run(() => Application.loadedLevelName != "Authorization");
+            bool friends = false;
+            Action loaded = () => friends = true;
+            Game.Friends.OnGotFriendshipList += loaded;
+            Run(() => friends);
+            Game.Friends.OnGotFriendshipList -= loaded;
         }
 
         /// <summary>Runs frames until done() holds; fails after the given seconds.</summary>

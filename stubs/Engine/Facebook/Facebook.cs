@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK: it initialises on the next frame and stays logged out unless a test's own call makes the next login succeed; its other calls answer with an error.
+// Stand-in for the Facebook SDK: it initialises on the next frame and stays logged out unless a test's own call makes the next login succeed; once logged in, "me" answers that user's id and name; its other calls answer with an error.
 using System.Collections.Generic;
 
 namespace Facebook
@@ -19,26 +19,27 @@ namespace Facebook
             Text = text;
         }
 
-        /// <summary>The answer as JSON; here always an error.</summary>
+        /// <summary>The answer as JSON.</summary>
         public string Text { get; }
     }
 
     public static class FB
     {
         private const string NotLoggedIn = "{\"error\":{\"message\":\"not logged in\"}}";
-        private static string _nextUserId, _nextAccessToken;
+        private static string _nextUserId, _nextAccessToken, _nextName, _name = "";
 
         public static string UserId { get; private set; } = "";
 
         public static string AccessToken { get; private set; } = "";
 
         /// <summary>
-        /// For tests only: the next login succeeds as this user, with this access token.
+        /// For tests only: the next login succeeds as this user, with this access token and name.
         /// </summary>
-        public static void SucceedNextLogin(string userId, string accessToken)
+        public static void SucceedNextLogin(string userId, string accessToken, string name = "")
         {
             _nextUserId = userId;
             _nextAccessToken = accessToken;
+            _nextName = name;
         }
 
         /// <summary>Calls back on the next frame, as the SDK answers later.</summary>
@@ -54,19 +55,22 @@ namespace Facebook
         {
             UserId = _nextUserId ?? "";
             AccessToken = _nextAccessToken ?? "";
-            _nextUserId = _nextAccessToken = null;
+            _name = _nextName ?? "";
+            _nextUserId = _nextAccessToken = _nextName = null;
             callback?.Invoke(new FBResult(AccessToken == "" ? "{\"cancelled\":true,\"error\":{\"message\":\"login cancelled, not logged in\"}}"
                 : "{\"user_id\":\"" + UserId + "\",\"access_token\":\"" + AccessToken + "\"}"));
         }
 
         public static void Logout()
         {
-            UserId = AccessToken = "";
+            UserId = AccessToken = _name = "";
         }
 
+        /// <summary>"me" answers the logged-in user's id and name, with no picture; anything else, or no login, is an error.</summary>
         public static void API(string query, HttpMethod method, FacebookDelegate callback)
         {
-            callback?.Invoke(new FBResult(NotLoggedIn));
+            callback?.Invoke(new FBResult(AccessToken == "" || !query.StartsWith("me?") ? NotLoggedIn
+                : "{\"id\":\"" + UserId + "\",\"name\":\"" + _name + "\",\"picture\":{\"data\":{\"url\":\"\"}}}"));
         }
 
         public static void AppRequest(string message, string[] to, List<object> filters, string[] excludeIds, int? maxRecipients, string data, string title, FacebookDelegate callback)

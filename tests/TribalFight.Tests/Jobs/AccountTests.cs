@@ -57,6 +57,7 @@ namespace TribalFight.Tests.Jobs
             window.fbAutButton = GameFixture.Part<UIButton>(window);
             window.LogOutButton = GameFixture.Part<UIButton>(window);
             window.fbWidget = GameFixture.Part<FBSettingWidget>(window);
+            window.fbWidget.FB_userName = GameFixture.Part<UILabel>(window.fbWidget);
             GameFixture.Wait(0.1f);
             return window;
         }
@@ -158,7 +159,7 @@ namespace TribalFight.Tests.Jobs
         }
 
         /// <summary>A Facebook sign-in from a new authorization screen with the given token; the identity it reaches.</summary>
-        private static string FacebookLogIn(string token)
+        internal static string FacebookLogIn(string token)
         {
             Application.LoadLevel("Authorization");
             DAOBase.IDENTITY = "";
@@ -178,12 +179,13 @@ namespace TribalFight.Tests.Jobs
             Action onLinked = () => linked = true;
             GameSession.I.OnRegistred += onLinked;
 
-            FB.SucceedNextLogin("6", "token-of-J6");
+            FB.SucceedNextLogin("6", "token-of-J6", "Lin Ker");
             settings.FBAutorization();
             GameFixture.Run(() => linked);
             GameSession.I.OnRegistred -= onLinked;
 
             Assert.Equal(SocialType.Facebook, GameSession.I.Data.UseSocial);
+            Assert.Equal("Lin Ker", Settings().fbWidget.FB_userName.text);
             Assert.Equal(identity, DAOBase.IDENTITY);
             Assert.Equal(identity, FacebookLogIn("token-of-J6"));
             Assert.Equal("Linker", Game.Profile.Data.Nickname);
@@ -374,6 +376,16 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal(new[] { item }, account.Data.UserOwnedItems);
             Assert.Equal(new[] { item }, account.Data.ActiveItems);
             Assert.Equal("club", Assert.Single(account.Data.ActiveWeapons).weaponId);
+
+            // A social sign-in: with no token it is refused; the same token reaches the same account.
+            account.OnOauthLogin += required => done = true;
+            call(() => account.OauthLogin("", "13", "", SocialPlatformType.fb, "{}"));
+            Assert.Equal(identity, DAOBase.IDENTITY);
+            call(() => account.OauthLogin("token-of-J13", "13", "", SocialPlatformType.fb, "{}"));
+            string social = DAOBase.IDENTITY;
+            call(() => account.OauthLogin("token-of-J13", "13", "", SocialPlatformType.fb, "{}"));
+            Assert.NotEqual(identity, social);
+            Assert.Equal(social, DAOBase.IDENTITY);
         }
     }
 }

@@ -7,6 +7,7 @@ using com.VelteRel.BattleServer;
 using com.VelteRel.Configuration.Data;
 using com.VelteRel.Duels.Data;
 using com.VelteRel.Friends.Data;
+using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Matching;
 using com.VelteRel.Notification.Data.Events;
 using com.VelteRel.Web;
@@ -62,26 +63,19 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void J42_NotificationsLongPollQueuesTheEventsAndStopsOnAuthenticationFailure()
+        public void J42_TheLongPollStartsAtSignInHandsItsEventsToTheChainAndStopsOnAuthenticationFailure()
         {
             GameFixture.NewPlayer("Quinn42");
-            string quinnUid = Online.Uid;
+            string quinn = DAOBase.IDENTITY;
+            Online.Expire();
             GameFixture.NewPlayer("Ruth42");
-            Online.AskFriend(quinnUid);
-            Online.Login(quinnUid);
-            var events = new List<NotificationEvent>();
-            bool stopped = false;
-            Game.Notifications.OnGotNotifications += () => events.AddRange(Enumerable.Range(0, Game.Notifications.Data.Count).Select(i => Game.Notifications.Data[i]));
-            Game.Notifications.OnAuthenticationFailure += () => stopped = true;
 
-            Game.Notifications.Send();
-            // The poll sent again after the answer carries an identity the server no longer knows.
-            DAOBase.IDENTITY = "expired";
-            GameFixture.Run(() => stopped);
-
-            var invite = Assert.IsType<FriendInviteNotificationEvent>(Assert.Single(events));
-            Assert.Equal("Ruth42", invite.FriendNickname);
+            Shop.Server(_game, "/api/v1/friends", "createFriendship", ",\"friendId\":\"" + Online.Uid + "\"", quinn);
+            GameFixture.Run(() => Game.Notifications.Data.Num == 1);
+            // The chain has had the event and it has left the queue.
             Assert.Equal(0, Game.Notifications.Data.Count);
+            Online.Expire();
+            Assert.Equal(0, Game.Notifications.Data.Num);
         }
 
         [Fact]
@@ -103,13 +97,13 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void J44_AFriendInvitedFromTheListAcceptsBidsAndApprovesAndBothEnterOneBattleWhoseResultNamesTheLoser()
+        public void J44_AFriendInvitedFromTheListGetsTheInvitationFromThePollAcceptsBidsAndApprovesAndBothEnterOneBattleWhoseResultNamesTheLoser()
         {
-            GameFixture.NewPlayer("Lea44");
-            string leaUid = Online.Uid, lea = DAOBase.IDENTITY;
-            GameFixture.NewPlayer("Max44");
-            string maxUid = Online.Uid, max = DAOBase.IDENTITY;
-            var bets = Online.Bets();
+            string lea = null;
+            GameFixture.SignIn(() => lea = AccountTests.FacebookLogIn("token-of-Lea44"));
+            string leaUid = Online.Uid;
+            Online.SignIn("token-of-Max44");
+            string maxUid = Online.Uid, max = DAOBase.IDENTITY, maxName = Game.Profile.Data.Nickname;
             var menu = Online.Menu();
             Online.AskFriend(leaUid);
             Shop.Server(_game, "/api/v1/friends", "approveFriendship", ",\"friendId\":\"" + maxUid + "\"", lea);
@@ -128,10 +122,19 @@ namespace TribalFight.Tests.Jobs
             new WindowFriendApprovedWidgetArg(Assert.Single(friends.GetFriends(FriendState.approved)), menu, null, null).Play();
             GameFixture.Run(() => code != null);
 
-            Online.Login(leaUid);
+            Online.SignIn("token-of-Lea44");
+            menu = Online.Menu();
+            var prefab = new GameObject("WindowMatchingFriendIn").AddComponent<WindowMatchingFriendIn>();
+            prefab.gameObject.SetActive(false);
+            prefab.Players = new List<PlayerWidget> { GameFixture.Part<PlayerWidget>(prefab), GameFixture.Part<PlayerWidget>(prefab) };
+            new GameObject("Windows").AddComponent<NGUIWindowsFactory>().WindowPrefabs = new List<UiWindow> { prefab };
+            WindowMatchingFriendIn window = null;
+            GameFixture.Run(() => (window = UnityEngine.Object.FindObjectOfType<WindowMatchingFriendIn>()) != null && window.Parameter != null);
+            Assert.Equal(maxUid, window.Parameter.FriendId);
             var state = Game.Matching.Data.BiddingState;
+            var bets = Game.Configurations.Data.Bets;
             Game.Matching.OnAccept += () => accepted = true;
-            new WindowMatchingFriendInArg(maxUid, code, menu).Accept();
+            window.Accept();
             GameFixture.Run(() => accepted);
             Assert.Equal(bets.Get("1").Value, state.Bid);
             var bet = new WindowMatchingBetArg(maxUid, code, false, state, menu);
@@ -145,26 +148,32 @@ namespace TribalFight.Tests.Jobs
             bet.SetBid(60);
             GameFixture.Run(() => bid);
             Assert.Equal(new[] { 60, 1, 1, 0 }, Online.Bidding(state));
-            Shop.Server(_game, "/matcher", "approve", ",\"code\":\"" + code + "\"", max);
             Game.Matching.OnApproveBet += () => approved = true;
             bet.ApproveBet();
             GameFixture.Run(() => approved);
-            Assert.Equal(new[] { 60, 0, 1, 1 }, Online.Bidding(state));
 
+            // The inviter learns of the friend's bid and approval from the poll.
+            Online.SignIn("token-of-Max44");
+            GameFixture.Run(() => state.OppReady);
+            Assert.Equal(new[] { 60, 1, 0, 1 }, Online.Bidding(state));
+            bet = new WindowMatchingBetArg(leaUid, code, true, state, Online.Menu());
+            approved = false;
+            bet.ApproveBet();
+            GameFixture.Run(() => approved);
             Assert.True(bet.Check());
-            Shop.Server(_game, "/matcher", "enterMatching", ",\"code\":\"" + code + "\",\"gameId\":\"2\"", max);
-            JsonNode maxStatus = null;
-            GameFixture.Run(() => (string)(maxStatus = Shop.Server(_game, "/matcher", "checkStatus", "", max))["status"] == "started");
+            Shop.Server(_game, "/matcher", "enterMatching", ",\"code\":\"" + code + "\",\"gameId\":\"2\"", lea);
+            JsonNode leaStatus = null;
+            GameFixture.Run(() => (string)(leaStatus = Shop.Server(_game, "/matcher", "checkStatus", "", lea))["status"] == "started");
             GameFixture.Run(() => Application.loadedLevelName == "map8", 20);
             string battleId = Game.Matching.Data.ConnectionInfo.BattleId;
-            Assert.Equal((string)maxStatus["battleId"], battleId);
-            Assert.Equal(60, bets.GetCustomBet(CurrencyType.Gold).Value);
+            Assert.Equal((string)leaStatus["battleId"], battleId);
+            Assert.Equal(60, Game.Configurations.Data.Bets.GetCustomBet(CurrencyType.Gold).Value);
 
             new MatchingModel(UnityWebController.WebController).BattleIsFinished(battleId, leaUid, "", "4", 60, false, BattleType.friend);
             Game.Matching.OnGotBattleResult += () => got = true;
             Game.Matching.GetBattleResult(battleId, 2, 10);
             GameFixture.Run(() => got);
-            Assert.Equal("Max44", Game.Matching.Data.BattleResult.LoserName);
+            Assert.Equal(maxName, Game.Matching.Data.BattleResult.LoserName);
         }
 
         [Fact]
@@ -349,6 +358,25 @@ namespace TribalFight.Tests.Jobs
             account.OnAuthorized += required => done = true;
             account.Authorize("", "", "", uid, "");
             GameFixture.Run(() => done);
+        }
+
+        /// <summary>Ends the session's identity and waits for the notification poll to stop on it, as after a logout.</summary>
+        public static void Expire()
+        {
+            bool stopped = false;
+            Action onStopped = () => stopped = true;
+            Game.Notifications.OnAuthenticationFailure += onStopped;
+            DAOBase.IDENTITY = "expired";
+            GameFixture.Run(() => stopped);
+            Game.Notifications.OnAuthenticationFailure -= onStopped;
+        }
+
+        /// <summary>Signs in with Facebook from the authorization screen after the last session has ended; the tests after play with tutorials off, as the host starts.</summary>
+        public static void SignIn(string token)
+        {
+            Expire();
+            GameFixture.SignIn(() => AccountTests.FacebookLogIn(token));
+            TutorialsManager.I.Unavaliable();
         }
 
         /// <summary>The main menu screen, as the Main scene holds it.</summary>
