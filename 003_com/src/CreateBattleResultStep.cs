@@ -67,8 +67,9 @@ public class CreateBattleResultStep : GameStep
             _isWin = refereeData.WinnerId == Game.Profile.Data.Id;
 
             // A ladder step's character unlock applies on a win, or on a loss when the step does
-            // not require victory; either way the step must carry an award naming a character.
-            if((_isWin || (LadderProgressManager.I != null && LadderProgressManager.I.ProgressOfCurrentlyCharacter != null && LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep != null && !LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.NeededVictory)) && (LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Award != null && LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Award.OpenCharacter != CharacterType.None))
+            // not require victory; either way the step must carry an award naming a character. A
+            // character with no ladder step (local PvP) unlocks nothing.
+            if(LadderProgressManager.I != null && LadderProgressManager.I.ProgressOfCurrentlyCharacter != null && LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep != null && (_isWin || !LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.NeededVictory) && (LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Award != null && LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Award.OpenCharacter != CharacterType.None))
             {
                 AwardSettings award = LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Award;
                 Character ch = Team.I.GetCrewman(award.OpenCharacter);
@@ -91,10 +92,13 @@ public class CreateBattleResultStep : GameStep
 
     /// <summary>
     /// Grants experience and silver straight from the ladder step's award settings, truncating
-    /// fractional experience (for example 12.7 becomes 12).
+    /// fractional experience (for example 12.7 becomes 12). A character with no ladder step gets nothing.
     /// </summary>
     void CalculateAwards(bool isWin)
     {
+        if (LadderProgressManager.I.ProgressOfCurrentlyCharacter == null || LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep == null)
+            return;
+
         Character mainCharacter = Team.I.GetCrewman(LadderProgressManager.I.ProgressOfCurrentlyCharacter.Character);
         AwardSettings awardSettings = LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Award;
 

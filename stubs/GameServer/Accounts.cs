@@ -263,8 +263,9 @@ namespace GameServerStub
         }
 
         /// <summary>
-        /// Once the week has run out, its standings close: the first places of the brutal and best-gear lists get the awards
-        /// the settings give them (taken by awards/challenge and awards/unlock), and a new week starts with no win streaks.
+        /// Once the week has run out, its standings close: the first places of the brutal and best-gear lists with a streak or power
+        /// above zero get the awards the settings give them (taken by awards/challenge and awards/unlock), and a new week starts
+        /// with no win streaks.
         /// </summary>
         public void CloseWeek()
         {
@@ -273,12 +274,12 @@ namespace GameServerStub
                 return;
             }
             var brutal = Brutal();
-            for (int i = 0; i < brutal.Count && i < S.BrutalAwards.Count; i++)
+            for (int i = 0; i < brutal.Count && i < S.BrutalAwards.Count && brutal[i].Streak > 0; i++)
             {
                 brutal[i].BrutalAwards.AddRange(new[] { S.BrutalAwards[i] }.Except(brutal[i].BrutalAwards));
             }
             var gear = BestGear();
-            for (int i = 0; i < gear.Count && i < S.BestGearAwards.Count; i++)
+            for (int i = 0; i < gear.Count && i < S.BestGearAwards.Count && gear[i].Items.Count > 0; i++)
             {
                 gear[i].GearAwards.AddRange(S.BestGearAwards[i].Except(gear[i].GearAwards));
             }

@@ -51,8 +51,10 @@ namespace GameServerStub
             server.On("/api/v1/fights/revenge", "revenge", Revenge);
             server.On("/api/v1/awards/challenge", "challenge", c =>
             {
-                var fight = NewFight(c.Acc, J.Str(c.P, "character"), J.Str(c.P, "characterOpponent"), false, null, null);
+                var fight = NewFight(c.Acc, J.Str(c.P, "character"), Award(c.Acc.BrutalAwards, J.Str(c.P, "characterOpponent")), false, null, null);
                 fight.Brutal = true;
+                // The opponent fights as the award's character, whichever characters its account holds.
+                fight.OppType = fight.Requested;
                 c.Acc.BrutalAwards.Remove(fight.Requested);
                 return Init(fight);
             });
@@ -71,7 +73,7 @@ namespace GameServerStub
             });
             server.On("/api/v1/awards/unlock", "wear", c =>
             {
-                int id = J.Int(c.P, "item");
+                int id = Award(c.Acc.GearAwards, J.Int(c.P, "item"));
                 c.Acc.GearAwards.Remove(id);
                 if (!c.Acc.Unlocked.Contains(id))
                 {
@@ -304,6 +306,12 @@ namespace GameServerStub
             return fight;
         }
 
+        /// <summary>A rating-week award the account holds, else awards.notFound.</summary>
+        private static T Award<T>(List<T> held, T award)
+        {
+            return held.Contains(award) ? award : throw new ApiError("awards.notFound", "", "the account holds no award " + award);
+        }
+
         private static JsonNode Init(Fight f)
         {
             return new JsonObject
@@ -339,7 +347,10 @@ namespace GameServerStub
             return Init(fight);
         }
 
-        /// <summary>A win takes the bet (from the opponent account, if real), maybe a scroll fragment, and rating; the loser gets a revenge message.</summary>
+        /// <summary>
+        /// A win takes the bet (from the opponent account, if real), maybe a scroll fragment, and rating, and a won brutal challenge
+        /// its character; the loser gets a revenge message.
+        /// </summary>
         private JsonNode FightFinish(Call c)
         {
             var f = OpenFight(c);
@@ -363,6 +374,10 @@ namespace GameServerStub
             if (scroll)
             {
                 _w.AddFragment(acc);
+            }
+            if (win && f.Brutal && acc.Hero(f.Requested) == null)
+            {
+                acc.Heroes.Add(new Hero { Type = f.Requested, Rating = _s.StartRating });
             }
             int oppRating = Math.Max(0, f.OppRating - step);
             if (f.Target != null)

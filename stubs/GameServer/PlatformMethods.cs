@@ -137,11 +137,11 @@ namespace GameServerStub
             {
                 var result = c.P["result"] as JsonObject;
                 var battle = GetBattle(J.Str(c.P, "battleId") ?? J.Str(result, "battleId"));
-                string winner = J.Str(result, "winnerId");
+                string winner = J.Str(result, "winnerId"), loser = J.Str(result, "loserId");
                 battle.Result = new JsonObject
                 {
-                    ["winnerId"] = winner, ["winnerName"] = _w.ByUid(winner)?.Nickname ?? "", ["loserId"] = J.Str(result, "loserId"), ["draw"] = J.Bool(result, "draw"),
-                    ["loserName"] = battle.Players.Find(p => p.Uid != winner)?.Nickname ?? "",
+                    ["winnerId"] = winner, ["winnerName"] = _w.ByUid(winner)?.Nickname ?? "", ["loserId"] = loser, ["draw"] = J.Bool(result, "draw"),
+                    ["loserName"] = _w.ByUid(loser)?.Nickname ?? "",
                 };
                 battle.Players.ForEach(p => p.InBattle = false);
                 return new JsonObject();

@@ -102,7 +102,10 @@ namespace com.VelteRel.BattleServer
             Matching.Matching matching = null;
             if (!string.IsNullOrEmpty(matcherUri))
             {
+                // The web controller's logger sets up the client's logging (InitLog); the server keeps its own.
+                var log = Privanor.LogManager.Configuration;
                 UnityWebController.SetBaseUrl(matcherUri);
+                Privanor.LogManager.Configuration = log;
                 matching = new Matching.Matching(UnityWebController.WebController);
             }
 

@@ -3,6 +3,7 @@ using com.VelteRel;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.AsynchPvP;
 using com.VelteRel.Games.TribalFight.AsynchPvP.Data;
+using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.InBox;
 using com.VelteRel.Games.TribalFight.InBox.Data.Message;
 using com.VelteRel.Games.TribalFight.Money;
@@ -212,7 +213,16 @@ namespace TribalFight.Tests.Jobs
 
             Assert.True(AsynchPvPManager.I.Data.BrutalReward);
             Assert.Equal(GameMode.PvPAsynch, GameController.Mode);
+            Assert.Equal(CharacterType.Bear, AsynchPvPManager.I.Opponent.Character);
             Assert.Equal(CharacterSceneConfig.I.GetSceneFor(AsynchPvPManager.I.Opponent.Character), Application.loadedLevelName);
+
+            // The won challenge unlocks Bear on the server too; the award is taken once.
+            Play.Start();
+            Play.Finish(true);
+            Play.Login();
+            Assert.False(Team.I[CharacterType.Bear].IsLocked);
+            Assert.Equal("awards.notFound", (string)Shop.Post(_game.Url + "/api/v1/awards/challenge", "challenge",
+                "\"identity\":\"" + DAOBase.IDENTITY + "\",\"character\":\"TigerBlue\",\"characterOpponent\":\"Bear\"")["error"]["name"]);
         }
     }
 }

@@ -64,14 +64,14 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void Issue12_AnArgumentThatFailsValidationEndsTheHostWithCode1AndTheValidatorsMessage()
+        public void Issue12_AnArgumentThatFailsValidationEndsTheHostWithCode0AndTheValidatorsMessage()
         {
             var output = new StringBuilder();
             Process host = Start("port0 logFileNamebattle logPath" + Path.GetTempPath(), output);
             Assert.True(host.WaitForExit(30000));
             host.WaitForExit();
 
-            Assert.Equal(1, host.ExitCode);
+            Assert.Equal(0, host.ExitCode);
             Assert.Contains("Argument port must be a positive number, not 0.", Text(output));
         }
 

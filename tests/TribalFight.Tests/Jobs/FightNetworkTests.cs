@@ -14,6 +14,7 @@ using com.VelteRel.BattleServer.Model.Events;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Commands;
 using com.VelteRel.Games.TribalFight.Events;
+using com.VelteRel.Games.TribalFight.Ladder;
 using com.VelteRel.Net;
 using com.VelteRel.Net.Parse;
 using UnityEngine;
@@ -92,18 +93,20 @@ namespace TribalFight.Tests.Jobs
             }
         }
 
-        private static CommandOld Strike()
+        private static CommandOld Strike(CommandType type = CommandType.TouchSwipeLeft)
         {
-            return new CommandOld(CommandType.TouchSwipeLeft, new Dictionary<string, object> { { AttributesType.Distance.ToString(), 0f } });
+            return new CommandOld(type, new Dictionary<string, object> { { AttributesType.Distance.ToString(), 0f } });
         }
 
         /// <summary>
         /// The host's battle server as a child process, and two players: the rival connects first (its fighter stands
         /// left and its strike lands first), then the game's own pipeline, in the map that toBattle's window loads;
         /// toBattle calls start once the server's arguments are known, as the matcher would. Both get the two fighters
-        /// and the battle begins; then one strike of the rival's lowers the player's health on both sides.
+        /// and the battle begins; then one strike of the rival's lowers the player's health on both sides. The battle is
+        /// played to its end (the player wins while the rival steps back, loses when both strike), the server exits with
+        /// code 0 and the player's pipeline shows its result window; then gets the window's argument and the server's log.
         /// </summary>
-        private static void Battle(int port, Func<string> arguments, Action<Action> toBattle, Action<Rival, Process, StringBuilder> then)
+        private static void Battle(int port, Func<string> arguments, Action<Action> toBattle, bool win, Action<WindowBattleResultArg, string> then)
         {
             var output = new StringBuilder();
             string logPath = Path.Combine(Path.GetTempPath(), "battle-logs-" + Guid.NewGuid().ToString("N"));
@@ -138,7 +141,22 @@ namespace TribalFight.Tests.Jobs
                 GameFixture.Run(() => GameController.I.GetMyFighter.Parameter.Health < health, 30);
                 var hit = rival.Received<ActionsEvent>().SelectMany(e => e.Actions).Single(a => a.PlayerId == Game.Profile.Data.Id);
                 Assert.Equal(GameController.I.GetMyFighter.Parameter.Health, hit.GetAttribute<float>(AttributesType.Health));
-                then?.Invoke(rival, server, output);
+
+                // The server pairs the two queues one exchange at a time, as soon as both fighters are free; the first
+                // fighter's strike lands, else the second's unless the first stands still.
+                for (int i = 0; i < 30; i++)
+                {
+                    GameController.I.SendCommand(Game.Profile.Data.Id, Strike());
+                    rival.Send(new CommandEvent(Rival.Id, Strike(win ? CommandType.MoveBackward : CommandType.TouchSwipeLeft)));
+                }
+                GameFixture.Run(() => rival.Received<BattleFinishedEvent>().Any(), 60);
+                Assert.Equal(win ? Game.Profile.Data.Id : Rival.Id, rival.Received<BattleFinishedEvent>().Single().Winned);
+                Assert.True(server.WaitForExit(30000), BattleServerStartTests.Text(output));
+                Assert.Equal(0, server.ExitCode);
+                GameFixture.Run(() => UnityEngine.Object.FindObjectOfType<WindowBattleResult>(), 30);
+                var result = (WindowBattleResultArg)UnityEngine.Object.FindObjectOfType<WindowBattleResult>().Parameter;
+                Assert.Equal(win, result.IsWin);
+                then?.Invoke(result, File.ReadAllText(Directory.GetFiles(logPath).Single()));
             }
             finally
             {
@@ -155,11 +173,16 @@ namespace TribalFight.Tests.Jobs
         [Fact]
         public void J64_LocalPvPPlaysABattleOnTheLocalBattleServer()
         {
-            Battle(27000, () => "", start =>
+            // As in a session that has not opened the ladder: the fight's character has no ladder step, so no award.
+            LadderProgressManager.I.SetCurrentlyCharacter(CharacterType.None);
+            foreach (bool win in new[] { true, false })
             {
-                start();
-                new WindowLocalMatchingArg(Online.Menu()).EnterMatching();
-            }, null);
+                Battle(27000, () => "", start =>
+                {
+                    start();
+                    new WindowLocalMatchingArg(Online.Menu()).EnterMatching();
+                }, win, null);
+            }
         }
 
         [Fact]
@@ -182,22 +205,12 @@ namespace TribalFight.Tests.Jobs
                     Game.Matching.OnStarted += onStarted;
                     matching.EnterMatching();
                     GameFixture.Run(() => Application.loadedLevelName == "map8", 20);
-                }, (rival, server, output) =>
+                }, true, (result, log) =>
                 {
-                    // The server pairs the two queues one exchange at a time, as soon as both fighters are free.
-                    for (float health = GameController.I.GetMyFighter.Parameter.Health; health > 0; health -= 20)
-                    {
-                        GameController.I.SendCommand(Game.Profile.Data.Id, Strike());
-                        rival.Send(new CommandEvent(Rival.Id, Strike()));
-                    }
-                    GameFixture.Run(() => rival.Received<BattleFinishedEvent>().Any(), 60);
-                    Assert.Equal(Rival.Id, rival.Received<BattleFinishedEvent>().Single().Winned);
-                    Assert.True(server.WaitForExit(30000), BattleServerStartTests.Text(output));
-
-                    // The client's pipeline asks the web for the result the server reported, then shows it.
-                    GameFixture.Run(() => UnityEngine.Object.FindObjectOfType<WindowBattleResult>(), 30);
+                    // The client's pipeline asked the web for the result the server reported; the rival has no account.
                     Assert.Equal("ok", Game.Matching.Data.StatusSearchBattleResult);
-                    Assert.Equal(Game.Profile.Data.Nickname, Game.Matching.Data.BattleResult.LoserName);
+                    Assert.Equal((Game.Profile.Data.Nickname, ""), (result.WinnersName, result.LoserName));
+                    Assert.Contains("Step EndServerStep starting.", log);
                 });
             }
             finally

@@ -160,7 +160,7 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal((string)maxStatus["battleId"], battleId);
             Assert.Equal(60, bets.GetCustomBet(CurrencyType.Gold).Value);
 
-            new MatchingModel(UnityWebController.WebController).BattleIsFinished(battleId, leaUid, "", "4", 60, false, BattleType.friend);
+            new MatchingModel(UnityWebController.WebController).BattleIsFinished(battleId, leaUid, maxUid, "4", 60, false, BattleType.friend);
             Game.Matching.OnGotBattleResult += () => got = true;
             Game.Matching.GetBattleResult(battleId, 2, 10);
             GameFixture.Run(() => got);

@@ -156,15 +156,27 @@ namespace TribalFight.Tests.Jobs
         public void J17_AnAwardUnlocksTheItemHereAndOnTheServer()
         {
             GameFixture.NewPlayer("J17");
-            Item skin = ItemsManager.I.Items.Get(4);
+            Item skin = ItemsManager.I.Items.Get(4), glasses = ItemsManager.I.Items.Get(2);
             Assert.True(skin.IsLocked);
-
-            ItemsManager.I.Unlock(skin);
-            GameFixture.Run(() => !ItemsManager.I.IsBusy);
+            // The skin is a best-gear award: a week closing with it for every place gives it to each owner of an item.
+            Shop.Popup(glasses).OnBuyGold();
+            GameFixture.Run(() => glasses.IsAvailable && !ItemsManager.I.IsBusy);
+            var (week, awards) = (_game.Settings.RatingWeekSeconds, _game.Settings.BestGearAwards);
+            (_game.Settings.RatingWeekSeconds, _game.Settings.BestGearAwards) = (1, Enumerable.Repeat(new[] { 4 }, 10000).ToList());
+            try
+            {
+                System.Threading.Thread.Sleep(1100);
+                ItemsManager.I.Unlock(skin);
+                GameFixture.Run(() => !ItemsManager.I.IsBusy);
+            }
+            finally
+            {
+                (_game.Settings.RatingWeekSeconds, _game.Settings.BestGearAwards) = (week, awards);
+            }
 
             Assert.False(skin.IsLocked);
             Assert.False(skin.IsAvailable);
-            Assert.Equal(new[] { 4 }, Shop.Server(_game)["unlock_items"].AsArray().Select(x => (int)x));
+            Assert.Equal(new[] { 2, 4 }, Shop.Server(_game)["unlock_items"].AsArray().Select(x => (int)x));
         }
 
         [Fact]

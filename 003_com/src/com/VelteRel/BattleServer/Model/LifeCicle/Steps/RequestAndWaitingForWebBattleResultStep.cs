@@ -35,8 +35,9 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
 
             _refereeData.BattleResult = Game.Matching.Data.BattleResult;
 
-            // The winner is matched by nickname rather than id.
+            // The winner is matched by nickname rather than id; the result window reads it as WinnersStatus.
             var isPlayerWin = _refereeData.BattleResult.WinnerName == Game.Profile.Data.Nickname;
+            _refereeData.BattleResult.WinnersStatus = isPlayerWin;
             
             // OnFinished is passed to both animations, so it runs once for each completed
             // animation.
