@@ -41,9 +41,12 @@ namespace UnityEngine
             Write();
         }
 
+        // Written whole beside the file and then moved over it, so that a process killed while writing leaves the last file.
         private static void Write()
         {
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+            string part = FilePath + "." + System.Environment.ProcessId;
+            File.WriteAllText(part, JsonSerializer.Serialize(Values));
+            File.Move(part, FilePath, true);
         }
 
         public static int GetInt(string key, int defaultValue = 0)
