@@ -153,7 +153,7 @@ namespace GameServerStub
             }
         }
 
-        /// <summary>getEvents: events with num above ack, or, when there are none, an empty list after the timeout.</summary>
+        /// <summary>getEvents: events with num above ack (an ack of -1 numbers the pending ones from 1), or, when there are none, an empty list after the timeout.</summary>
         private async Task<JsonObject> Poll(JsonObject parameters)
         {
             int ack = J.Int(parameters, "ack");
@@ -167,6 +167,14 @@ namespace GameServerStub
                     if (acc == null)
                     {
                         return Envelope(false, "getEvents", World.AuthFailure(), new JsonObject());
+                    }
+                    if (ack < 0)
+                    {
+                        // The game counts the events it has had since it last cleared its queue: -1 starts the count afresh.
+                        for (int i = 0; i < acc.Events.Count; i++)
+                            acc.Events[i]["num"] = i + 1;
+                        acc.EventNum = acc.Events.Count;
+                        ack = 0;
                     }
                     acc.Events.RemoveAll(e => (int)e["num"] <= ack);
                     if (acc.Events.Count > 0 || DateTime.UtcNow >= deadline || _stop.IsCancellationRequested)

@@ -36,7 +36,7 @@ namespace TribalFight.Tests.Jobs
         }
 
         /// <summary>The authorization screen as its scene holds it, after its Start.</summary>
-        private static AuthorizationScreen Screen()
+        internal static AuthorizationScreen Screen()
         {
             var screen = new GameObject("AuthorizationScreen").AddComponent<AuthorizationScreen>();
             screen.HourglassWaitingWidget = GameFixture.Part<HourglassWaitingWidget>(screen);

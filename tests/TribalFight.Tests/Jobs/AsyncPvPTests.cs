@@ -216,8 +216,10 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal(CharacterType.Bear, AsynchPvPManager.I.Opponent.Character);
             Assert.Equal(CharacterSceneConfig.I.GetSceneFor(AsynchPvPManager.I.Opponent.Character), Application.loadedLevelName);
 
-            // The won challenge unlocks Bear on the server too; the award is taken once.
-            Play.Start();
+            // The challenge's fight makes the Bear opponent. The won challenge unlocks Bear on the server too; the award is taken once.
+            Play.Await(h => AsynchPvPManager.I.OnStarted += h, h => AsynchPvPManager.I.OnStarted -= h, () => FightScene.Load(() => { }));
+            FightScene.Run(() => FightTests.Me != null, 10);
+            Assert.Equal(CharacterType.Bear, FightTests.Bot.Data.CharacterType);
             Play.Finish(true);
             Play.Login();
             Assert.False(Team.I[CharacterType.Bear].IsLocked);

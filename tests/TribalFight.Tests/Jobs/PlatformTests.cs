@@ -76,6 +76,19 @@ namespace TribalFight.Tests.Jobs
             Assert.Equal(0, Game.Notifications.Data.Count);
             Online.Expire();
             Assert.Equal(0, Game.Notifications.Data.Num);
+
+            // Signed in again with that event acknowledged, she gets the next one once.
+            GameFixture.SignIn(() =>
+            {
+                Application.LoadLevel("Authorization");
+                AccountTests.Screen().Authorize();
+            });
+            Shop.Server(_game, "/api/v1/friends", "cancelFriendship", ",\"friendId\":\"" + Online.Uid + "\"", quinn);
+            GameFixture.Run(() => Game.Notifications.Data.Num == 1);
+            DateTime polled = DateTime.UtcNow.AddSeconds(1.5);
+            GameFixture.Run(() => DateTime.UtcNow > polled);
+            Assert.Equal(1, Game.Notifications.Data.Num);
+            Assert.Equal(0, Game.Notifications.Data.Count);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using com.VelteRel;
+using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Tutorials;
 using System.Linq;
 using UnityEngine;
@@ -53,6 +55,11 @@ namespace TribalFight.Tests.Jobs
             Assert.True(tutorial.IsDone);
             Assert.Equal(1, PlayerPrefs.GetInt("2TutorialIsDone"));
             Assert.Equal(new[] { "2" }, Shop.Server(_game)["tutorials"].AsArray().Select(t => (string)t));
+
+            // The tutorial fight makes both fighters: the player's and the teacher, Wolf.
+            FightScene.Load(GameMode.Tutorial, "TutorialMap");
+            FightScene.Run(() => FightTests.Me != null, 10);
+            Assert.Equal(CharacterType.Wolf, FightTests.Bot.Data.CharacterType);
         }
     }
 }

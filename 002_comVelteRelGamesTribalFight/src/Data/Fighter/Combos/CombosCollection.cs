@@ -5,7 +5,9 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Combos
 {
     /// <summary>
     /// The combos each character can fight with. They are the table TutorialsManager builds, handed
-    /// out as fresh copies.
+    /// out as fresh copies. Every fighter there gets the same twelve combos at the same positions,
+    /// and the others repeat TigerBlue's pattern, so a character with no combos of its own gets
+    /// copies of TigerBlue's.
     /// </summary>
     public class CombosCollection
     {
@@ -29,11 +31,12 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Combos
 
         /// <summary>
         /// All the character's combos, or only those at the given positions (positions past the
-        /// end are skipped). A character with no combos gets an empty array.
+        /// end are skipped).
         /// </summary>
         public Combo[] GetCombos(CharacterType characterType, params int[] indexes)
         {
-            Combo[] combos = TutorialsManager.I.GetCombos(characterType) ?? new Combo[0];
+            Combo[] combos = TutorialsManager.I.GetCombos(characterType)
+                               ?? TutorialsManager.I.GetCombos(CharacterType.TigerBlue);
             if (indexes == null || indexes.Length == 0)
             {
                 return combos;
