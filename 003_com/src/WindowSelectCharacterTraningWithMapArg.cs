@@ -3,6 +3,7 @@ using UnityEngine;
 using com.VelteRel;
 using com.VelteRel.Games.TribalFight.Tutorials;
 using com.VelteRel.Games.TribalFight;
+using com.VelteRel.Games.TribalFight.Ladder;
 
 /// <summary>
 /// Training argument that loads the given map scene; it copies the global fighter without calling
@@ -39,6 +40,7 @@ public class WindowSelectCharacterTraningWithMapArg : IWindowSelectCharacterArg
         {
             CharacterType = characterType;
             CharactersFactory.SelectedType = CharacterType;
+            LadderProgressManager.I.SetCurrentlyCharacter(CharacterType);
 
             if (_onSelected != null)
                 _onSelected();

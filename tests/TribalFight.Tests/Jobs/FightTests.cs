@@ -20,7 +20,7 @@ namespace TribalFight.Tests.Jobs
         }
 
         /// <summary>
-        /// A fresh player past the fight tutorial on the ladder of the selected character, in the opponent's map (or the one
+        /// A fresh player past the fight tutorial, with TigerBlue selected and on its ladder, in the opponent's map (or the one
         /// the given ToBattle loads); for a ladder fight the battle is started first, as LadderScreen does.
         /// </summary>
         internal static GameController NewFight(GameMode mode, Action toBattle = null)
@@ -28,6 +28,7 @@ namespace TribalFight.Tests.Jobs
             GameFixture.NewPlayer("Fighter");
             GameFixture.Wait(1);
             TutorialsManager.I.GeTutorialById("1").Done();
+            CharactersFactory.SelectedType = CharacterType.TigerBlue;
             LadderProgressManager.I.SetCurrentlyCharacter(CharactersFactory.SelectedType);
             if (mode == GameMode.Ladder)
             {

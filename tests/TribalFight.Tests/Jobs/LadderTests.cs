@@ -132,11 +132,16 @@ namespace TribalFight.Tests.Jobs
         [Fact]
         public void J28_J62_ATrainingFightOnTheChosenMapEndsInItsResultWindowWithTheLocalAward()
         {
-            // No ladder battle is started: ToBattle sets the mode itself.
-            FightTests.NewFight(GameMode.Training, () => new WindowSelectCharacterTraningWithMapArg("map7", Play.Inactive<MainScreen>(), null).ToBattle());
+            // No ladder battle is started: ToBattle sets the mode itself. The trained fighter is not the ladder's one.
+            FightTests.NewFight(GameMode.Training, () =>
+            {
+                var arg = new WindowSelectCharacterTraningWithMapArg("map7", Play.Inactive<MainScreen>(), null);
+                arg.Select(CharacterType.Monkey);
+                arg.ToBattle();
+            });
             Assert.Equal("map7", Application.loadedLevelName);
             Assert.Equal(GameMode.Ladder, GameController.Mode);
-            var fighter = Team.I.GetCrewman(CharactersFactory.SelectedType);
+            var fighter = Team.I.GetCrewman(CharacterType.Monkey);
             float exp = fighter.Experience.Value;
             int silver = MoneyManager.I.Get(CurrencyType.Silver);
 
