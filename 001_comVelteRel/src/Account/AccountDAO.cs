@@ -454,7 +454,7 @@ namespace com.VelteRel.Account
                         Weapons = weapons
                     }
                 };
-                // The callback is stored but the handler never calls it.
+                // The handler passes null on success and the error message on failure.
                 _callbackWithString = callback;
 
                 SendRequest(_request, OnPvERewardCompletedHandler);
@@ -472,12 +472,21 @@ namespace com.VelteRel.Account
                 Read(result);
 
                 _request = null;
+
+                if (_callbackWithString != null)
+                {
+                    _callbackWithString(null);
+                }
             }
             else
             {
                 RequestBase request = _request;
                 _request = null;
                 DebugManager.Log("OnBuyShopItemCompletedHandler failed: " + request.ToString());
+                if (_callbackWithString != null)
+                {
+                    _callbackWithString(request.Response.Error.Message);
+                }
             }
         }
 
