@@ -11,7 +11,7 @@ namespace com.VelteRel.Arena
 {
 	/// <summary>
 	/// All arena calls share the single _request field, and each handler reads its response from
-	/// there. Only the latest request's response is examined.
+	/// there. Each handler is given its own request in that field before it runs.
 	/// </summary>
 	public class ArenaDao : DAOBase
     {
@@ -44,7 +44,8 @@ namespace com.VelteRel.Arena
 						Identity = IDENTITY	
 					}
 				};
-				SendRequest(_request, OnCompletedGetParameters);
+				RequestBase sent = _request;
+				SendRequest(sent, () => { _request = sent; OnCompletedGetParameters(); });
 				
 			}
 		}
@@ -97,7 +98,8 @@ namespace com.VelteRel.Arena
 				// Replaces any earlier creation callback, which then never fires.
 				_callbackArenaCreate = callbackArenaCreate;
 				DebugManager.Log ("CreateNewArena = " + _request);
-				SendRequest(_request, OnCreateNewArenaCompletedHandler);
+				RequestBase sent = _request;
+				SendRequest(sent, () => { _request = sent; OnCreateNewArenaCompletedHandler(); });
 			}
 		}
 		/// <summary>
@@ -149,7 +151,8 @@ namespace com.VelteRel.Arena
 				// Replaces any earlier list callback.
 				_callbackArenaList = callbackList;
 			}
-			SendRequest(_request, OnCompletedArenaList);
+			RequestBase sent = _request;
+			SendRequest(sent, () => { _request = sent; OnCompletedArenaList(); });
 		}
 		/// <summary>
 		/// обработка ответа сервера на запрос почтить листинг
@@ -196,7 +199,8 @@ namespace com.VelteRel.Arena
 						arenaId = ArenaId
 					}
 				};
-				SendRequest(_request, OnCompletedHandler);
+				RequestBase sent = _request;
+				SendRequest(sent, () => { _request = sent; OnCompletedHandler(); });
 			}
 		}
 		/// <summary>
@@ -216,7 +220,8 @@ namespace com.VelteRel.Arena
 						arenaId = ArenaId
 					}
 				};
-				SendRequest(_request, OnCompletedHandler);
+				RequestBase sent = _request;
+				SendRequest(sent, () => { _request = sent; OnCompletedHandler(); });
 			}
 		}
 		/// <summary>
@@ -236,7 +241,8 @@ namespace com.VelteRel.Arena
 						arenaId = ArenaId
 					}
 				};
-				SendRequest(_request, OnCompletedHandler);
+				RequestBase sent = _request;
+				SendRequest(sent, () => { _request = sent; OnCompletedHandler(); });
 			}
 		}
 		/// <summary>
@@ -259,7 +265,8 @@ namespace com.VelteRel.Arena
 					}
 				};
 			}
-			SendRequest(_request, OnCompletedHandler);
+			RequestBase sent = _request;
+			SendRequest(sent, () => { _request = sent; OnCompletedHandler(); });
 		}
 		/// <summary>
 		/// Ответ сервера на запросы закрытия ,выбора,выхода
