@@ -26,6 +26,7 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle
     public class GameLifecycle
     {
         private readonly IGameStep[] steps;
+        private readonly bool[] _subscribed;
         private IGameStep _step;
         private readonly SendEvent _sendEvent;
         private bool _isStoped;
@@ -39,6 +40,7 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle
                 throw new Exception("Game life cycle steps is null");
             
             this.steps = steps;
+            _subscribed = new bool[steps.Length];
             _sendEvent = sendEvent;
         }
 
@@ -80,8 +82,11 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle
             _step = steps[index];
             if(index > 0)
                 _step.PreviousStep = steps[index-1];
-            // This handler is added every time the step is started and is never removed, so
-            // restarting the lifecycle runs it again for the same step instance.
+            // This handler is added only the first time the step is started and is kept, so
+            // restarting the lifecycle reuses it for the same step instance.
+            var subscribe = !_subscribed[index];
+            _subscribed[index] = true;
+            if (subscribe)
             _step.Finished += (sender, e) =>
             {
                 if (_step.IsError)
