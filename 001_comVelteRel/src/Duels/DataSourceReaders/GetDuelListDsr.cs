@@ -19,16 +19,18 @@ namespace com.VelteRel.Duels.DataSourceReaders
 			var list = data as DuelList;
 			var sl = source as GetDuelListResult;
 
-			// Reads sl before the null check further down, so a null source throws here.
-			Debug.DebugManager.Log ("sl.HasDuelRequest.Length="+ sl.HasDuelRequest.Length);
-			if(sl.HasDuelRequest.Length > 0) {
-				list.AddHasDuelRequest(new Duel(sl.HasDuelRequest[0].Id, sl.HasDuelRequest[0].Nickname, sl.HasDuelRequest[0].BetId, sl.HasDuelRequest[0].ScheduledAt, sl.HasDuelRequest[0].ValidTill));
-			}else {
-				// With no request, a duel with all fields null stands for "no request".
-				list.AddHasDuelRequest(new Duel(null, null, null, null, null));
+			// Reads sl only when the source and the data have the expected types.
+			if (list != null && sl != null) {
+				Debug.DebugManager.Log ("sl.HasDuelRequest.Length="+ (sl.HasDuelRequest != null ? sl.HasDuelRequest.Length : 0));
+				if(sl.HasDuelRequest != null && sl.HasDuelRequest.Length > 0) {
+					list.AddHasDuelRequest(new Duel(sl.HasDuelRequest[0].Id, sl.HasDuelRequest[0].Nickname, sl.HasDuelRequest[0].BetId, sl.HasDuelRequest[0].ScheduledAt, sl.HasDuelRequest[0].ValidTill));
+				}else {
+					// With no request, a duel with all fields null stands for "no request".
+					list.AddHasDuelRequest(new Duel(null, null, null, null, null));
+				}
 			}
 
-			Debug.DebugManager.Log("sl = "+ sl + " list = "+ list + " sl.Duels = "+sl.Duels);
+			Debug.DebugManager.Log("sl = "+ sl + " list = "+ list + " sl.Duels = "+(sl != null ? sl.Duels : null));
 			if (list != null && sl != null)
 			{
 				if (sl.Duels != null) 
