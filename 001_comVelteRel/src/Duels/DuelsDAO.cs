@@ -74,6 +74,7 @@ namespace com.VelteRel.Duels
 		{
 			if (_request != null)
 			{
+				var request = _request;
 				// A failed or mismatched response is dropped without a callback, so callers hear
 				// nothing on error.
 				if (_request.Response != null && _request.Response.Ok && _request.Response is SendDuelResponse)
@@ -89,7 +90,7 @@ namespace com.VelteRel.Duels
 				}
 
 				// Cleared again for the failure path, and for a reader that never calls back.
-				_request = null;
+				if (_request == request) _request = null;
 			}
 		}
 
@@ -111,6 +112,7 @@ namespace com.VelteRel.Duels
 		{
 			if (_request != null)
 			{
+				var request = _request;
 				if (_request.Response != null && _request.Response.Ok && _request.Response is GetDuelListResponse)
 				{
 					var sourceResult = ((GetDuelListResponse) _request.Response).Result;
@@ -121,7 +123,7 @@ namespace com.VelteRel.Duels
 					if (_callback != null) _callback();
 				}
 
-				_request = null;
+				if (_request == request) _request = null;
 			}
 		}
 
@@ -142,6 +144,7 @@ namespace com.VelteRel.Duels
 		{
 			if (_request != null)
 			{
+				var request = _request;
 				if (_request.Response != null && _request.Response.Ok &&
 				    _request.Response is GetAcceptedDuelListResponse)
 				{
@@ -151,7 +154,7 @@ namespace com.VelteRel.Duels
 					if (_callback != null) _callback();
 				}
 
-				_request = null;
+				if (_request == request) _request = null;
 			}
 		}
 		
@@ -172,6 +175,7 @@ namespace com.VelteRel.Duels
 		{
 			if (_request != null)
 			{
+				var request = _request;
 				if (_request.Response != null && _request.Response.Ok && _request.Response is ApproveDuelResponse)
 				{
 					var sourceResult = ((ApproveDuelResponse) _request.Response).Result;
@@ -180,7 +184,7 @@ namespace com.VelteRel.Duels
 					if (_callback != null) _callback();
 				}
 
-				_request = null;
+				if (_request == request) _request = null;
 			}
 		}
 
@@ -232,6 +236,7 @@ namespace com.VelteRel.Duels
 		{
 			if (_request != null)
 			{
+				var request = _request;
 				if (_request.Response != null && _request.Response.Ok && _request.Response is ReadyForDuelResponse)
 				{
 					var sourceResult = ((ReadyForDuelResponse) _request.Response).Result;
@@ -242,7 +247,7 @@ namespace com.VelteRel.Duels
 					});
 				}
 
-				_request = null;
+				if (_request == request) _request = null;
 			}
 		}
 		
@@ -263,6 +268,7 @@ namespace com.VelteRel.Duels
 		{
 			if (_request != null)
 			{
+				var request = _request;
 				if (_request.Response != null && _request.Response.Ok && _request.Response is CancelDuelResponse)
 				{
 					var sourceResult = ((CancelDuelResponse) _request.Response).Result;
@@ -273,7 +279,7 @@ namespace com.VelteRel.Duels
 					});
 				}
 
-				_request = null;
+				if (_request == request) _request = null;
 			}
 		}
 		
