@@ -145,7 +145,7 @@ namespace com.VelteRel.IAP
                         }
                     }
 
-                } while (_transactionsDatabase.Count != 0);
+                } while (_transactionsDatabase.Count != 0 && t != _transactionsDatabase[0]);
             }            
         }
 
@@ -355,6 +355,14 @@ namespace com.VelteRel.IAP
                     {
                         IsValidated = false;
                         _transactionsDatabase.Remove(transaction.ID);
+                        if (callback != null)
+                        {
+                            callback(false, error, transaction);
+                        }
+                    }
+                    else
+                    {
+                        IsValidated = false;
                         if (callback != null)
                         {
                             callback(false, error, transaction);
