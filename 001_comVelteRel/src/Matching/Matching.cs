@@ -107,6 +107,10 @@ namespace com.VelteRel.Matching {
         /// instead of restarting it.
         /// </summary>
         private bool          _isStartingStatus;
+        /// <summary>
+        /// Set by LeaveMatching so status replies that arrive after leaving are ignored.
+        /// </summary>
+        private bool          _isLeft;
         
         public Matching(IWebController webController) : base(new MatchingDao(webController)) {
         }
@@ -134,6 +138,7 @@ namespace com.VelteRel.Matching {
         /// OnCompleteEnterMatching sees fresh values.
         /// </summary>
         public void EnterMatching(string gameId, Bet bet, string code = null) {
+            _isLeft = false;
             _isEnterMatchingGoOn = true;
             _isStartingStatus = false;
             _countOfRepeat = COUNT_OF_ATTEMPS;
@@ -146,6 +151,7 @@ namespace com.VelteRel.Matching {
         /// Data.Code and does not start status polling.
         /// </summary>
         public void InviteFriend(string friendId, string gameId, Bet bet, int timeoutToTry, int countOfRepeat) {
+            _isLeft = false;
             _isEnterMatchingGoOn = true;
             _isStartingStatus = false;
             _countOfRepeat = countOfRepeat;
@@ -239,6 +245,8 @@ namespace com.VelteRel.Matching {
         /// query.
         /// </summary>
         public void LeaveMatching() {
+            _isLeft = true;
+            _countOfRepeat = 0;
             if (_time != null) {
                 _time.Stop();
                 _time.Value = 0;
@@ -307,6 +315,9 @@ namespace com.VelteRel.Matching {
         /// </summary>
         private void OnCompleteEnterMatching() {
             DebugManager.Log("checkStatus: " + DateTime.Now + " : Data.Status=" + Data.Status + " : _countOfRepeat=" + _countOfRepeat + " : _isStartingStatus=" + _isStartingStatus);
+            if (_isLeft) {
+                return;
+            }
             switch (Data.Status) {
                 case MatchingStatus.matching:
                     _isStartingStatus = false;

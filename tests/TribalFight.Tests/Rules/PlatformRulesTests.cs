@@ -131,6 +131,15 @@ namespace TribalFight.Tests.Rules
             matching.UpdateValueExtrapolator(3);
 
             Assert.DoesNotContain(web.Sent, r => r.Method == "checkStatus");
+
+            // Leaving before the enter reply comes: that late reply starts no polls either.
+            cancelled = false;
+            matching.EnterMatching("2", Online.Bets().Get("1"), Guid.NewGuid().ToString("N"));
+            matching.LeaveMatching();
+            GameFixture.Run(() => cancelled && web.Answered);
+            matching.UpdateValueExtrapolator(3);
+
+            Assert.DoesNotContain(web.Sent, r => r.Method == "checkStatus");
         }
 
         [Fact]
