@@ -28,7 +28,7 @@ namespace com.VelteRel.Notification.Data
 
         public void Add(NotificationEvent @event)
         {
-            _events.Add(@event);
+            if (@event != null) _events.Add(@event);
             Num++;
         }
 

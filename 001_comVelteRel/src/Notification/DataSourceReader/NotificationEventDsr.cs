@@ -98,8 +98,7 @@ namespace com.VelteRel.Notification.DataSourceReader {
                             nEvent = new ArenaClosedNotificationEvent(webNotificationEvent.ArenaId);
                             break;
                     }
-                    // Types with no case above add a null entry, so the queue keeps one entry per
-                    // incoming event.
+                    // Types with no case above pass null, which the queue counts but does not keep.
                     eventQueue.Add(nEvent);
                 }
             }
