@@ -84,6 +84,18 @@ namespace com.VelteRel.Notification
                     _callback(completeOperation, request.Response.Error != null ? request.Response.Error.Name : "none");
                 }
             }
+            else if (_request != null)
+            {
+                Data.Clear();
+                _request = null;
+
+                DebugManager.Log("OnCompletedNotificationRequestHandler error = no response");
+
+                if (_callback != null)
+                {
+                    _callback(false, "none");
+                }
+            }
         }
 
     }
