@@ -13,7 +13,7 @@ namespace com.VelteRel.Sessions
 		private RequestBase _request = null;
 		private Action<bool> _callback;
 
-		public SessionsDAO (IWebController webController) : base(new Account.Data.AccountData(), webController, new CheckVersionDsr())
+		public SessionsDAO (IWebController webController) : base(new SessionsData(), webController, new CheckVersionDsr())
 		{
 		}
 
