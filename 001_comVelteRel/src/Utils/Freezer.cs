@@ -101,7 +101,7 @@ namespace com.VelteRel.Utils
 		public static void UpdateFreezeTime(float dlTime)
 		{
 			// Every freezer advances by the same delta, so callers must call this every frame.
-			foreach(var val in _freezers)
+			foreach(var val in new List<KeyValuePair<string, Freezer>>(_freezers))
 			{
 				val.Value.UpdateFreezeTime(dlTime);
 			}
