@@ -122,7 +122,7 @@ namespace com.VelteRel.Games.TribalFight.AI
 		public com.VelteRel.Games.TribalFight.Commands.CommandOld GetCommand ()
 		{
 			strike_num++;
-			_currCombo = _combos [combo_num];
+			_currCombo = CurrCombo;
 			com.VelteRel.Games.TribalFight.Commands.CommandOld cmd = null;
 			// The combo branch sends the combo id and the current strike index.
 			if (ThrowTheDice (ComboProbability ()))
