@@ -125,7 +125,7 @@ namespace com.VelteRel.Games.TribalFight.AI
 		{
 			// Advances one strike but never past the last strike of the sequence.
 			strike_num = (strike_num < CurrCombo.Sequence.Length - 1) ? strike_num + 1 : CurrCombo.Sequence.Length - 1;
-			_currCombo = _combos[combo_num];
+			_currCombo = CurrCombo;
 
 			CommandOld command = null;
 
