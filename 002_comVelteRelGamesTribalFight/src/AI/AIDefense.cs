@@ -45,8 +45,8 @@ namespace com.VelteRel.Games.TribalFight.AI
 			// The probabilities become whole percentages, and one draw is split into consecutive
 			// bands: [0, spell], (spell, spell+rage], (spell+rage, total]. Random.Next excludes
 			// its upper bound.
-			int spell = (int)(this.SpellProbability() * 100);
-			int rage = (int)(this.RageProbability() * 100);
+			int spell = Math.Max(0, (int)(this.SpellProbability() * 100));
+			int rage = Math.Max(0, (int)(this.RageProbability() * 100));
 			int defense = (int)(this.DefenseProbability() * 100);
 
 			Random random = new Random();
@@ -56,7 +56,7 @@ namespace com.VelteRel.Games.TribalFight.AI
 			// even when the tap roll fails.
 			if (_rand >= 0 && _rand <= spell && fbtn == 0)
 			{
-				result = new CommandOld(CommandType.Spell);
+				result = new CommandOld(CommandType.None);
 				fbtn = 1;
 				_timeWaitSpell.Start();
 
