@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 namespace com.VelteRel.Games.TribalFight.Actions
@@ -81,7 +82,7 @@ namespace com.VelteRel.Games.TribalFight.Actions
                 // Enum.Parse throws on a name not in ActionType, and a missing attribute throws a
                 // null reference, so one bad element stops the load partway.
                 ActionType action = (ActionType)Enum.Parse(typeof(ActionType), durationNodeList[i].Attributes["action"].Value);
-                ActionDuration duration = new ActionDuration(action, (float)Convert.ToDouble(durationNodeList[i].Attributes["time"].Value));
+                ActionDuration duration = new ActionDuration(action, (float)Convert.ToDouble(durationNodeList[i].Attributes["time"].Value, CultureInfo.InvariantCulture));
 
                 _durations.Add(duration);
 
@@ -92,7 +93,7 @@ namespace com.VelteRel.Games.TribalFight.Actions
                 for (int j = 0; j < characterList.Count; j++)
                 {
                     CharacterType character = (CharacterType)Enum.Parse(typeof(CharacterType), characterList[j].Attributes["value"].Value);
-                    duration.Add(character, float.Parse(characterList[j].Attributes["time"].Value));
+                    duration.Add(character, float.Parse(characterList[j].Attributes["time"].Value, CultureInfo.InvariantCulture));
                 }
             }
         }
