@@ -117,11 +117,11 @@ namespace com.VelteRel.Games.TribalFight.Avatars
 			XmlNodeList bonusList = bonusesNode.ChildNodes;
 			for (int i = 0; i < bonusList.Count; i++)
 			{
-				// float.Parse uses the current culture, so a value such as "1.5" can fail or be
-				// read differently under a culture that uses a comma separator.
+				// float.Parse uses the invariant culture, so a value such as "1.5" is read the
+				// same under every device culture.
 				bonuses.Add(
 					(BonusType)Enum.Parse(typeof(BonusType), bonusList[i].Attributes["type"].Value),
-					float.Parse(bonusList[i].Attributes["value"].Value));
+					float.Parse(bonusList[i].Attributes["value"].Value, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 
