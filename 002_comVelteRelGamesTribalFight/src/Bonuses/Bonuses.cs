@@ -85,7 +85,7 @@ namespace com.VelteRel.Games.TribalFight.Bonuses
 
 		public IEnumerator GetEnumerator()
 		{
-			return this;
+			return _bonuses.GetEnumerator();
 		}
 
 		/// <summary>
