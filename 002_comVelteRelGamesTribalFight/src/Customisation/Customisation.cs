@@ -156,13 +156,13 @@ namespace com.VelteRel.Games.TribalFight.Customisation
                 if (Character != null)
                 {
                     // Offline path. The one-shot handler unsubscribes itself on the first OnLevel.
+                    _levelHandled = false;
                     Character.OnLevel += OnLevelHandelr;
                     Character.AddExperience(dlExperience);   
                 }
 
-                // Fires regardless of OnLevel, so a level-up raised during AddExperience can make
-                // OnBoughtLevel fire twice.
-                if (_onBoughtLevel != null) _onBoughtLevel();
+                // Fires only if OnLevelHandelr did not already raise OnBoughtLevel.
+                if (!_levelHandled && _onBoughtLevel != null) _onBoughtLevel();
             }
         }
 
@@ -252,9 +252,12 @@ namespace com.VelteRel.Games.TribalFight.Customisation
             if (_onBoughtAura != null) _onBoughtAura();
         }
 
+        private bool _levelHandled;
+
         private void OnLevelHandelr()
         {
             Character.OnLevel -= OnLevelHandelr;
+            _levelHandled = true;
             if (_onBoughtLevel != null) _onBoughtLevel();
         }
     }
