@@ -110,8 +110,8 @@ namespace com.VelteRel.Games.TribalFight.Data.Aura
             XmlNodeList childNodes = bonusesNode.ChildNodes;
             for (var i = 0; i < childNodes.Count; i++)
             {
-                // float.Parse uses the current culture's number format.
-                bonuses.Add((BonusType)System.Enum.Parse(typeof(BonusType), childNodes[i].Attributes["type"].Value), float.Parse(childNodes[i].Attributes["value"].Value));
+                // float.Parse uses the invariant culture's number format.
+                bonuses.Add((BonusType)System.Enum.Parse(typeof(BonusType), childNodes[i].Attributes["type"].Value), float.Parse(childNodes[i].Attributes["value"].Value, System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 
