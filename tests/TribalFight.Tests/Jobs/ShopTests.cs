@@ -132,7 +132,14 @@ namespace TribalFight.Tests.Jobs
         public void J16_TryingAnItemOnAddsItsBonusToTheCharacterWithoutBuyingIt()
         {
             GameFixture.NewPlayer("J16");
+            // Glasses are worn: an item of another type leaves the tried glove's bonus counted.
+            Item glasses = ItemsManager.I.Items.Get(2);
+            ItemsManager.I.BuyItem(glasses, CurrencyType.Gold);
+            GameFixture.Run(() => glasses.IsAvailable && !ItemsManager.I.IsBusy);
+            ItemsManager.I.EquipItem(glasses);
+            GameFixture.Run(() => !ItemsManager.I.IsBusy);
             Character tiger = Team.I.GetCrewman(CharacterType.TigerBlue);
+            tiger.Equip(ItemsManager.I.Items.Get(true));
             Item glove = ItemsManager.I.Items.Get(3);
             var widget = new CharacterWidgetArg(tiger);
             widget.Subscribe();
@@ -149,7 +156,7 @@ namespace TribalFight.Tests.Jobs
                 widget.Unsubscribe();
             }
             Assert.False(glove.IsAvailable);
-            Assert.Empty(Shop.Server(_game)["items"].AsArray());
+            Assert.Equal(new[] { 2 }, Shop.Server(_game)["items"].AsArray().Select(x => (int)x));
         }
 
         [Fact]

@@ -297,6 +297,8 @@ namespace com.VelteRel.Games.TribalFight.Data.Characters
                     result += this._try.Bonuses.Get(bonusType);
                 return result;
             }       
+            if (this._try != null && !this._items.Exists((c) => { return c.Type == this._try.Type; }))
+                result += this._try.Bonuses.Get(bonusType);
             for(int i = 0; i < this._items.Count;  i++)
                 result += (this._try != null && this._try.Type == this._items[i].Type) ? this._try.Bonuses.Get(bonusType)
                     : this._items[i].Bonuses.Get(bonusType);                       
@@ -335,7 +337,7 @@ namespace com.VelteRel.Games.TribalFight.Data.Characters
             // The flag is saved even when it did not change, so Load writes back the value it just
             // read.
             if (!this.IsClone)
-                SaveManager.I.SetInt(this.Type + "_" + SaveKey.CharacterIsAvailable, (this.IsAvailable) ? 1 : 0);
+                SaveManager.I.SetInt(this.Type + "_" + SaveKey.CharacterIsAvailable, (this._isAvailable) ? 1 : 0);
 			if(this.Type == CharacterType.Kangaroo)
 				DebugManager.Log ("Open " + this.Type + " IsAvailable + " + this.IsAvailable + " value = " + SaveManager.I.GetInt (this.Type + "_" + SaveKey.CharacterIsAvailable, (this.GetDefault ()) ? 1 : 0) + " IsLocked = " + this.IsLocked + " value = " + SaveManager.I.GetInt (this.Type + "_" + SaveKey.CharacterIsLocked, (this.GetDefault()) ? 0 : 1));
         }
