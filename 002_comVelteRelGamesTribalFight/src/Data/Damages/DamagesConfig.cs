@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using com.VelteRel.Debug;
 
@@ -116,13 +117,13 @@ namespace com.VelteRel.Games.TribalFight.Data.Damages
                 // character overrides, are skipped.
                 if (damage != null)
                     continue;
-                damage = new DamageBase(action, ((float)Convert.ToDouble(damageNodes[i].Attributes["value"].Value)));
+                damage = new DamageBase(action, ((float)Convert.ToDouble(damageNodes[i].Attributes["value"].Value, CultureInfo.InvariantCulture)));
                 _damages.Add(damage);
                 //Damage->Character
                 XmlNodeList characterNodes = damageNodes[i].ChildNodes;
                 for (int j = 0; j < characterNodes.Count; j++)
                     damage.Add((CharacterType)Enum.Parse(typeof(CharacterType), characterNodes[j].Attributes["type"].Value),
-                        ((float)Convert.ToDouble(characterNodes[j].Attributes["value"].Value)));
+                        ((float)Convert.ToDouble(characterNodes[j].Attributes["value"].Value, CultureInfo.InvariantCulture)));
             }
         }
 
@@ -143,13 +144,13 @@ namespace com.VelteRel.Games.TribalFight.Data.Damages
                 // The first definition of a comboId and index pair wins; duplicates are skipped.
                 if (damage != null)
                     continue;                
-                damage = new DamageCombo(comboId, comboElementIndex, ((float)Convert.ToDouble(damageNodes[i].Attributes["value"].Value)));
+                damage = new DamageCombo(comboId, comboElementIndex, ((float)Convert.ToDouble(damageNodes[i].Attributes["value"].Value, CultureInfo.InvariantCulture)));
                 _damages.Add(damage);
                 //Damage->Character
                 XmlNodeList characterNodes = damageNodes[i].ChildNodes;
                 for (int j = 0; j < characterNodes.Count; j++)
                     damage.Add((CharacterType)Enum.Parse(typeof(CharacterType), characterNodes[j].Attributes["type"].Value),
-                        ((float)Convert.ToDouble(characterNodes[j].Attributes["value"].Value)));
+                        ((float)Convert.ToDouble(characterNodes[j].Attributes["value"].Value, CultureInfo.InvariantCulture)));
             }
         }
         
