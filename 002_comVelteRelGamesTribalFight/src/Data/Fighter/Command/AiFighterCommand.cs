@@ -110,9 +110,10 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Command
 					if ( !_isTryGetCommand ) {
 						_isTryGetCommand = true;
 						CommandOld result = AiDefense.TryGetSpellCommand ();
-						if ( result.Type == CommandType.Empty )
+						if ( result.Type == CommandType.Empty ) {
 							_course.CurrentlyCourse.Screenplay.Next ();
-						else
+							return new EmptyCommandOld ();
+						} else
 							return result;
 					} 
 					// The step advances even after a spell was returned by an earlier call, so a
