@@ -110,9 +110,9 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter
         {
             if (this is T)
             {
-                // ChangeType requires IConvertible unless the types already match, so this may
-                // throw for non-convertible wrappers.
-                return (T)Convert.ChangeType(this, typeof(T));
+                // Cast through object so any interface or base type that this wrapper satisfies
+                // returns this wrapper.
+                return (T)(object)this;
             }
 
             if (_childHandler != null)
