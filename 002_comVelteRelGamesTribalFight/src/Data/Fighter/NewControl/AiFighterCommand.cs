@@ -33,6 +33,7 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.NewControl
 
         private CommandOld _command;
         private AiActionType _aiActionType;
+        private bool _defenceReleasePending;
 
         /// <summary>
         /// The ai type decides which attack/defence pair is built. An IAIOpponent of any other type
@@ -285,8 +286,10 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.NewControl
         {
             if (CheckForOutOfBalance())
             {
+                _defenceReleasePending = true;
                 return null;
             }
+            _defenceReleasePending = false;
             if (_fighterDefence != null)
             {
                 if (_fighterDefence.IsActivated == false)
@@ -379,6 +382,14 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.NewControl
             {
                 _command = new CommandOld(CommandType.OutOfBalance);
                 return;
+            }
+            if (_defenceReleasePending)
+            {
+                _command = DoDefenceDeactive();
+                if (_command != null)
+                {
+                    return;
+                }
             }
             _command = SelectAction();
         }
