@@ -63,7 +63,11 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.NewControl
                     if (tSECommands.Get(TutorialOwner.Ai).Type == CommandType.Any)
                     {
                         // An Any command for the AI hands control to the regular AI component.
-                        // This expects _aiFighter to be set already by Execute.
+                        // The component is fetched here if Execute has not set _aiFighter yet.
+                        if (this._aiFighter == null)
+                        {
+                            this._aiFighter = this.Root.GetComponent<AiFighterCommand>();
+                        }
                         this._aiFighter.Unlock();
                         this._aiFighter.Start();
                     }
