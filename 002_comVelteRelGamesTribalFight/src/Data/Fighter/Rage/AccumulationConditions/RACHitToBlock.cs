@@ -11,8 +11,8 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationCondition
 		}
 
 		/// <summary>
-		/// Rewards blocks: 0.05 when the owner strikes into a block, 0.2 when the enemy's own
-		/// action is both an impact and a block.
+		/// Rewards blocks: 0.05 when the owner strikes into a block, 0.2 when the enemy
+		/// strikes into the owner's block.
 		/// </summary>
 		public override void OwnCheck ( ActionType myAction, ActionType enemyAction )
 		{
@@ -26,10 +26,10 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationCondition
 			}
 			
 			if ( ImpactsConfig.I.IsImpact ( enemyAction ) ) {
-				if ( enemyAction == ActionType.KickBlock
-				    || enemyAction == ActionType.PunchBlock
-				    || enemyAction == ActionType.StrongPunchBlock
-				    || enemyAction == ActionType.SwipeBlock ) {
+				if ( myAction == ActionType.KickBlock
+				    || myAction == ActionType.PunchBlock
+				    || myAction == ActionType.StrongPunchBlock
+				    || myAction == ActionType.SwipeBlock ) {
 					Fighter.Rage += 0.2f;
 				}
 			}
