@@ -356,9 +356,8 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Test
                 CheckAiAction(caseType);
             }
 
-            // Whatever the generator picked is overwritten here, so the switch always takes the
-            // Empty branch.
-            _aiActionType = AiActionType.Empty;
+            // Without a generator there is no pick, so the switch takes the Empty branch.
+            if (_generatorCommnadProbability == null) _aiActionType = AiActionType.Empty;
             switch (_aiActionType)
             {
                 case AiActionType.Empty:
