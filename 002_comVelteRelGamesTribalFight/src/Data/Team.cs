@@ -101,6 +101,7 @@ namespace com.VelteRel.Games.TribalFight.Data
 		{
 			// The team is its own enumerator and shares one index, so nested or parallel foreach
 			// loops over it interfere with each other.
+			this.Reset();
 			return this;
 		}
 
