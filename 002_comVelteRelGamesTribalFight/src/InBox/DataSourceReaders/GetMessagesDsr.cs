@@ -19,13 +19,13 @@ namespace com.VelteRel.Games.TribalFight.InBox.DataSourceReaders
             InBox.Data.Messages messanges = InBoxManager.I.Messages;
             GetMessagesResults results = source as GetMessagesResults;
 
-            // Brutal top and best gear rewards are removed before the null checks; with no revenge
-            // list they are not added back.
+            // Brutal top and best gear rewards are removed before the null checks and are added
+            // back from the response's awards.
             messanges.Remove(messanges.Get(InBoxMessageType.BrutalTopReward));
             messanges.Remove(messanges.Get(InBoxMessageType.BestGearsReward));
 
-            // A response without a revenge list skips awards as well.
-            if (messanges != null && results != null && results.Revenge != null)
+            // A response without a revenge list still has its awards read.
+            if (messanges != null && results != null)
             {
                 // awards =============================
                 if (results.Award != null)
@@ -79,6 +79,7 @@ namespace com.VelteRel.Games.TribalFight.InBox.DataSourceReaders
 
                 // revenge ============================
 
+                if (results.Revenge != null)
                 foreach (Web.Data.DSRevenge dsrevenge in results.Revenge)
                 {
                     // The fight ID is the message ID, so a fight already in the inbox is never
