@@ -2,6 +2,7 @@ using System.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 using com.VelteRel.Games.TribalFight.Bonuses;
 using com.VelteRel.Games.TribalFight.Price;
@@ -142,7 +143,7 @@ namespace com.VelteRel.Games.TribalFight.Items.Data
             for (int i = 0; i < elemList.Count; i++)
                 bonuses.Add (
                     (BonusType)Enum.Parse( typeof( BonusType ), elemList[i].Attributes["type"].Value ),
-                    float.Parse( elemList[i].Attributes["value"].Value )
+                    float.Parse( elemList[i].Attributes["value"].Value, CultureInfo.InvariantCulture )
                 );
         }
 
