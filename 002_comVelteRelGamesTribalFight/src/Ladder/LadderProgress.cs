@@ -132,6 +132,7 @@ namespace com.VelteRel.Games.TribalFight.Ladder
 		public void GotoBegin()
 		{
 			_book.CurrentlyChapter.CurrentlyLadder.SetCurrentlyStep(0);
+			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressCurrentlyStepIndex), _book.CurrentlyChapter.CurrentlyLadder.CurrentlyStepIndex);
 		}
 
 		public void GotoPreviousStep()
@@ -151,8 +152,8 @@ namespace com.VelteRel.Games.TribalFight.Ladder
 		{
 			RetryCount = Math.Max(0, value);
 			CheckRetryCount();
-			// Stores the default, not the new value, so saved retries always reload as 4.
-			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressTryCount), RETTY_COUNT_INDEX_DEFAULT);
+			// Stores the new value so the remaining retries survive a reload.
+			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressTryCount), RetryCount);
 		}
 
 		public void SetCurrentlyChapterIndex(int value)
@@ -185,9 +186,8 @@ namespace com.VelteRel.Games.TribalFight.Ladder
 			SetCurrentlyChapterIndex(SaveManager.I.GetInt(nameof(SaveKey.LadderProgressCurrentlyChapterIndex), _book.CurrentlyChapterIndex));
 			SetCurrentlyLadderIndex(SaveManager.I.GetInt(nameof(SaveKey.LadderProgressCurrentlyLadderIndex), _book.CurrentlyChapter.GetCurrentlyLadderIndex()));
 			SetCurrentlyStep(SaveManager.I.GetInt(nameof(SaveKey.LadderProgressCurrentlyStepIndex), _book.CurrentlyChapter.CurrentlyLadder.CurrentlyStepIndex));
-			// With no stored value, GetInt falls back to its own default; zero would reset to step
-			// 0.
-			SetRetryCount(SaveManager.I.GetInt(nameof(SaveKey.LadderProgressTryCount)));
+			// With no stored value the character starts with the full retry count.
+			SetRetryCount(SaveManager.I.GetInt(nameof(SaveKey.LadderProgressTryCount), RETTY_COUNT_INDEX_DEFAULT));
 			Deb();
 		}
 
@@ -198,7 +198,7 @@ namespace com.VelteRel.Games.TribalFight.Ladder
 			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressCurrentlyChapterIndex), _book.CurrentlyChapterIndex);
 			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressCurrentlyLadderIndex), _book.CurrentlyChapter.GetCurrentlyLadderIndex());
 			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressCurrentlyStepIndex), _book.CurrentlyChapter.CurrentlyLadder.CurrentlyStepIndex);
-			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressTryCount), RETTY_COUNT_INDEX_DEFAULT);
+			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressTryCount), RetryCount);
 		}
 
 		void Deb()

@@ -60,9 +60,13 @@ namespace TribalFight.Tests.Rules
             progress.SetRetryCount(2);
             progress.ReduceRetryCount();
             int stepAfterOneMiss = progress.CurrentlyStepIndex;
+            // A restart reads the saved step and the one try left back.
+            var restarted = new LadderProgress(CharacterType.TigerBlue, BooksConfig.I.GetConfig(CharacterType.TigerBlue));
+            var afterRestart = (restarted.CurrentlyStepIndex, restarted.RetryCount);
             progress.ReduceRetryCount();
 
             Assert.Equal(1, stepAfterOneMiss);
+            Assert.Equal((1, 1), afterRestart);
             Assert.Equal(0, progress.CurrentlyStepIndex);
             Assert.Equal(0, progress.RetryCount);
         }
