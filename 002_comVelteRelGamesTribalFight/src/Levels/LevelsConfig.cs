@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight.Bonuses;
 using System.Xml;
+using System.Globalization;
 
 namespace com.VelteRel.Games.TribalFight.Levels
 {	
@@ -135,11 +136,11 @@ namespace com.VelteRel.Games.TribalFight.Levels
 		private void ReadLevel(XmlNode levelNode, LevelsSequence sequence)
 		{
 			// The XML numbers levels from 1 and LevelType from 0, so number="3" becomes
-			// (LevelType)2. float.Parse uses the current culture, so a comma locale can misread
-			// "1.5".
+			// (LevelType)2. float.Parse uses the invariant culture, so "1.5" reads the same in
+			// every locale.
 			Level level = new Level(
 			    (LevelType) (int.Parse(levelNode.Attributes["number"].Value) - 1), // минус потому что ару в конфу писали плюс
-                float.Parse(levelNode.Attributes["experienceMax"].Value));
+                float.Parse(levelNode.Attributes["experienceMax"].Value, CultureInfo.InvariantCulture));
 			
 			// The first definition of a level number wins. Later duplicates, including their
 			// bonuses, are skipped entirely.
@@ -180,7 +181,7 @@ namespace com.VelteRel.Games.TribalFight.Levels
 			{				
 				// Each child must carry both type and value attributes. A bad entry throws partway
 				// through, leaving the earlier bonuses already added.
-				bonuses.Add((BonusType)Enum.Parse(typeof(BonusType), bonusesEls[i].Attributes["type"].Value), float.Parse(bonusesEls[i].Attributes["value"].Value));
+				bonuses.Add((BonusType)Enum.Parse(typeof(BonusType), bonusesEls[i].Attributes["type"].Value), float.Parse(bonusesEls[i].Attributes["value"].Value, CultureInfo.InvariantCulture));
 			}
 		}
 	}
