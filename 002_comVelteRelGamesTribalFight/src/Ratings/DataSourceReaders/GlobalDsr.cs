@@ -30,9 +30,13 @@ namespace com.VelteRel.Games.TribalFight.Ratings.DataSourceReaders
                 for (int i = 0, n = globalRatingResults.Ratings.Length; i < n; i++)
                 {
                     var dsGlobalRating = globalRatingResults.Ratings[i];
-                    // Enum.Parse throws on an unknown character name, which would abort the rest
-                    // of the loop.
-                    var characterType = (CharacterType)Enum.Parse(typeof(CharacterType), dsGlobalRating.Character);
+                    // An entry with an unknown character name is skipped, so the rest of the loop
+                    // still runs.
+                    CharacterType characterType;
+                    if (!Enum.TryParse(dsGlobalRating.Character, out characterType))
+                    {
+                        continue;
+                    }
 
                     // Entries are keyed by nickname and character, so repeated requests update
                     // existing entries instead of duplicating them.
