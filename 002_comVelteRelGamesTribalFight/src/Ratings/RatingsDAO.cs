@@ -88,7 +88,14 @@ namespace com.VelteRel.Games.TribalFight.Ratings
             {
                 var response = (GlobalResponse)_request.Response;
                 var results = response.Result;
-                Read(results);
+                try
+                {
+                    Read(results);
+                }
+                finally
+                {
+                    _request = null;
+                }
             }
 
             // Cleared before the callback so listeners can immediately issue the next query.
