@@ -68,6 +68,7 @@ namespace com.VelteRel.Games.TribalFight.Requirements
 
         public IEnumerator GetEnumerator()
         {
+            Reset();
             return this;
         }
 
