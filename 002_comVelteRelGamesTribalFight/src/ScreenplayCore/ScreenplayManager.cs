@@ -97,6 +97,10 @@ namespace com.VelteRel.Games.TribalFight.ScreenplayCore
             {
                 return;
             }
+            if (_screenplay != null && _screenplay[_indexStep + 1] != null)
+            {
+                return;
+            }
             // The next screenplay starts only if its first step is playable now. Otherwise it
             // stays queued until a later Play call.
             if (IsCanPlayScreenplay(_screenplays.Peek()[0]))
@@ -168,9 +172,9 @@ namespace com.VelteRel.Games.TribalFight.ScreenplayCore
                 return false;
             }
 
-            if (screenplayStep.Count == 2 && !_actors[0].IsBusy  && !_actors[1].IsBusy)
+            if (screenplayStep.Count == 2)
             {
-                return true;
+                return !_actors[0].IsBusy && !_actors[1].IsBusy;
             }
 
             if(screenplayStep.Count == 1)
