@@ -228,6 +228,7 @@ namespace com.VelteRel.Games.TribalFight.Scroll
             Action temp = _onCollected;
             _onCollected = null;
 
+            int savedStatus = SaveManager.I.GetInt(SaveKey.ScrollStatus.ToString());
             int numberOfCollected = SaveManager.I.GetInt(SaveKey.ScrollNumberOfCollected.ToString());
             for (int i = 0; i < numberOfCollected; i++)
             {
@@ -237,6 +238,7 @@ namespace com.VelteRel.Games.TribalFight.Scroll
             }
             // Rebuilds the list from the same saved count, replacing what the loop above built.
             SetNumberOfCollected(SaveManager.I.GetInt(SaveKey.ScrollNumberOfCollected.ToString()));
+            SaveManager.I.SetInt(SaveKey.ScrollStatus.ToString(), savedStatus);
             SetFragments(SaveManager.I.GetInt(SaveKey.ScrollNumberOfCurrentlyFragments.ToString()));
 
             DebugManager.Log($"NUMBER_OF_COLLECTED_SCROLLS {SaveManager.I.GetInt(SaveKey.ScrollNumberOfCollected.ToString())}");
