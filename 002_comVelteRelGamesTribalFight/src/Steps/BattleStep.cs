@@ -134,7 +134,7 @@ namespace com.VelteRel.Games.TribalFight.Steps
 			     && _referee != null )
 			{
 				// A forced victory keeps the winner and loser already stored in the referee data.
-				if( _refereeData.IsForcedVictory )
+				if( _refereeData.IsForcedVictory && !_refereeData.IsFinished )
 				{
 					_refereeData.IsFinished = true;
 					_sendEvent.Invoke( new BattleFinishedEvent( _refereeData.WinnerId, _refereeData.LosserId ) );
@@ -142,8 +142,9 @@ namespace com.VelteRel.Games.TribalFight.Steps
 				
 				// A fighter at or below 0.1 health loses. Fighter 0 is checked first, so if both
 				// are down, fighter 0 is the loser.
-				CheckHealth( _fighters[0].Data.Health <= 0.1 ? _fighters[0] :
-				             _fighters[1].Data.Health <= 0.1 ? _fighters[1] : null );
+				if( !_refereeData.IsFinished )
+					CheckHealth( _fighters[0].Data.Health <= 0.1 ? _fighters[0] :
+					             _fighters[1].Data.Health <= 0.1 ? _fighters[1] : null );
 				
 				// Once finished, the referee and the timers stop advancing, but the fighters below
 				// still update on every tick.
@@ -338,7 +339,7 @@ namespace com.VelteRel.Games.TribalFight.Steps
 			     && _refereeData != null
 			     && _referee != null )
 			{
-				if( _refereeData.IsForcedVictory )
+				if( _refereeData.IsForcedVictory && !_refereeData.IsFinished )
 				{
 					_refereeData.IsFinished = true;
 					_sendEvent.Invoke( new BattleFinishedEvent( _refereeData.WinnerId, _refereeData.LosserId ) );
@@ -346,8 +347,9 @@ namespace com.VelteRel.Games.TribalFight.Steps
 				
 				// Fighter 0 is checked first, so if both are at or below 0.1 health, fighter 0
 				// loses.
-				CheckHealth( _fighters[0].Data.Health <= 0.1 ? _fighters[0] :
-				             _fighters[1].Data.Health <= 0.1 ? _fighters[1] : null );
+				if( !_refereeData.IsFinished )
+					CheckHealth( _fighters[0].Data.Health <= 0.1 ? _fighters[0] :
+					             _fighters[1].Data.Health <= 0.1 ? _fighters[1] : null );
 				
 				if( _refereeData.IsFinished ) OnFinished();
 				else
