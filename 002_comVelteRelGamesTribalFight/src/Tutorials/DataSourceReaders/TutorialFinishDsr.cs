@@ -4,12 +4,11 @@ using com.VelteRel.Games.TribalFight.Tutorials.Web.Finish;
 namespace com.VelteRel.Games.TribalFight.Tutorials.DataSourceReaders
 {
 	/// <summary>
-	/// The base is given the global rating result type, while ReadCore casts the source to the
-	/// tutorial finish results type.
+	/// The base is given the tutorial finish results type, which ReadCore casts the source to.
 	/// </summary>
 	public class TutorialFinishDsr : DataSourceReaderCore
 	{
-		public TutorialFinishDsr() : base( typeof ( GlobalRatingResults ) )
+		public TutorialFinishDsr() : base( typeof ( TutorialFinishResults ) )
 		{
 		}
 
