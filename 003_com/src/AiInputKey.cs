@@ -145,7 +145,7 @@ public class AiInputKey
         if (!ImpactsConfig.I.IsImpact(actionData.Type))
         {
             _facade.Reset();
-            combo.Clear();
+            if (combo != null) combo.Clear();
         }
 
         // While a combo element is active the state stays Combo and no input is made here; the
