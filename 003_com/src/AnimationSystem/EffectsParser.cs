@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using UnityEngine;
@@ -42,7 +43,7 @@ namespace AnimationSystem
 				xmlNode.Attributes["name"].Value,
 				(GameObject)Resources.Load(xmlNode.Attributes["preff"].Value, typeof(GameObject)),
 				xmlNode.Attributes["boneName"].Value,
-				float.Parse(xmlNode.Attributes["delay"].Value),
+				float.Parse(xmlNode.Attributes["delay"].Value, CultureInfo.InvariantCulture),
 				StrToVector3(xmlNode.Attributes["offset"].Value),
 				(int.Parse(xmlNode.Attributes["ib"].Value) == 1) ? true : false
 			);
@@ -55,7 +56,7 @@ namespace AnimationSystem
     	/// ignored, and fewer throw.
     	/// </summary>
     	private static Vector3 StrToVector3(string v3data){
-			var f3 = v3data.Split(',').Select(s => float.Parse(s)).ToArray();
+			var f3 = v3data.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 			return new Vector3(f3[0], f3[1], f3[2]);
 		}
 
