@@ -1154,9 +1154,9 @@ namespace AnimationSystem{
 				// as it is after the wait, not at the moment of the call.
 				yield return new WaitForSeconds(effectData.efx_Delay);
 				
-				// This placeholder object is replaced by Instantiate in both placement branches,
-				// so the GameObject created here is left behind in the scene.
-				GameObject effect = new GameObject();
+				// The effect stays null until Instantiate creates it in one of the placement
+				// branches.
+				GameObject effect = null;
 				Transform to_point = null;
 				Vector3 v3 = Vector3.zero;
 				// Non-bone effects are spawned at a world position and are not made to follow a
@@ -1199,8 +1199,8 @@ namespace AnimationSystem{
 				else if(FindeInChild(effectData.efx_BoneName,ref to_point))
 				{
 				
-					// A bone effect with an unknown bone name is never created, and the effect is
-					// then left as the placeholder object.
+					// A bone effect with an unknown bone name is never created, and the effect
+					// then stays null.
 					effect = Instantiate(effectData.efx_Preff,to_point.position,Quaternion.identity) as GameObject;
 					effect.name = effectData.efx_Name;
 					effect.transform.parent = to_point;
@@ -1250,7 +1250,7 @@ namespace AnimationSystem{
 					effect.transform.localEulerAngles = GetDirection(direction,effectData.efx_Name);
 					
 					
-					// Every spawned effect, including the placeholder, gets the same fixed
+					// Every spawned effect gets the same fixed
 					// lifetime from WaitAndHideFX.
 					StartCoroutine(WaitAndHideFX(effect));
 				}
