@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -61,9 +62,9 @@ namespace AnimationSystem
         		int.Parse(xmlNode.Attributes["id"].Value),
         		xmlNode.Attributes["name"].Value, 
         		(AudioClip)Resources.Load(xmlNode.Attributes["clip"].Value, typeof(AudioClip)),
-        		float.Parse(xmlNode.Attributes["d"].Value),
-        		float.Parse(xmlNode.Attributes["v"].Value),
-        		float.Parse(xmlNode.Attributes["st"].Value));
+        		float.Parse(xmlNode.Attributes["d"].Value, CultureInfo.InvariantCulture),
+        		float.Parse(xmlNode.Attributes["v"].Value, CultureInfo.InvariantCulture),
+        		float.Parse(xmlNode.Attributes["st"].Value, CultureInfo.InvariantCulture));
         	return sfx;
         }
 
