@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using UnityEngine;
@@ -85,14 +86,14 @@ namespace AnimationSystem {
 	            xmlNode.Attributes["afx"].Value.Split(',').Select(s =>
 	                int.Parse(s)
 	            ).ToList(),
-	            float.Parse(xmlNode.Attributes["atime"].Value),
-	            float.Parse(xmlNode.Attributes["awtime"].Value),
+	            float.Parse(xmlNode.Attributes["atime"].Value, CultureInfo.InvariantCulture),
+	            float.Parse(xmlNode.Attributes["awtime"].Value, CultureInfo.InvariantCulture),
 	            (xmlNode.Attributes["iscdir"].Value == "1") ? true : false,
 	            (xmlNode.Attributes["iscdist"].Value == "1") ? true : false,
-	            float.Parse(xmlNode.Attributes["adist"].Value),
+	            float.Parse(xmlNode.Attributes["adist"].Value, CultureInfo.InvariantCulture),
 	            (xmlNode.Attributes["correct"].Value == "1") ? true : false,
 	            (xmlNode.Attributes["cblock"].Value == "1") ? true : false,
-	            float.Parse(xmlNode.Attributes["shake"].Value),
+	            float.Parse(xmlNode.Attributes["shake"].Value, CultureInfo.InvariantCulture),
 	            (AnimationActionType)(int.Parse(xmlNode.Attributes["achng"].Value)));
 	        return m;
 	    }
