@@ -87,7 +87,7 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.Single
 
                 // create ai data
                 Opponent opp = LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Opponent;
-                Character oc = Team.I.GetCrewman(opp.Character);
+                Character oc = Team.I.GetCrewman(opp.Character).Clone();
                 oc.SetAvatarIndex(opp.AvatarId);
                 oc.SetAuraIndex(opp.AuraId);
 
