@@ -181,8 +181,11 @@ public class AuthorizationScreen : HasParameter
 				FbMsgText.text = LocalizationManager.Text ("window.message.loading");
 			}
 
-			OfflineButton.transform.localPosition = LogInButton.transform.localPosition;
-			LogInButton.transform.localPosition = NewPlayerButton.transform.localPosition;
+			if (LogInButton.transform.localPosition != NewPlayerButton.transform.localPosition)
+			{
+				OfflineButton.transform.localPosition = LogInButton.transform.localPosition;
+				LogInButton.transform.localPosition = NewPlayerButton.transform.localPosition;
+			}
 
 			ChinaHideButton();
 		}
