@@ -91,6 +91,10 @@ public class CharPodiumController : MonoBehaviour
 		AvatarTemplateManager.I.SetAvatarTexture(instGO, lastCharSelect, 
 		                       com.VelteRel.Games.TribalFight.Data.Team.I.GetCrewman(lastCharSelect).AvatarIndex);
 		
+		if (ShowingChar != null)
+		{
+			Destroy(ShowingChar);
+		}
 		ShowingChar = instGO;
 		charAnimator = instGO.GetComponent<Animator>();
 	}
