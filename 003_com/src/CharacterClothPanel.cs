@@ -45,9 +45,8 @@ public class CharacterClothPanel : MonoBehaviour
 				// A prize item's name must parse as a CharacterType, or Enum.Parse throws and
 				// stops the list build.
 				var prizedCharacter = (_Trbl.CharacterType)System.Enum.Parse(typeof(_Trbl.CharacterType), item.Name);
-				// Because of the ORs, a prize item is listed only if it is unlocked, it is the
-				// Archer item, and the current character is the Archer.
-				if(prizedCharacter != _D.Team.I.CurrentCharacter.Type || prizedCharacter != _Trbl.CharacterType.Archer || item.IsLocked)//если это призовой персонаж и он не текущий - пропускаем
+				// A prize item is listed only if it is unlocked and belongs to the current character.
+				if(prizedCharacter != _D.Team.I.CurrentCharacter.Type || item.IsLocked)//если это призовой персонаж и он не текущий - пропускаем
 				{
 					continue;
 				}
