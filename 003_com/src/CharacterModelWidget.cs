@@ -67,6 +67,13 @@ public class CharacterModelWidget : HasParameter
         if (_prevParameter != null)
         {
             _prevParameter.Unsubscribe();
+
+            _prevParameter.OnAura -= OnAuraHandler;
+            _prevParameter.OnAvatar -= OnAvatarHandler;
+            _prevParameter.OnTry -= OnTryHandler;
+            _prevParameter.OnCancelTry -= OnCancelTryHandler;
+            _prevParameter.OnEquiped -= OnEquipedHandler;
+            _prevParameter.OnUnequiped -= OnUnequipedHandler;
         }
 
         Parameter.Subscribe();
