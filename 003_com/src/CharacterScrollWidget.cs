@@ -138,6 +138,8 @@ public class CharacterScrollWidget : MonoBehaviour
     
     public void Stop()
     {
+        Holoville.HOTween.HOTween.Kill(this);
+        _target = null;
         _isPlayed = false;
 
         Speed = 0;
