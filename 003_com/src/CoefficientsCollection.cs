@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using com.VelteRel.Games.TribalFight;
 
@@ -107,9 +108,9 @@ public class CoefficientsCollection : IEnumerator, IEnumerable {
                     _coefficientses.Add( coefficients );
                 }
 
-                // float.Parse uses the current culture, so a comma decimal locale changes how
-                // values read.
-                coefficients.Add( new StateCoefficient( type, float.Parse( nodeList[j].Attributes["value"].Value ) ) );
+                // float.Parse uses the invariant culture, so a comma decimal locale does not change
+                // how values read.
+                coefficients.Add( new StateCoefficient( type, float.Parse( nodeList[j].Attributes["value"].Value, CultureInfo.InvariantCulture ) ) );
             }
         }
     }
@@ -133,7 +134,7 @@ public class CoefficientsCollection : IEnumerator, IEnumerable {
                     _coefficientses.Add( coefficients );
                 }
 
-                coefficients.Add( new CaseCoefficient( type, float.Parse( nodeList[j].Attributes["value"].Value ) ) );
+                coefficients.Add( new CaseCoefficient( type, float.Parse( nodeList[j].Attributes["value"].Value, CultureInfo.InvariantCulture ) ) );
             }
         }
     }
@@ -156,7 +157,7 @@ public class CoefficientsCollection : IEnumerator, IEnumerable {
                     _coefficientses.Add( coefficients );
                 }
 
-                coefficients.Add( new LevelCoefficient( type, float.Parse( nodeList[j].Attributes["value"].Value ) ) );
+                coefficients.Add( new LevelCoefficient( type, float.Parse( nodeList[j].Attributes["value"].Value, CultureInfo.InvariantCulture ) ) );
             }
         }
     }
@@ -166,7 +167,7 @@ public class CoefficientsCollection : IEnumerator, IEnumerable {
     #region IEnumerator
 
     public IEnumerator GetEnumerator() {
-        return this;
+        return _coefficientses.GetEnumerator();
     }
 
     /// <summary>
