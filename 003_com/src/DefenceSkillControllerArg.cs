@@ -91,9 +91,9 @@ public class DefenceSkillControllerArg : ISkillControllerArg, IParameter
 
     private void ReFill()
     {
-        FillAmount = 1;
-        // FillAmount is already 1, so this tween to 1 leaves the value unchanged and IsAvailable
-        // stays true.
+        FillAmount = 0;
+        // FillAmount starts at 0 and this tween brings it back to 1, so IsAvailable
+        // stays false until the tween completes.
         HOTween.To(this, 20f, new TweenParms().Prop("FillAmount", 1).Ease(EaseType.Linear));
     }
 
