@@ -121,6 +121,8 @@ public class FighterMoveController : FighterActionController
         _nextPos = new Vector3(
             LevelMovePoints.levelMovePoints.GetPointPositionX(fighterView.curent_move_point, Direction),
             this.transform.position.y, this.transform.position.z);
+
+        DistanceManager.I.SetPoint(Fighters.I.Get(fighterView.Parameter.Id), fighterView.curent_move_point + 1);
     }
 
     private void DoAction(AnimationActionType animationAction, ActionType actionType)
