@@ -72,6 +72,7 @@ public class Fighters : IEnumerator, IEnumerable
     /// </summary>
     public IEnumerator GetEnumerator()
     {
+        Reset();
         return this;
     }
 
