@@ -115,8 +115,8 @@ public class KeysProbabilityManager {
     }
 
     /// <summary>
-    /// Rebuilds the table from already cumulative values, so weights are not the raw ones from
-    /// Build.
+    /// Rebuilds the table from the weights recovered from the cumulative values, so they match
+    /// the raw ones from Build.
     /// </summary>
     public string GetKeyExcept ( AiLevel level, params string[] exceptKeysName ) {
         if ( _probabilities.Count == 0 )
@@ -124,7 +124,12 @@ public class KeysProbabilityManager {
             return string.Empty;
         }
         List<KeyProbability> list = new List<KeyProbability>();
-        list.AddRange(_probabilities);
+        float prevCumulative = 0;
+        for ( int i = 0; i < _probabilities.Count; i++ )
+        {
+            list.Add( _probabilities[i].Clone( _probabilities[i].Probability - prevCumulative ) );
+            prevCumulative = _probabilities[i].Probability;
+        }
         _probabilities.Clear();
         _probabilities.AddRange (RecalclulateProbabilities (level, list.ToArray (), exceptKeysName));
 
