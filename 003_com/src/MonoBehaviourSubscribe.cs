@@ -8,9 +8,6 @@ public class MonoBehaviourSubscribe : MonoBehaviour
 
     protected virtual void Awake()
     {
-        var subscriber = this as ISubscribe;
-        if (subscriber != null)
-            subscriber.Subscribe();
     }
 
     /// <summary>
