@@ -5,6 +5,7 @@ public class NetworkHelper : MonoBehaviour
 {
     private int _ping_count;
     private float _ping_state;
+    private Coroutine _ping_work;
 
     private float _ping_update_time = 3.0f; // change to any time you want
     private string _ping_ip = "203.0.113.10"; // ip to ping should not contain "http://"
@@ -17,7 +18,7 @@ public class NetworkHelper : MonoBehaviour
     {
         get
         {
-            return (int)(_ping_state / _ping_count);
+            return _ping_count == 0 ? 0 : (int)(_ping_state / _ping_count);
         }
     }
 
@@ -33,8 +34,9 @@ public class NetworkHelper : MonoBehaviour
 
     private void PingRepeating()
     {
-        StopCoroutine("PingWork");
-        StartCoroutine(PingWork(_ping_ip));
+        if (_ping_work != null)
+            StopCoroutine(_ping_work);
+        _ping_work = StartCoroutine(PingWork(_ping_ip));
     }
 
     // this function connects to target ip and calculates needed data

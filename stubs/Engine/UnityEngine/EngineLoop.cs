@@ -331,7 +331,7 @@ namespace UnityEngine
                 End(c);
         }
 
-        private static void End(Coroutine coroutine)
+        internal static void End(Coroutine coroutine)
         {
             coroutine._done = true;
             Coroutines.Remove(coroutine);

@@ -42,6 +42,12 @@ namespace UnityEngine
             Scene.StopCoroutines(this, methodName);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null)
+                Scene.End(routine);
+        }
+
         public void StopAllCoroutines()
         {
             Scene.StopCoroutines(this, null);
