@@ -429,9 +429,8 @@ public class NewControlVersionPanel : MonoBehaviour
             return;
         }
 
-        // _fighterMove is read here before its null check further down, so a fighter without
-        // FighterMove fails at this point.
-        if(_fighterMove.IsOpponentClose)
+        // A fighter without FighterMove skips the opponent proximity check.
+        if(_fighterMove != null && _fighterMove.IsOpponentClose)
         {
             if(type == NewControlActionType.Fient || type == NewControlActionType.Fireball || type == NewControlActionType.Simple)
             {
