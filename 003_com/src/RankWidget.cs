@@ -32,6 +32,8 @@ public class RankWidget : HasParameter
 
     private bool _isSetParameter = false;
 
+    private Coroutine _avatarLoading;
+
     public new IRankWidgetArg Parameter
     {
         get { return ((IRankWidgetArg)base.Parameter); }
@@ -291,10 +293,16 @@ public class RankWidget : HasParameter
         {
             _isSetParameter = false;
 
+            if (_avatarLoading != null)
+            {
+                StopCoroutine(_avatarLoading);
+                _avatarLoading = null;
+            }
+
             // Update lại social avatar.
             if (socialIcon && Parameter != null && !string.IsNullOrEmpty(Parameter.SocialAvatarImageUrl) && Parameter.SocialAvatarImageUrl.Contains("https://"))
             {
-                StartCoroutine(LoadSocialAvatar(Parameter.SocialAvatarImageUrl));
+                _avatarLoading = StartCoroutine(LoadSocialAvatar(Parameter.SocialAvatarImageUrl));
             }
         }
     }
