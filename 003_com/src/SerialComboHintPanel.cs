@@ -61,6 +61,8 @@ public class SerialComboHintPanel : MonoBehaviour
         {
             if(_fighter != value && value != null)
             {
+                Unsubscribe();
+                UnsubscribeFromFail();
                 _fighter = value;
                 _serialCombo = Fighter.GetComponent<FighterSerialComboClient>();
                 _course = Fighter.GetComponent<FighterCourse>();
