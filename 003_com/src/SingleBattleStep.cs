@@ -143,6 +143,7 @@ public class SingleBattleStep : GameStep
 
                 _sendEvent(new BattleFinishedEvent(d.WinnerId, d.LosserId));
 
+                BoxFightSystemManager.OnBoxFightSystemManagerAction -= OnBoxFightSystemManagerActionHandler;
                 this.OnFinished();
             }
         }
