@@ -70,7 +70,7 @@ public static class SpeedAnimationParser
 
                 // Each child needs both "value" (a CharacterType name) and "speed" attributes; a
                 // repeated character within one action throws.
-                _charSpeed.Add((CharacterType)Enum.Parse(typeof(CharacterType), atAtack), float.Parse(speedAnim));
+                _charSpeed.Add((CharacterType)Enum.Parse(typeof(CharacterType), atAtack), float.Parse(speedAnim, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 
