@@ -20,6 +20,7 @@ public class StopWatch: MonoBehaviour
         if (StartTimer)
         {
             StartTimer = false;
+            StopAllCoroutines();
             StartCoroutine(Cycle());
         }
     }
