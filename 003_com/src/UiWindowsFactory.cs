@@ -249,7 +249,8 @@ public abstract class UiWindowsFactory : UiBase
 
     public T GetWindow<T>() where T : UiWindow
     {
-        UiWindow window = _singletonWindows.Find(w => w.GetType() == typeof(T));
+        UiWindow prefab = WindowPrefabs.Find(c => c is T);
+        UiWindow window = _singletonWindows.Find(w => w.GetType() == typeof(T) || (prefab != null && w.GetType() == prefab.GetType()));
        
         if (window == null)
         {            
