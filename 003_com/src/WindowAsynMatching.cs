@@ -362,9 +362,11 @@ public class WindowAsynMatching : NGUIWindow
     {
         if (Parameter != null)
         {
-            // Any unfinished tutorial 3 has its current step completed before the fight begins.
+            // An unfinished, current tutorial 3 has its current step completed before the fight begins.
             if (com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.IsAvaliable &&
-            com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.GeTutorialById("3").IsDone == false)
+            com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.GeTutorialById("3").IsDone == false &&
+            com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.CurrentlyTutorial != null &&
+            com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.CurrentlyTutorial.Id == "3")
             {
                 com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.CurrentlyTutorial.CurrentlyStep.Done();
                 com.VelteRel.Games.TribalFight.Tutorials.TutorialsManager.I.CurrentlyTutorial.Next();
