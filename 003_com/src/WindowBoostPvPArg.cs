@@ -21,7 +21,7 @@ public class WindowBoostPvPArg : WindowBoostArg
     {
         // Clears every open window first, so the next window shown is the only one open.
         WindowsManager.HideAllWindows();
-        if (Game.NetworkHelper.CurentPing < 100)
+        if (Game.NetworkHelper.CurentPing >= 100)
         {
             WindowsManager.ShowWindow<WindowInternetCheck>(
                 new WindowInternetCheckArg(_mainScreen));
