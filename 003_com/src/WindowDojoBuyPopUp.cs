@@ -125,7 +125,7 @@ public class WindowDojoBuyPopUp : MonoBehaviour
             
             // Scrolls are checked only for silver purchases, and only after silver is sufficient,
             // so a player short on both sees just the silver message.
-            if (_item.Price["scroll"].Value > ScrollManager.I.Collected)
+            if (_item.Price.Has("scroll") && _item.Price["scroll"].Value > ScrollManager.I.Collected)
             {
                 var missingscrolls = _item.Price["scroll"].Value - ScrollManager.I.Collected;
                 // A shortfall of 1 reads "Scroll"; 2 or more reads "Scrolls".
