@@ -174,12 +174,12 @@ public class WindowTrainingResult : UiWindow {
         }
         
 
-        if (LocalizationManager.isTrueTypeFont && LocalizationManager.langNode.trueTypeFont != null) 
+        if (BackLabelButton && LocalizationManager.isTrueTypeFont && LocalizationManager.langNode.trueTypeFont != null) 
         {
-            // BackLabelButton is used without a null check here, unlike above.
+            // BackLabelButton is checked for null here, as above.
             BackLabelButton.trueTypeFont = LocalizationManager.langNode.trueTypeFont;
         }
-        else
+        else if (BackLabelButton)
         {
          	BackLabelButton.bitmapFont = LocalizationManager.langNode.mainFont;
         }
