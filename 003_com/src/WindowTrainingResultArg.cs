@@ -54,6 +54,8 @@ public class WindowTrainingResultArg : IWindowTrainingResultArg
             {
                 LadderProgressManager.I.ProgressOfCurrentlyCharacter.GotoNextStep();
             }
+            LadderProgressManager.I.ProgressOfCurrentlyCharacter.OnChapterDone -= OnChapterDoneHandler;
+            LadderProgressManager.I.ProgressOfCurrentlyCharacter.OnLadderDone -= OnLadderDoneHandler;
         }
         else
         {
