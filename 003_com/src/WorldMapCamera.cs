@@ -58,6 +58,7 @@ public class WorldMapCamera : HasParameter
             // The current size is saved here so ZoomOut can restore it. ZoomOut depends on ZoomIn
             // having run first.
             _oldZoom = Viewport.fullSize;
+            _isZommedIn = true;
             DraggableCamera.scale=Vector2.one;
             Target = targe.transform;
             // Duration grows with distance, e.g. 0.5 units at ZoomSpeed 0.05 takes 10 seconds.
