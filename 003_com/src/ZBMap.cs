@@ -59,26 +59,26 @@ public class ZBMap : HasParameter
             {
                 Borders.Top.SetSize(new Vector2(Parameter.Size.x, 1));
                 // The 0.5 offset is half a border's thickness, so its inner face lies exactly on
-                // the map edge: for Height 10, the top border is centred at y+5.5.
-                Borders.Top.transform.position = new Vector3(transform.position.x, transform.position.y + Height/2.0f + 0.5f);
+                // the map edge: for a Size.y of 10, the top border is centred at y+5.5.
+                Borders.Top.transform.position = new Vector3(transform.position.x, transform.position.y + Parameter.Size.y/2.0f + 0.5f);
             }
 
             if (Borders.Bottom)
             {
                 Borders.Bottom.SetSize(new Vector2(Parameter.Size.x, 1));
-                Borders.Bottom.transform.position = new Vector3(transform.position.x, transform.position.y - Height / 2.0f - 0.5f);
+                Borders.Bottom.transform.position = new Vector3(transform.position.x, transform.position.y - Parameter.Size.y / 2.0f - 0.5f);
             }
 
             if (Borders.Left)
             {
                 Borders.Left.SetSize(new Vector2(1, Parameter.Size.y));
-                Borders.Left.transform.position = new Vector3(transform.position.x - Width / 2.0f - 0.5f, transform.position.y);
+                Borders.Left.transform.position = new Vector3(transform.position.x - Parameter.Size.x / 2.0f - 0.5f, transform.position.y);
             }
 
             if (Borders.Right)
             {
                 Borders.Right.SetSize(new Vector2(1, Parameter.Size.y));
-                Borders.Right.transform.position = new Vector3(transform.position.x + Width / 2.0f + 0.5f, transform.position.y);
+                Borders.Right.transform.position = new Vector3(transform.position.x + Parameter.Size.x / 2.0f + 0.5f, transform.position.y);
             }
         }
     }
