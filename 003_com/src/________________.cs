@@ -47,10 +47,10 @@ public class GameController : HasParameter
     {
         get
         {
-            // Matches the view whose Parameter id equals the local profile id. Views with no
+            // Matches the view whose Parameter id differs from the local profile id. Views with no
             // Parameter yet are skipped rather than dereferenced.
             var fighter = FighterViews.Find(c =>
-                                            (c.Parameter != null) && (c.Parameter.Id == Game.Profile.Data.Id));
+                                            (c.Parameter != null) && (c.Parameter.Id != Game.Profile.Data.Id));
             if (fighter)
                 return fighter.CharacterType;
             return CharacterType.None;
