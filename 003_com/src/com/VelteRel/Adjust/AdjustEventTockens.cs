@@ -29,6 +29,6 @@ namespace com.VelteRel.Adjust
 		public const string LVL7 = "ADJUST_TOKEN_LVL7";
 		public const string LVL8 = "ADJUST_TOKEN_LVL8";
 		public const string LVL9 = "ADJUST_TOKEN_LVL9";
-		public const string LVL10 = "ADJUST_TOKEN_TUTORIAL";
+		public const string LVL10 = "ADJUST_TOKEN_LVL10";
 	}
 }
