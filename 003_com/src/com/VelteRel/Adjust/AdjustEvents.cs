@@ -30,6 +30,6 @@ namespace com.VelteRel.Adjust
 		public const string LVL7 = "adjust_event_LVL7";
 		public const string LVL8 = "adjust_event_LVL8";
 		public const string LVL9 = "adjust_event_LVL9";
-		public const string LVL10 = "adjust_event_LVL9";
+		public const string LVL10 = "adjust_event_LVL10";
     }
 }
