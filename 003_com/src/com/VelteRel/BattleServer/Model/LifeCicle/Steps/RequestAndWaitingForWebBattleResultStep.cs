@@ -39,16 +39,18 @@ namespace com.VelteRel.BattleServer.Model.LifeCicle.Steps
             var isPlayerWin = _refereeData.BattleResult.WinnerName == Game.Profile.Data.Nickname;
             _refereeData.BattleResult.WinnersStatus = isPlayerWin;
             
-            // OnFinished is passed to both animations, so it runs once for each completed
-            // animation.
+            // OnFinished runs once, after both animations have completed.
+            var pendingAnimations = 2;
             GameController.I.GetMyFighter.StartEndAnimation(isPlayerWin, () =>
             {
-                OnFinished();
+                if (--pendingAnimations == 0)
+                    OnFinished();
             });
 
             GameController.I.GetEnemyFighter.StartEndAnimation(!isPlayerWin, () =>
             {
-                OnFinished();
+                if (--pendingAnimations == 0)
+                    OnFinished();
             });
         }
 
