@@ -55,6 +55,7 @@ namespace com.VelteRel.Friends
         }
         private void OnCompletedCreateFriendshipHandler()
         {
+            var request = _request;
             // Any failed check, such as no response, Ok false or a different response type, skips
             // reading and only frees the slot.
             if (_request != null && _request.Response != null && _request.Response.Ok && _request.Response is Web.CreateFriendship.CreateFriendshipResponse)
@@ -68,7 +69,7 @@ namespace com.VelteRel.Friends
             }
             // Frees the slot even when reading is still pending or failed; without it every later
             // request would be ignored.
-            _request = null;
+            if (_request == request) _request = null;
         }
 
         public void SendGetFriendshipListQuery(Action callback)
@@ -91,6 +92,7 @@ namespace com.VelteRel.Friends
         }
         private void OnCompletedGetFriendshipListHandler()
         {
+            var request = _request;
             if (_request != null && _request.Response != null && _request.Response.Ok && _request.Response is Web.GetFriendshipList.GetFriendshipListResponse)
             {
                 // The list is read into Data before the callback, so handlers see the updated
@@ -100,7 +102,7 @@ namespace com.VelteRel.Friends
                 _request = null;
                 _callback?.Invoke();
             }
-            _request = null;
+            if (_request == request) _request = null;
         }
 
         /// <summary>
@@ -179,13 +181,14 @@ namespace com.VelteRel.Friends
         /// </summary>
         private void OnCompletedRemoveFriendshipHandler()
         {
+            var request = _request;
             if (_request != null && _request.Response != null && _request.Response.Ok && _request.Response is Web.RemoveFriendship.RemoveFriendshipResponse)
             {
                 base.Read(((Web.RemoveFriendship.RemoveFriendshipResponse)_request.Response).Result);
                 _request = null;
                 _callback?.Invoke();
             }
-            _request = null;
+            if (_request == request) _request = null;
         }
 
         /// <summary>
@@ -210,6 +213,7 @@ namespace com.VelteRel.Friends
         }
         private void OnCompletedSearchForFriendsHandler()
         {
+            var request = _request;
             if (_request != null && _request.Response != null && _request.Response.Ok && _request.Response is Web.SearchForFriends.SearchForFriendsResponse)
             {
                 base.Read(((Web.SearchForFriends.SearchForFriendsResponse)_request.Response).Result, (data) =>
@@ -218,7 +222,7 @@ namespace com.VelteRel.Friends
                     _readerCallback?.Invoke(data);
                 });
             }
-            _request = null;
+            if (_request == request) _request = null;
         }
 
         /// <summary>
@@ -244,6 +248,7 @@ namespace com.VelteRel.Friends
         }
         private void OnCompletedCancelFriendshipHandler()
         {
+            var request = _request;
             if (_request != null && _request.Response != null && _request.Response.Ok && _request.Response is Web.CancelFriendship.CancelFriendshipResponse)
             {
                 base.Read(((Web.CancelFriendship.CancelFriendshipResponse)_request.Response).Result, (data) =>
@@ -252,7 +257,7 @@ namespace com.VelteRel.Friends
                     _readerCallback?.Invoke(data);
                 });
             }
-            _request = null;
+            if (_request == request) _request = null;
         }
 
     } // !class
