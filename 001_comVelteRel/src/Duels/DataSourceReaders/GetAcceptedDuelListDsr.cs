@@ -16,9 +16,8 @@ namespace com.VelteRel.Duels.DataSourceReaders
         protected override void ReadCore<T>(IData data, T source, DataSourceReaderCallback callback = null)
         {
             var list = data as DuelList;
-            // This call throws if data is not a DuelList, so the null check below never covers
-            // that case.
-            var duels = (data as DuelList).GetAcceptedDuels(DuelState.all);
+            // Data that is not a DuelList gives no duels, so the null check below covers it.
+            var duels = list != null ? list.GetAcceptedDuels(DuelState.all) : null;
             var sl = source as GetAcceptedDuelListResult;
             if (duels != null && sl != null)
             {
