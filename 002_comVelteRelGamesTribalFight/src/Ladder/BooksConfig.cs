@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using com.VelteRel.Games.TribalFight.AI;
 using UnityEngine;
@@ -100,7 +101,7 @@ namespace com.VelteRel.Games.TribalFight.Ladder
 				else if (nodes[j].Name == "Award")
 				{
 					award = new AwardSettings(
-						new AwardExperience(float.Parse(nodes[j].Attributes["experienceWin"].Value), float.Parse(nodes[j].Attributes["experienceLose"].Value)),
+						new AwardExperience(float.Parse(nodes[j].Attributes["experienceWin"].Value, CultureInfo.InvariantCulture), float.Parse(nodes[j].Attributes["experienceLose"].Value, CultureInfo.InvariantCulture)),
 						int.Parse(nodes[j].Attributes["money"].Value));
 				}
 			}
