@@ -53,15 +53,15 @@ public class WindowSelectCharacterArg : IWindowSelectCharacterArg
 
         
     /// <summary>
-    /// A ping below 100 goes to an internet check window first; otherwise matching starts at once
-    /// with the current bet.
+    /// A ping of 100 or more goes to an internet check window first; otherwise matching starts at
+    /// once with the current bet.
     /// </summary>
     public void ToBattle ()
     {
         WindowsManager.HideAllWindows ();
 
 
-        if (Game.NetworkHelper.CurentPing < 100)
+        if (Game.NetworkHelper.CurentPing >= 100)
             WindowsManager.ShowWindow<WindowInternetCheck> (new WindowInternetCheckArg (_mainScreen));
         else
             WindowsManager.ShowWindow<WindowMatching> (new WindowMatchingArg (_mainScreen, LevelsManager.Bet));
