@@ -73,7 +73,7 @@ public class MapCountryTarget : MonoBehaviour
         {
             // The first click during unfinished tutorial "2" also advances the tutorial step.
             // _isClicked keeps later clicks from advancing it again.
-            if (TutorialsManager.I.IsAvaliable && !TutorialsManager.I.GeTutorialById("2").IsDone && !_isClicked)
+            if (TutorialsManager.I.IsAvaliable && !TutorialsManager.I.GeTutorialById("2").IsDone && TutorialsManager.I.CurrentlyTutorial.Id == "2" && !_isClicked)
             {
                 _isClicked = true;
                 TutorialsManager.I.CurrentlyTutorial.CurrentlyStep.Done();
