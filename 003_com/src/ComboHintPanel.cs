@@ -21,8 +21,13 @@ public class ComboHintPanel : MonoBehaviour {
         }
         set {
             // A null or repeated assignment is ignored, so the event handlers are only added once
-            // for each new fighter. Handlers on an earlier fighter's FighterCombo stay attached.
+            // for each new fighter. Handlers on an earlier fighter's FighterCombo are removed.
             if (_fighter != value && value!=null) {
+                if (_combos != null) {
+                    _combos.OnCombo -= OnComboHander;
+                    _combos.OnPossible -= OnPossibleHander;
+                    _combos.OnReset -= OnResetHander;
+                }
                 _fighter = value;
                 _combos = Fighter.GetComponent<FighterCombo>();
                 _combos.OnCombo += OnComboHander;
