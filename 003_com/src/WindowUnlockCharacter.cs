@@ -48,11 +48,11 @@ public class WindowUnlockCharacter : NGUIWindow
 		
 		// The cost label follows the active language's font, true type when one is set, else the
 		// bitmap font.
-		if(LocalizationManager.isTrueTypeFont && (LocalizationManager.langNode.trueTypeFont != null))
+		if(CostLabel && LocalizationManager.isTrueTypeFont && (LocalizationManager.langNode.trueTypeFont != null))
 		{
 			CostLabel.trueTypeFont = LocalizationManager.langNode.trueTypeFont;
 		}
-		else
+		else if(CostLabel)
 		{
 			CostLabel.bitmapFont = LocalizationManager.langNode.mainFont;
 			
