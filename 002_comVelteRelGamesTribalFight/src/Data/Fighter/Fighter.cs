@@ -153,9 +153,9 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter
 
 		public T GetComponent<T> () where T : IFighter
 		{
-			// Only this object itself can match; when it is not a T, Convert.ChangeType is called
-			// with null.
-			return this is T ? ( T ) Convert.ChangeType ( this, typeof ( T ) ) : ( T ) Convert.ChangeType ( null, typeof ( T ) );
+			// Only this object itself can match, cast through object so any interface or base type
+			// it satisfies returns it; when it is not a T, Convert.ChangeType is called with null.
+			return this is T ? ( T )( object )this : ( T ) Convert.ChangeType ( null, typeof ( T ) );
 		}
 
 		public bool HasComponent<T> () where T : IFighter
