@@ -161,6 +161,7 @@ namespace com.VelteRel.Games.TribalFight.Items.Data
 
         public IEnumerator GetEnumerator()
         {
+            Reset();
             return this;
         }
         
