@@ -33,9 +33,13 @@ namespace com.VelteRel.Games.TribalFight.Ratings.DataSourceReaders
                     for (var i = 0; i < results.Global.Length; i++)
                     {
                         var dsGlobalRating = results.Global[i];
-                        // Enum.Parse throws if the server sends a character name that is not a
-                        // CharacterType member.
-                        var character = (CharacterType) Enum.Parse(typeof (CharacterType), dsGlobalRating.Character);
+                        // An entry whose character name is not a CharacterType member is skipped,
+                        // so the rest of the loop still runs.
+                        CharacterType character;
+                        if (!Enum.TryParse(dsGlobalRating.Character, out character))
+                        {
+                            continue;
+                        }
                         // Overall ratings are keyed by nickname and character, so one player can
                         // hold several entries.
                         var globalRating = ratingsList.GetGlobalFor(dsGlobalRating.Nickname, character);
@@ -89,11 +93,10 @@ namespace com.VelteRel.Games.TribalFight.Ratings.DataSourceReaders
                         rating.WinSreak = dsRating.WinSreak;
                         rating.WinStrike = dsRating.WinStrike;
                         rating.Award = new Award();
-                        if (dsRating.Award != null && dsRating.Award.Character != null)
+                        CharacterType awardCharacter;
+                        if (dsRating.Award != null && Enum.TryParse(dsRating.Award.Character, out awardCharacter))
                         {
-                            rating.Award.Character =
-                                (CharacterType)
-                                    Enum.Parse(typeof (CharacterType), dsRating.Award.Character);
+                            rating.Award.Character = awardCharacter;
                         }
 
                     }
