@@ -137,7 +137,14 @@ namespace com.VelteRel.Games.TribalFight.Ratings
             {
                 var response = (GetListResponse)_request.Response;
                 var results = response.Result;
-                Read(results);
+                try
+                {
+                    Read(results);
+                }
+                finally
+                {
+                    _request = null;
+                }
             }
 
             _request = null;
@@ -181,7 +188,14 @@ namespace com.VelteRel.Games.TribalFight.Ratings
             {
                 var response = (SingleResponse)_request.Response;
                 var results = response.Result;
-                base.Read(results, null);
+                try
+                {
+                    base.Read(results, null);
+                }
+                finally
+                {
+                    _request = null;
+                }
             }
 
             _request = null;
