@@ -38,7 +38,7 @@ public class CreateFightersHandler : GameEventHandlerCore
 						for (int i = 0; i < data.Length; i++) {
 								if (data [i] != null) {
 										
-										Character tmpCharacter = Team.I.GetCrewman (data [i].CharacterType);
+										Character tmpCharacter = Team.I.GetCrewman (data [i].CharacterType).Clone ();
 
 										tmpCharacter.SetAvatarIndex (data [i].Avatar);
 										tmpCharacter.SetAuraIndex (data [i].Aura);

@@ -56,7 +56,7 @@ public class DebugCreateFightersStep : GameStep {
 
             // create ai data
             Opponent opp = LadderProgressManager.I.ProgressOfCurrentlyCharacter.CurrentlyStep.Opponent;
-            Character oc = Team.I.GetCrewman(opp.Character);
+            Character oc = Team.I.GetCrewman(opp.Character).Clone();
             oc.SetAvatarIndex(opp.AvatarId);
             oc.SetAuraIndex(opp.AuraId);
             // The opponent's aura is taken from AuraConfig by character and AuraId, not from the
