@@ -343,7 +343,7 @@ namespace GameServerStub
         {
             for (var dir = new DirectoryInfo(Directory.GetCurrentDirectory()); dir != null; dir = dir.Parent)
             {
-                string path = Path.Combine(dir.FullName, "003_com", "Resources");
+                string path = Path.Combine(dir.FullName, "src", "Resources");
                 if (Directory.Exists(path))
                 {
                     return path;
