@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TribalFight.Tests.Data
 {
-    /// <summary>Issue 7: the one AvatarsConfig reads both forms of the avatar text; Team keeps its choice through the PlayerPrefs saver.</summary>
+    /// <summary>The one AvatarsConfig reads both forms of the avatar text; Team keeps its choice through the PlayerPrefs saver.</summary>
     [Collection("game")]
     public class AvatarsAndTeamTests
     {

@@ -36,7 +36,7 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void Issue12_TheHostStartsTheBattleServerWritesItsLogAndAcceptsConnections()
+        public void TheHostStartsTheBattleServerWritesItsLogAndAcceptsConnections()
         {
             int port = Rules.WebRulesTests.FreePort();
             string logPath = Path.Combine(Path.GetTempPath(), "battle-logs-" + Guid.NewGuid().ToString("N"));
@@ -64,7 +64,7 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void Issue12_AnArgumentThatFailsValidationEndsTheHostWithCode0AndTheValidatorsMessage()
+        public void AnArgumentThatFailsValidationEndsTheHostWithCode0AndTheValidatorsMessage()
         {
             var output = new StringBuilder();
             Process host = Start("port0 logFileNamebattle logPath" + Path.GetTempPath(), output);

@@ -12,13 +12,13 @@ namespace TribalFight.Tests.Jobs
         }
 
         [Fact]
-        public void Issue8_ATextOfTheLocalisationTableIsReadThroughLocalizationManager()
+        public void ATextOfTheLocalisationTableIsReadThroughLocalizationManager()
         {
             Assert.Equal("Back", LocalizationManager.Text("button.back"));
         }
 
         [Fact]
-        public void Issue8_AComboKeySequenceIsBuiltFromTheDataFilesAndItsKeysMakeTheComboCommands()
+        public void AComboKeySequenceIsBuiltFromTheDataFilesAndItsKeysMakeTheComboCommands()
         {
             ComboData combo = CombosConfig.I.GetByComboId(ComboCharactersRelationsConfig.I.GetCombos(CharacterType.TigerBlue))[1];
             SequenceKeysData sequence = SequenceKeysConfig.I.GetSequence(combo.SequenceKeysId);
