@@ -42,7 +42,7 @@ public class ActionsEventHandler : GameEventHandlerWrapper
 														// attack phase interrupts its serial combo, if it
 														// has one.
 														if (fighters [i].GetComponent<FighterPhase> ().PhaseType == PhaseType.ATACK && ImpactsConfig.I.IsHit (action.Action) && fighters [i].Root.HasComponent<FighterSerialComboClient> ()) {
-																(fighters [i].Root.GetComponent<FighterSerialComboClient> () as FighterSerialCombo).Interrupt ();
+																fighters [i].Root.GetComponent<FighterSerialComboClient> ().Interrupt ();
 														}
 														// In ONLINE, WAR and MOMENT modes health, checkpoint
 														// and action are not copied from the event here.

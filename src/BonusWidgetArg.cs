@@ -24,7 +24,7 @@ public class BonusWidgetArg : IBonusWidgetArg
         {
             // Health is scaled to 500 per 100 percent, so 25 becomes 125; integer division
             // truncates the result.
-            this._value = (int)(500 * this._value / 100);
+            this._value = 500 * this._value / 100;
         }
     }
 

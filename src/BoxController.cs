@@ -16,7 +16,7 @@ public class BoxController : MonoBehaviour
 
     public CharacterType characterType
     {
-        get { return fighterView != null ? fighterView.CharacterType : (CharacterType)0; }
+        get { return fighterView != null ? fighterView.CharacterType : 0; }
     }
 
     public bool isKickNow

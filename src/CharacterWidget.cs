@@ -163,7 +163,7 @@ public class CharacterWidget : HasParameter
         {
             // Gives a fill from 0 to 1, for example 40/100 gives 0.4; an ExperienceMax of zero
             // gives a non-finite value rather than an exception.
-            ExperienceBar.value = (float)((float)Parameter.Experience / (float)Parameter.ExperienceMax);
+            ExperienceBar.value = (float)(Parameter.Experience / (float)Parameter.ExperienceMax);
         }
 
         if (ExperienceValue)

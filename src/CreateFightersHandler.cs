@@ -46,35 +46,35 @@ public class CreateFightersHandler : GameEventHandlerCore
 
 										// Every fighter starts at level 0 of its character's level
 										// list.
-										IFighter fighter = (IFighter)new Fighter (data [i].Id, new FighterData (data [i].Nickname, Team.I.GetCrewman (data [i].CharacterType).Clone (LevelsConfig.I.GetLevelsFor (data [i].CharacterType).GetLevelByNumber (0), data [i].Avatar, data [i].Aura)));
+										IFighter fighter = new Fighter (data [i].Id, new FighterData (data [i].Nickname, Team.I.GetCrewman (data [i].CharacterType).Clone (LevelsConfig.I.GetLevelsFor (data [i].CharacterType).GetLevelByNumber (0), data [i].Avatar, data [i].Aura)));
 
 										// Each layer wraps the fighter built so far. Later code
 										// finds layers with GetComponent/HasComponent, so a layer
 										// left out here is absent for that fighter.
-										fighter = (IFighter)new FighterPhase (fighter);
-										fighter = (IFighter)new FighterDirection (data [i].DirectionType, fighter);
-										fighter = (IFighter)new FighterModifiers (new FighterModifiersData (), fighter);
-										fighter = (IFighter)new FighterRage (GetAccumulationCondition (), fighter);
-										fighter = (IFighter)new FighterCheckPoint (fighter);
-										fighter = (IFighter)new FighterImprovement (fighter, data [i].Avatar, AuraConfig.I [data [i].CharacterType] [data [i].Aura]);
+										fighter = new FighterPhase (fighter);
+										fighter = new FighterDirection (data [i].DirectionType, fighter);
+										fighter = new FighterModifiers (new FighterModifiersData (), fighter);
+										fighter = new FighterRage (GetAccumulationCondition (), fighter);
+										fighter = new FighterCheckPoint (fighter);
+										fighter = new FighterImprovement (fighter, data [i].Avatar, AuraConfig.I [data [i].CharacterType] [data [i].Aura]);
 										// The fighter views read the combo element being played.
-										fighter = (IFighter)new ComboAbility (fighter);
+										fighter = new ComboAbility (fighter);
 
 										// Only the local player's fighter gets command sending,
 										// serial combos, bonus impact, spells, defence and
 										// courses. Opponents get EmptyFighterCommand instead.
 										if (fighter.ID == Game.Profile.Data.Id) {
-												fighter = (IFighter)new FighterCommand (new SendCommand (GameController.I.SendCommand), 
-											(com.VelteRel.Games.TribalFight.Commands.BufferCommandOld)new BufferCombo (fighter), fighter);			
+												fighter = new FighterCommand (new SendCommand (GameController.I.SendCommand), 
+											new BufferCombo (fighter), fighter);			
 												
-												fighter = (IFighter)new FighterSerialComboClient (4f, fighter, CombosCollection.I.GetCombos (fighter.Data.CharacterType));
-												fighter = (IFighter)new FighterBonusImpact (fighter);
-												fighter = (IFighter)new FighterSpell (fighter);
-												fighter = (IFighter)new FighterDefence (5f, fighter);
-												fighter = (IFighter)new FighterCourse (CourseConfig.I.GetCourses (), fighter);
+												fighter = new FighterSerialComboClient (4f, fighter, CombosCollection.I.GetCombos (fighter.Data.CharacterType));
+												fighter = new FighterBonusImpact (fighter);
+												fighter = new FighterSpell (fighter);
+												fighter = new FighterDefence (5f, fighter);
+												fighter = new FighterCourse (CourseConfig.I.GetCourses (), fighter);
 
 										} else {
-												fighter = (IFighter)new EmptyFighterCommand (fighter);
+												fighter = new EmptyFighterCommand (fighter);
 											
 										}
 									

@@ -13,7 +13,7 @@ public class FBDemo : MonoBehaviour {
 	}
 	
 	private void OnGUI () {
-		GUI.Label(new Rect (0f, 70, (float)Screen.width, (float)Screen.height), FBDemo.sst_text);
+		GUI.Label(new Rect (0f, 70, Screen.width, Screen.height), FBDemo.sst_text);
 
 		// Each press adds another handler before calling Init, so after three presses one callback
 		// writes three lines.

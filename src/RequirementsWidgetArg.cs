@@ -120,7 +120,7 @@ public class RequirementsWidgetArg : IRequirementsWidgetArg
             _msg = string.Format(LocalizationManager.Text("window.dojo.needChapter"), Requirements.Get(RequirementType.Chapter));
             // The player's current chapter, counted from one, must reach the required chapter, and
             // that chapter must be done.
-            result = ((int)(bookConfig).CurrentlyChapterIndex + 1) >= ((int)Requirements.Get(RequirementType.Chapter)) && (bookConfig).CurrentlyChapter.IsDone; 
+            result = ((bookConfig).CurrentlyChapterIndex + 1) >= ((int)Requirements.Get(RequirementType.Chapter)) && (bookConfig).CurrentlyChapter.IsDone; 
             if (!result)
             {
                 return result;

@@ -31,7 +31,7 @@ public class RoundPauseEventHandler : GameEventHandlerWrapper
 								// Only fighters with FighterCommand hold a buffer, and at creation
 								// that is only the local player.
 								if (fighter.HasComponent<FighterCommand> ())
-										((FighterCommand)fighter.GetComponent<FighterCommand> ()).ClearBuffer ();
+										fighter.GetComponent<FighterCommand> ().ClearBuffer ();
 						}
 						
 						SerialComboHintPanel.I.Hide ();

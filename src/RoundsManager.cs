@@ -75,7 +75,7 @@ public class RoundsManager : MonoBehaviour
 
 	public void FinishRound(IFighter winer)
 	{
-		this.IsWin = ((com.VelteRel.BattleServer.Model.Data.IPlayer)winer).ID == Game.Profile.Data.Id;
+		this.IsWin = winer.ID == Game.Profile.Data.Id;
 		// The battle ends after round 3 or once the winner has 2 wins, whichever comes first.
 		if (this.RoundsCount == 3 || (winer.Root.HasComponent<Statistics>() && winer.Root.GetComponent<Statistics>().Wins == 2))
 		{

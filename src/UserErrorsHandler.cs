@@ -54,7 +54,7 @@ public class UserErrorsHandler : ErrorHandlerWrapper {
             break;
             case "105":
                 // Code "105" offers to load the account through Facebook login.
-                DialogManager.ShowDialog(new WindowDialogArg(LocalizationManager.Text("errorcode.af.socialIsBusy"), "WARNING", LocalizationManager.Text("button.load"), LocalizationManager.Text("button.cancel"), (MainScreen)null) {
+                DialogManager.ShowDialog(new WindowDialogArg(LocalizationManager.Text("errorcode.af.socialIsBusy"), "WARNING", LocalizationManager.Text("button.load"), LocalizationManager.Text("button.cancel"), null) {
                     ActionYes = () => {
                         SocialManager.sharedInstance.GetSocialByIndex(SocialIndex.S_Facebook).OnLogin += OnFBLogin;
                         SocialManager.sharedInstance.GetSocialByIndex(SocialIndex.S_Facebook).Login();

@@ -89,7 +89,7 @@ public class ZBMap : HasParameter
         {
             // Half the visible height when SizeNumberOfScreenByHorizontal screens span the width.
             // Example: Size.x 20, a 960x640 screen and 2 screens gives 20*0.667/2/2 ≈ 3.33.
-            return Parameter.Size.x * ((float)Screen.height / (float)Screen.width) / SizeNumberOfScreenByHorizontal / 2.0f;
+            return Parameter.Size.x * (Screen.height / (float)Screen.width) / SizeNumberOfScreenByHorizontal / 2.0f;
         }
     }
 

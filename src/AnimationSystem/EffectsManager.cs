@@ -88,7 +88,7 @@ namespace AnimationSystem
 			// The ground height is fixed at -6, so the splash lands on the floor whatever the bone
 			// height. It is removed after 3 s.
 			pos.y = -6f;
-			go = (GameObject) GameObject.Instantiate(BloodFxFx, pos, Quaternion.identity) as GameObject;
+			go = (GameObject) GameObject.Instantiate(BloodFxFx, pos, Quaternion.identity);
 			GameObject.Destroy(go, 3f);
 		}
 		
@@ -142,7 +142,7 @@ namespace AnimationSystem
 				// Stars attach to the "Bip001 Head" bone. Without that bone, no effect is made and
 				// the slot keeps its old value.
 				if (FindeInChild("Bip001 Head", mainBone, ref effect_point)) {
-					star_effect = (GameObject) GameObject.Instantiate(StarFx, effect_point.position, Quaternion.identity) as GameObject;
+					star_effect = (GameObject) GameObject.Instantiate(StarFx, effect_point.position, Quaternion.identity);
 					star_effect.transform.parent = effect_point;
 					star_effect.transform.localPosition = new Vector3(0f, 0f, 0f);
 				}

@@ -131,7 +131,7 @@ namespace com.VelteRel.Utils
 		private void OnChangedHandler()
         {   
 			if(_onUpdate != null)
-                _onUpdate((float)_timer.Value);
+                _onUpdate(_timer.Value);
 		}
 	}
 }

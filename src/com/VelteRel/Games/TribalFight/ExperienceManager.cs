@@ -23,7 +23,7 @@ namespace com.VelteRel.Games.TribalFight
         /// </summary>
         public float CalculateExperience( float pointsDamage, float maxExperince, int youLevel, int opponentLevel )
         {
-            return ( pointsDamage / 500f ) * maxExperince * ( 8.1f + (float)opponentLevel - (float)youLevel ) / 8f;
+            return ( pointsDamage / 500f ) * maxExperince * ( 8.1f + opponentLevel - youLevel ) / 8f;
         }
     }
 }

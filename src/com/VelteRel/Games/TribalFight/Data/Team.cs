@@ -144,13 +144,13 @@ namespace com.VelteRel.Games.TribalFight.Data
 
 		private void ReadCharacter(XmlNode characterNode)
 		{
-			CharacterType cType = (CharacterType)Enum.Parse(typeof(CharacterType), characterNode.Attributes["type"].Value as string);
-			CharacterSpeedType speed = (CharacterSpeedType)Enum.Parse(typeof(CharacterSpeedType), characterNode.Attributes["speed"].Value as string);
+			CharacterType cType = (CharacterType)Enum.Parse(typeof(CharacterType), characterNode.Attributes["type"].Value);
+			CharacterSpeedType speed = (CharacterSpeedType)Enum.Parse(typeof(CharacterSpeedType), characterNode.Attributes["speed"].Value);
 			// Duplicate types are skipped, so the first entry in the XML wins and Read can be
 			// called again without doubling the roster.
 			if (this[cType] == null)
 			{
-				Character character = new Character(cType, bool.Parse(characterNode.Attributes["locked"].Value as string), bool.Parse(characterNode.Attributes["available"].Value as string), bool.Parse(characterNode.Attributes["canUseItems"].Value as string), bool.Parse(characterNode.Attributes["canUseAvatar"].Value as string), bool.Parse(characterNode.Attributes["canUseAura"].Value as string), speed);
+				Character character = new Character(cType, bool.Parse(characterNode.Attributes["locked"].Value), bool.Parse(characterNode.Attributes["available"].Value), bool.Parse(characterNode.Attributes["canUseItems"].Value), bool.Parse(characterNode.Attributes["canUseAvatar"].Value), bool.Parse(characterNode.Attributes["canUseAura"].Value), speed);
 				this._characters.Add(character);
 				character.OnLevel += new Action(this.OnLevelHandler);
 			}

@@ -68,7 +68,7 @@ namespace com.VelteRel.Games.TribalFight.ScreenplayCore
         /// <param name="raw">Raw.</param>
         void CheckForDefence(ScreenplayRawData raw)
         {
-            FighterDefence defence = raw.Actor.GetComponent<FighterDefence>() as FighterDefence; 
+            FighterDefence defence = raw.Actor.GetComponent<FighterDefence>(); 
 			CommandType command = raw.Command.Type;
             // Any command other than DefenceStart, DefenceEnd or Still drops an active defence.
             if (command != CommandType.DefenceStart && command != CommandType.DefenceEnd
@@ -97,8 +97,8 @@ namespace com.VelteRel.Games.TribalFight.ScreenplayCore
                 return;
             }
 
-            FighterMove opponentMove = raw2.Actor.GetComponent<FighterMove>() as FighterMove; 
-            FighterDefence opponentDefence = raw2.Actor.GetComponent<FighterDefence>() as FighterDefence; 
+            FighterMove opponentMove = raw2.Actor.GetComponent<FighterMove>(); 
+            FighterDefence opponentDefence = raw2.Actor.GetComponent<FighterDefence>(); 
 
             // Both opponent components are required; without either one the feint changes nothing.
             if(opponentMove != null && opponentDefence != null)
@@ -188,8 +188,8 @@ namespace com.VelteRel.Games.TribalFight.ScreenplayCore
                 // Closeness is read from the attacker's own FighterMove. Fireballs land at any
                 // range. Any other out-of-range attack leaves the opponent untouched and deals no
                 // damage.
-                FighterMove opponentMove = raw1.Actor.GetComponent<FighterMove>() as FighterMove; 
-                FighterDefence opponentDefence = raw2.Actor.GetComponent<FighterDefence>() as FighterDefence; 
+                FighterMove opponentMove = raw1.Actor.GetComponent<FighterMove>(); 
+                FighterDefence opponentDefence = raw2.Actor.GetComponent<FighterDefence>(); 
 
 
                 //Set right hits

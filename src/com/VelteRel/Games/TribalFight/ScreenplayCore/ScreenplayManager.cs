@@ -194,7 +194,7 @@ namespace com.VelteRel.Games.TribalFight.ScreenplayCore
             ScreenplayAction action = screenplayStep.GetActionFor(actor);
             if (action != null)
             {
-                FighterMove move = actor.Root.GetComponent<FighterMove>() as FighterMove;
+                FighterMove move = actor.Root.GetComponent<FighterMove>();
                 if (move != null && !action.Action.ToString().Contains("Move"))
                 {
                     return !move.IsMoving;

@@ -18,17 +18,17 @@ namespace com.VelteRel.Games.TribalFight.Tutorials
 		public TutorialSettings(params ITutorialStepSetting[] settings)
 		{
 			this._settings = new List<ITutorialStepSetting>();
-			this._settings.AddRange((IEnumerable<ITutorialStepSetting>)settings);
+			this._settings.AddRange(settings);
 		}
 
 		public bool Has(TutorialStepSettingType settingType)
 		{
-			return this._settings.Find((Predicate<ITutorialStepSetting>)(c => c.Type == settingType)) != null;
+			return this._settings.Find(c => c.Type == settingType) != null;
 		}
 
 		public ITutorialStepSetting Get(TutorialStepSettingType settingType)
 		{
-			return this._settings.Find((Predicate<ITutorialStepSetting>)(c => c.Type == settingType));
+			return this._settings.Find(c => c.Type == settingType);
 		}
 
 		/// <summary>
@@ -37,7 +37,7 @@ namespace com.VelteRel.Games.TribalFight.Tutorials
 		/// </summary>
 		public T Get<T>() where T : ITutorialStepSetting
 		{
-			return (T)this._settings.Find((Predicate<ITutorialStepSetting>)(c => c.GetType() == typeof(T)));
+			return (T)this._settings.Find(c => c.GetType() == typeof(T));
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace com.VelteRel.Games.TribalFight.WebTools
 		}
 
 		public WebTools(IWebController webController)
-			: base((DAOBase)new WebToolsDAO(webController))
+			: base(new WebToolsDAO(webController))
 		{
 		}
 
@@ -54,7 +54,7 @@ namespace com.VelteRel.Games.TribalFight.WebTools
 
 		public void GetPing()
 		{
-			this.Dao.SendPing((Action<bool, WebError>)((ok, error) =>
+			this.Dao.SendPing((ok, error) =>
 			{
 				// When the ping succeeds but has no subscribers, neither event is raised.
 				if (ok && this._onPing != null)
@@ -67,7 +67,7 @@ namespace com.VelteRel.Games.TribalFight.WebTools
 						return;
 					this._onPingFaild(error);
 				}
-			}));
+			});
 		}
 	}
 }

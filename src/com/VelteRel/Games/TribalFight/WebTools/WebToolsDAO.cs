@@ -17,7 +17,7 @@ namespace com.VelteRel.Games.TribalFight.WebTools
 		private Action<bool, WebError> _callback;
 
 		public WebToolsDAO(IWebController webController)
-			: base((IData)new WebToolsData(), webController, (IDataSourceReader)new PingDsr())
+			: base(new WebToolsData(), webController, new PingDsr())
 		{
 		}
 
@@ -35,7 +35,7 @@ namespace com.VelteRel.Games.TribalFight.WebTools
 			// called.
 			if (this._request != null)
 				return;
-			this._request = (RequestBase)new PingRequest()
+			this._request = new PingRequest()
 			{
 				Parameters = new IdentityParamsBase()
 				{
@@ -53,9 +53,9 @@ namespace com.VelteRel.Games.TribalFight.WebTools
 			bool ok = this._request.Response.Ok;
 			WebError error = this._request.Response.Error;
 			if (ok)
-				this.Read<PingResults>(((PingResponse)this._request.Response).Result, (DataSourceReaderCallback)null);
+				this.Read<PingResults>(((PingResponse)this._request.Response).Result, null);
 			// Cleared before the callback runs, so the callback can start a new ping at once.
-			this._request = (RequestBase)null;
+			this._request = null;
 			if (this._callback == null)
 				return;
 			this._callback(ok, error);

@@ -168,7 +168,7 @@ namespace Assets.VelteRel.TribalFight.Scripts.Steps.NewInputSystem
         private com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions.IRageAccumulationCondition GetAccumulationCondition()
         {
             com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions.IRageAccumulationCondition accumulationCondition =
-                new com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions.RACCore() as com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions.IRageAccumulationCondition;
+                new com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions.RACCore();
 
             accumulationCondition =
                 new com.VelteRel.Games.TribalFight.Data.Fighter.Rage.AccumulationConditions.RACDamage(accumulationCondition);

@@ -22,19 +22,19 @@ namespace com.VelteRel.Games.TribalFight.Tutorials.Screenplay
 		public TutorialScreenpaly(params ITutorialStepScreenplayElement[] elements)
 		{
 			this._elements = new List<ITutorialStepScreenplayElement>();
-			this._elements.AddRange((IEnumerable<ITutorialStepScreenplayElement>)elements);
+			this._elements.AddRange(elements);
 		}
 
 		public bool Has(TutorialScreenplayElementType elementType)
 		{
 			// Matches on the Type property, so of two elements sharing a type only the first added
 			// is found.
-			return this._elements.Find((Predicate<ITutorialStepScreenplayElement>)(c => c.Type == elementType)) != null;
+			return this._elements.Find(c => c.Type == elementType) != null;
 		}
 
 		public ITutorialStepScreenplayElement Get(TutorialScreenplayElementType elementType)
 		{
-			return this._elements.Find((Predicate<ITutorialStepScreenplayElement>)(c => c.Type == elementType));
+			return this._elements.Find(c => c.Type == elementType);
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace com.VelteRel.Games.TribalFight.Tutorials.Screenplay
 		/// </summary>
 		public T Get<T>() where T : ITutorialStepScreenplayElement
 		{
-			return (T)this._elements.Find((Predicate<ITutorialStepScreenplayElement>)(c => c.GetType() == typeof(T)));
+			return (T)this._elements.Find(c => c.GetType() == typeof(T));
 		}
 	}
 }

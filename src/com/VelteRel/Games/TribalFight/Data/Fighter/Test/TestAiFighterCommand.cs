@@ -333,7 +333,7 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Test
         private bool CheckForOutOfBalance()
         {
             return Action == ActionType.OutOfBalance || Action == ActionType.FallDown ||
-                ((object) Action).ToString().Contains("FireBallHit");
+                Action.ToString().Contains("FireBallHit");
         }
 
         void OnMoveFinishHandler()
@@ -423,7 +423,7 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Test
         {
             var result = AiCaseType.None;
             // LastAction counts as a hit either through the config or when its name contains Hit.
-            if (ImpactsConfig.I.IsHit(LastAction) || ((object) LastAction).ToString().Contains("Hit"))
+            if (ImpactsConfig.I.IsHit(LastAction) || LastAction.ToString().Contains("Hit"))
             {
                 // The current action is preferred when it is itself a hit. Otherwise LastAction is
                 // used.
@@ -476,7 +476,7 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Test
             {
                 result = AiCaseType.IsCloseOponentDefence;
             }
-            else if (ImpactsConfig.I.IsImpact(LastAction) || ((object) LastAction).ToString().Contains("Combo"))
+            else if (ImpactsConfig.I.IsImpact(LastAction) || LastAction.ToString().Contains("Combo"))
             {
                 result = AiCaseType.IsCombo;
             }
