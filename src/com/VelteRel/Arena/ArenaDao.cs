@@ -44,8 +44,7 @@ namespace com.VelteRel.Arena
 						Identity = IDENTITY	
 					}
 				};
-				RequestBase sent = _request;
-				SendRequest(sent, () => { _request = sent; OnCompletedGetParameters(); });
+				SendOwnRequest(OnCompletedGetParameters);
 				
 			}
 		}
@@ -98,8 +97,7 @@ namespace com.VelteRel.Arena
 				// Replaces any earlier creation callback, which then never fires.
 				_callbackArenaCreate = callbackArenaCreate;
 				DebugManager.Log ("CreateNewArena = " + _request);
-				RequestBase sent = _request;
-				SendRequest(sent, () => { _request = sent; OnCreateNewArenaCompletedHandler(); });
+				SendOwnRequest(OnCreateNewArenaCompletedHandler);
 			}
 		}
 		/// <summary>
@@ -151,8 +149,7 @@ namespace com.VelteRel.Arena
 				// Replaces any earlier list callback.
 				_callbackArenaList = callbackList;
 			}
-			RequestBase sent = _request;
-			SendRequest(sent, () => { _request = sent; OnCompletedArenaList(); });
+			SendOwnRequest(OnCompletedArenaList);
 		}
 		/// <summary>
 		/// обработка ответа сервера на запрос почтить листинг
@@ -199,8 +196,7 @@ namespace com.VelteRel.Arena
 						arenaId = ArenaId
 					}
 				};
-				RequestBase sent = _request;
-				SendRequest(sent, () => { _request = sent; OnCompletedHandler(); });
+				SendOwnRequest(OnCompletedHandler);
 			}
 		}
 		/// <summary>
@@ -220,8 +216,7 @@ namespace com.VelteRel.Arena
 						arenaId = ArenaId
 					}
 				};
-				RequestBase sent = _request;
-				SendRequest(sent, () => { _request = sent; OnCompletedHandler(); });
+				SendOwnRequest(OnCompletedHandler);
 			}
 		}
 		/// <summary>
@@ -241,8 +236,7 @@ namespace com.VelteRel.Arena
 						arenaId = ArenaId
 					}
 				};
-				RequestBase sent = _request;
-				SendRequest(sent, () => { _request = sent; OnCompletedHandler(); });
+				SendOwnRequest(OnCompletedHandler);
 			}
 		}
 		/// <summary>
@@ -265,8 +259,7 @@ namespace com.VelteRel.Arena
 					}
 				};
 			}
-			RequestBase sent = _request;
-			SendRequest(sent, () => { _request = sent; OnCompletedHandler(); });
+			SendOwnRequest(OnCompletedHandler);
 		}
 		/// <summary>
 		/// Ответ сервера на запросы закрытия ,выбора,выхода
@@ -288,6 +281,15 @@ namespace com.VelteRel.Arena
 		/// <summary>
 		/// Without a failure callback the error goes no further from here.
 		/// </summary>
+		/// <summary>
+		/// Sends the request in _request and puts it back in that field before its handler runs.
+		/// </summary>
+		private void SendOwnRequest(Action handler)
+		{
+			RequestBase sent = _request;
+			SendRequest(sent, () => { _request = sent; handler(); });
+		}
+
 		private void SendFaild(RequestBase _req, string code)
 		{
 			RequestBase _request = _req;
