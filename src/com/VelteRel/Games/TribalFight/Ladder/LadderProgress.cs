@@ -132,7 +132,7 @@ namespace com.VelteRel.Games.TribalFight.Ladder
 		public void GotoBegin()
 		{
 			_book.CurrentlyChapter.CurrentlyLadder.SetCurrentlyStep(0);
-			SaveManager.I.SetInt(nameof(SaveKey.LadderProgressCurrentlyStepIndex), _book.CurrentlyChapter.CurrentlyLadder.CurrentlyStepIndex);
+			Save();
 		}
 
 		public void GotoPreviousStep()
