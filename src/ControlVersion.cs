@@ -63,9 +63,10 @@ public class ControlVersion : MonoBehaviour
     {
         IsError = !string.IsNullOrEmpty(_www.error);
 
-        // On a network error Completed is not raised, so listeners get no result.
+        // A network error is reported as unsupported (false), so listeners still get a result.
         if (IsError)
         {
+            if (Completed != null) Completed(false);
         }
         else
         {

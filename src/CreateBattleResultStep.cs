@@ -55,6 +55,9 @@ public class CreateBattleResultStep : GameStep
             // A fight with no ladder battle open (training) has no battle to finish: it gets the
             // local award below.
             bool isLocal = !SingleManager.I.HasBattle;
+            // _isWin is set before FinishBattle, so a synchronous handler reads this battle's
+            // result when choosing animations and analytics.
+            _isWin = refereeData.WinnerId == Game.Profile.Data.Id;
             if (!isLocal)
             {
                 // Subscribe before calling FinishBattle so a synchronous OnFinishBattle raise is
@@ -62,9 +65,6 @@ public class CreateBattleResultStep : GameStep
                 SingleManager.I.OnFinishBattle += OnFinishBattleHandler;
                 SingleManager.I.FinishBattle(refereeData.WinnerId == Game.Profile.Data.Id);
             }
-            // _isWin is set after FinishBattle, so a synchronous handler would read the previous
-            // value when choosing animations and analytics.
-            _isWin = refereeData.WinnerId == Game.Profile.Data.Id;
 
             // A ladder step's character unlock applies on a win, or on a loss when the step does
             // not require victory; either way the step must carry an award naming a character. A

@@ -23,7 +23,6 @@ public class LocaleLoader : MonoBehaviour
         Localization.LoadCSV(LocalesCSV);
 
         this.CurrentLanguage = PlayerPrefs.GetString("Language", this.DefaultLanguage.ToString());
-        Localization.language = "English";
     }
 
 }

@@ -338,6 +338,7 @@ namespace GameServerStub
             return fight;
         }
 
+        /// <summary>A new opponent as init gives it, with the player's silver after the reroll's price.</summary>
         private JsonNode Reroll(Call c)
         {
             var old = OpenFight(c);
@@ -345,7 +346,9 @@ namespace GameServerStub
             _w.Fights.Remove(old.Id);
             var fight = NewFight(c.Acc, old.Character, old.Requested, J.Bool(c.P, "tutorial"), null, old.Target);
             fight.Brutal = old.Brutal || J.Bool(c.P, "brutal");
-            return Init(fight);
+            var reply = Init(fight);
+            reply["silver"] = c.Acc.Silver;
+            return reply;
         }
 
         /// <summary>

@@ -94,10 +94,17 @@ namespace TribalFight.Tests.Jobs
 
             GameFixture.Run(() => sessions != null && control != null);
             GameFixture.Wait(0.5f);
+            bool accepted = control.Value;
+            // A check that cannot reach its server answers too, as not accepted.
+            control = null;
+            controlVersion.SetBaseUrl("http://127.0.0.1:1");
+            controlVersion.CheckVersion("1");
+            GameFixture.Run(() => control != null);
 
             Assert.True(sessions);
-            Assert.True(control);
-            Assert.Equal(1, answers);
+            Assert.True(accepted);
+            Assert.False(control);
+            Assert.Equal(2, answers);
         }
 
         [Fact]
@@ -312,6 +319,8 @@ namespace TribalFight.Tests.Jobs
             settings.sld_Music.value = 0.25f;
             settings.OnMusicChange();
             new GameObject("LocaleLoader").AddComponent<LocaleLoader>().gameObject.AddComponent<LocaleSelector>().SetRussian();
+            // The next start loads the language kept.
+            new GameObject("LocaleLoader").AddComponent<LocaleLoader>();
 
             var reopened = Settings();
 

@@ -129,7 +129,8 @@ namespace TribalFight.Tests.Jobs
 
             Assert.NotSame(first, AsynchPvPManager.I.Opponent);
             Assert.True(arg.Bet > 0);
-            Assert.Equal(silver - 100, MoneyManager.I.Get(CurrencyType.Silver));
+            // The reroll's answer puts the server's balance in the wallet.
+            Assert.Equal(silver - 50, MoneyManager.I.Get(CurrencyType.Silver));
             Assert.Equal(silver - 50, (int)Shop.Server(_game)["money"]["silver"]);
         }
 

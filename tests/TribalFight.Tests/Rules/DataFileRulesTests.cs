@@ -1,5 +1,6 @@
 using System;
 using com.VelteRel.Games.TribalFight;
+using com.VelteRel.Games.TribalFight.Actions;
 using com.VelteRel.Games.TribalFight.Levels;
 using Xunit;
 
@@ -15,6 +16,15 @@ namespace TribalFight.Tests.Rules
                 "<l number=\"3\" experienceMax=\"300\"/></levels></r>"));
 
             Assert.Equal(LevelType.LvL1, LevelsConfig.I[CharacterType.Snake].GetMaxLevel().Number);
+        }
+
+        [Fact]
+        public void ACommentInsideADurationIsSkippedAndTheCharacterTimeAfterItIsRead()
+        {
+            ActionDurationConfig.I.Read("<config><Duration action=\"AuraStill\" time=\"1\"><!-- slower for the bear -->" +
+                "<Character value=\"Bear\" time=\"2\"/></Duration></config>");
+
+            Assert.Equal(2f, ActionDurationConfig.I.GetDuration(ActionType.AuraStill, CharacterType.Bear));
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using com.VelteRel;
+using com.VelteRel.Games.TribalFight;
+using com.VelteRel.Games.TribalFight.AI.Probability;
 using TribalFight.Tests.Jobs;
 using Xunit;
 
@@ -24,6 +26,15 @@ namespace TribalFight.Tests.Rules
         {
             Assert.IsType(pipeline, FightScene.Load(mode).Parameter);
             UnityEngine.Application.LoadLevel("Main");
+        }
+
+        [Fact]
+        public void ALevelSevenBotAnswersACastingOpponentMostlyBySteppingBackOrCasting()
+        {
+            var casting = ProbabilityConfig.I.GetForLevel(7).GetCase(AiCaseType.OponentCasting);
+
+            Assert.True(casting.GetProbability(AiActionType.Back) > casting.GetProbability(AiActionType.Spell));
+            Assert.True(casting.GetProbability(AiActionType.Spell) > casting.GetProbability(AiActionType.StrongImpact));
         }
     }
 }

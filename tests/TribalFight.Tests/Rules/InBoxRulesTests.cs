@@ -35,9 +35,12 @@ namespace TribalFight.Tests.Rules
             InBoxTests.Collect();
 
             InBoxTests.GetMessages();
+            // A fragment held here and not on the server is not matched by adding more.
+            ScrollManager.I.CurrentlyScroll.AddNewFragmente();
+            InBoxTests.Collect();
 
             Assert.False(InBoxManager.I.Messages.Has(InBoxMessageType.Reward));
-            Assert.Equal(1, ScrollManager.I.CurrentlyScroll.Fragments);
+            Assert.Equal(2, ScrollManager.I.CurrentlyScroll.Fragments);
         }
     }
 }

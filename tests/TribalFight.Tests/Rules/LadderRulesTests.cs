@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight;
 using com.VelteRel.Games.TribalFight.Data;
 using com.VelteRel.Games.TribalFight.Ladder;
@@ -69,6 +70,27 @@ namespace TribalFight.Tests.Rules
             Assert.Equal((1, 1), afterRestart);
             Assert.Equal(0, progress.CurrentlyStepIndex);
             Assert.Equal(0, progress.RetryCount);
+        }
+
+        [Fact]
+        public void FinishingAChapterOpensTheNextWhoseLastStepFinishesItInTurn()
+        {
+            // Built as BooksConfig reads the chapters: each added, then the first made current.
+            var book = new Book();
+            var chapters = new[] { new Chapter(), new Chapter() };
+            foreach (var chapter in chapters)
+            {
+                chapter.Add(new Ladder(LadderStateType.Close, new LadderSettings(1), new LadderStep(1, null, null)));
+                book.Add(chapter);
+            }
+            var done = new List<Chapter>();
+            book.OnChapterDone += done.Add;
+            book.SetCurrentlyChapterIndex(0);
+
+            book.CurrentlyChapter.CurrentlyLadder.GotoNextStep();
+            book.CurrentlyChapter.CurrentlyLadder.GotoNextStep();
+
+            Assert.Equal(chapters, done);
         }
     }
 }

@@ -88,10 +88,11 @@ namespace com.VelteRel.Games.TribalFight.Actions
 
                 //Load value;
                 XmlNodeList characterList = durationNodeList[i].ChildNodes;
-                // Every child node is treated as a character override, so comments or text inside
-                // a Duration element fail on the missing attributes.
+                // Only child elements are character overrides; comments inside a Duration element
+                // are skipped.
                 for (int j = 0; j < characterList.Count; j++)
                 {
+                    if (characterList[j].NodeType != XmlNodeType.Element) continue;
                     CharacterType character = (CharacterType)Enum.Parse(typeof(CharacterType), characterList[j].Attributes["value"].Value);
                     duration.Add(character, float.Parse(characterList[j].Attributes["time"].Value, CultureInfo.InvariantCulture));
                 }

@@ -26,9 +26,10 @@ namespace com.VelteRel.Games.TribalFight.Boosts
 			{
 				Fighter.OnAction -= OnActionHandler;
 
-				// Adds 1.25 times the current force, giving 2.25 times in total. Example: 10
-				// becomes 22.5. The stored amount is subtracted again on deactivation.
-				_impactForceDl = Fighter.GetComponent<FighterModifiers>().ModifiersData.ImpactForce * 1.25f;
+				// Adds the Power attribute's share of the current force, 0.25 by default, giving
+				// 1.25 times in total. Example: 10 becomes 12.5. The stored amount is subtracted
+				// again on deactivation.
+				_impactForceDl = Fighter.GetComponent<FighterModifiers>().ModifiersData.ImpactForce * Data.GetAttribute<float>(BoostAttributesType.Power.ToString());
 				Fighter.GetComponent<FighterModifiers>().ModifiersData.ImpactForce += _impactForceDl;
 
 				Activate();

@@ -121,13 +121,13 @@ namespace com.VelteRel.Games.TribalFight.Courses
         public readonly int CountOfCombo;
 
         public CSSwipeStep(int countOfCombo)
-            : base(CourseScreenplayStepType.Combo)
+            : base(CourseScreenplayStepType.Swipe)
         {
             CountOfCombo = countOfCombo;
         }
 
         public CSSwipeStep(int countOfCombo, CourseScreenplayStep child)
-            : base(CourseScreenplayStepType.Combo, child)
+            : base(CourseScreenplayStepType.Swipe, child)
         {
             CountOfCombo = countOfCombo;
         }

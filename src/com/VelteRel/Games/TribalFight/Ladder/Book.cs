@@ -111,6 +111,9 @@ namespace com.VelteRel.Games.TribalFight.Ladder
                 _indexCurrentlyChapter = Math.Min(index, _chapters.Count - 1);
                 CurrentlyChapter.OnDone += OnDoneHadler;
                 CurrentlyChapter.OnLadderDone += OnLadderDoneHadler;
+                // Opens the chapter's current ladder, so a chapter built with Add follows its
+                // ladders too.
+                CurrentlyChapter.SetCurrentlyLadderIndex(CurrentlyChapter.GetCurrentlyLadderIndex());
             }
         }
     }

@@ -898,6 +898,18 @@ namespace com.VelteRel.Games.TribalFight.AI.Probability
           AiCaseType.OponentCasting,
           new Dictionary<AiActionType,float>()
           {
+            { AiActionType.Impact, 3 },
+            { AiActionType.StrongImpact, 3 },
+            { AiActionType.Spell, 23 },
+            { AiActionType.Fient, 3 },
+            { AiActionType.Defence, 7 },
+            { AiActionType.Back, 53 },
+            { AiActionType.Empty, 7 }
+          }),
+        new ProbabilityCase(
+          AiCaseType.OponentEmpty,
+          new Dictionary<AiActionType,float>()
+          {
             { AiActionType.Impact, 0 },
             { AiActionType.StrongImpact, 73 },
             { AiActionType.Spell, 0 },
@@ -905,18 +917,6 @@ namespace com.VelteRel.Games.TribalFight.AI.Probability
             { AiActionType.Defence, 0 },
             { AiActionType.Back, 0 },
             { AiActionType.Empty, 27 }
-          }),
-        new ProbabilityCase(
-          AiCaseType.OponentEmpty,
-          new Dictionary<AiActionType,float>()
-          {
-            { AiActionType.Impact, 5 },
-            { AiActionType.StrongImpact, 53 },
-            { AiActionType.Spell, 5 },
-            { AiActionType.Fient, 3 },
-            { AiActionType.Defence, 27 },
-            { AiActionType.Back, 3 },
-            { AiActionType.Empty, 3 }
           }),
         new ProbabilityCase(
           AiCaseType.OponentStrongCasting,

@@ -34,10 +34,9 @@ namespace com.VelteRel.Games.TribalFight.Awards.DataSourceReaders
 					// A scroll count of zero means that no fragments are added.
 					if (results.Balance.Scroll != 0)
 					{
-						// The absolute difference is taken, so a server count lower than the local
-						// one still adds fragments. For example, a server count of 2 with a local
-						// count of 5 adds 3.
-						int countScrollAdded = Math.Abs(results.Balance.Scroll - ScrollManager.I.CurrentlyScroll.Fragments);
+						// Only the fragments the server holds beyond the local count are added; a
+						// server count of 2 with a local count of 5 adds none.
+						int countScrollAdded = results.Balance.Scroll - ScrollManager.I.CurrentlyScroll.Fragments;
 						for (int i = 0; i < countScrollAdded; i++)
 						{
 							ScrollManager.I.CurrentlyScroll.AddNewFragmente();

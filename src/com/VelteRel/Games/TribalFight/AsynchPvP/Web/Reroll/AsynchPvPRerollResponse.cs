@@ -6,7 +6,7 @@ using Pathfinding.Serialization.JsonFx;
 namespace com.VelteRel.Games.TribalFight.AsynchPvP.Web.Reroll
 {
 	/// <summary>
-	/// Reroll replies use the init result shape.
+	/// Reroll replies use the init result shape, with the player's silver after the reroll.
 	/// </summary>
 	internal class AsynchPvPRerollResponse : ResponseBase
 	{
@@ -21,7 +21,7 @@ namespace com.VelteRel.Games.TribalFight.AsynchPvP.Web.Reroll
 		#region Fields
 
 		[JsonName(Name = "result")]
-		public AsynchPvPInitResults Result;
+		public AsynchPvPPRerollResults Result;
 
 		#endregion
 	}

@@ -114,11 +114,10 @@ namespace com.VelteRel.Games.TribalFight.Data.Fighter.Command
             if (!IsLocked) IsLocked = true;
             
             
-            // Lock sets the flag but still unlocks the source and clears its buffer, the same as
-            // Unlock.
+            // Lock sets the flag, locks the source and clears its buffer.
             if (CommandSource != null)
             {
-                CommandSource.Unlock();
+                CommandSource.Lock();
                 CommandSource.ClearBuffer();
             }
         }
