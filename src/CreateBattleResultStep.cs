@@ -63,7 +63,7 @@ public class CreateBattleResultStep : GameStep
                 // Subscribe before calling FinishBattle so a synchronous OnFinishBattle raise is
                 // not missed.
                 SingleManager.I.OnFinishBattle += OnFinishBattleHandler;
-                SingleManager.I.FinishBattle(refereeData.WinnerId == Game.Profile.Data.Id);
+                SingleManager.I.FinishBattle(_isWin);
             }
 
             // A ladder step's character unlock applies on a win, or on a loss when the step does

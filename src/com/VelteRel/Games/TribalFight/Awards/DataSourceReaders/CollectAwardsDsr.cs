@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using com.VelteRel.Games.TribalFight.Awards.Web.CollectAwards;
 using com.VelteRel.Games.TribalFight.InBox;

@@ -1,5 +1,3 @@
-using com.VelteRel.Games.TribalFight.AsynchPvP.Web.Init;
-
 using com.VelteRel.Web;
 using Pathfinding.Serialization.JsonFx;
 
